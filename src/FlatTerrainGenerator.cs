@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class FlatTerrainGenerator: TerrainGenerator
+{
+	public override void GenerateVoxelData()
+	{
+		int y = chunk.ChunkIndex.y;
+		int chunkSideLength = Engine.ChunkSideLength;
+		for(int x = 0; x < chunkSideLength; x++)
+		{
+			for(int i = 0; i < chunkSideLength; i++)
+			{
+				for(int k = 0; k < chunkSideLength; k++)
+				{
+					// This is the voxel's height in the world, not inside the chunk. With a side
+					// length of 16, chunk y 0 fills its local rows 0 to 7 and chunk y 1 fills
+					// nothing.
+					int worldVoxelPosition_Y = i + chunkSideLength * y;
+					
+					if(worldVoxelPosition_Y < 8)
+					{
+						// Every voxel below world height 8 becomes type 38. Voxels at or above it
+						// keep whatever they already held.
+						chunk.SetVoxelSimple(x, i, k, 38);
+					}
+				}
+			}
+		}
+	}
+}

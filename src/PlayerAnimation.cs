@@ -1,0 +1,1519 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// First-person weapon view for the local player: exactly one weapon model is expected to be active
+/// at a time, and most methods find the current weapon by testing activeSelf on each model in turn.
+/// </summary>
+public class PlayerAnimation : MonoBehaviour
+{
+	/// <summary>
+	/// Animation state name sent to the other players through PhotonServer;
+	/// ApplyParametersForSelectedWeapoon sets it to the active weapon's name, and
+	/// HideSelectedWeapoons sets it back to "Idle".
+	/// </summary>
+	public string Animation = "Idle";
+
+	public Material Counter;
+
+	public Material Zombie;
+
+	public Material ZombiePapa;
+
+	public GameObject Bullet;
+
+	public GameObject[] Flashes;
+
+	public SkinnedMeshRenderer[] AllWillyObjects;
+
+	public MeshRenderer[] OtherWillyObjects;
+
+	public GameObject Bang;
+
+	public GameObject BigBang;
+
+	public GameObject PistolGO;
+
+	public GameObject PistolGlokGO;
+
+	public GameObject PistolDEGO;
+
+	public GameObject RifleGO;
+
+	public GameObject RifleModGO;
+
+	public GameObject M14GO;
+
+	public GameObject M14ModGO;
+
+	public GameObject ShotgunGO;
+
+	public GameObject ShotgunBlokyGO;
+
+	public GameObject SniperGO;
+
+	public GameObject SniperZoomButton;
+
+	public GameObject MP5GO;
+
+	public GameObject MP5ModGO;
+
+	public GameObject HatchetGO;
+
+	public GameObject NewHatchetGO;
+
+	public GameObject GrenadeGO;
+
+	public GameObject GrenadeForLaunch;
+
+	public GameObject RocketForLaunch;
+
+	public GameObject EmptyHandGO;
+
+	public GameObject UZIGO;
+
+	public GameObject UZIModGO;
+
+	public GameObject Bazooka;
+
+	public GameObject Katana;
+
+	public GameObject KarambitGO;
+
+	public GameObject ZombieHandsGO;
+
+	public GameObject ZombieGob;
+
+	public GameObject GobForLaunch;
+
+	public GameObject AKSUGO;
+
+	public GameObject SWDGO;
+
+	public GameObject BlockBlue;
+
+	public GameObject BlockRed;
+
+	public GameObject EndPistolGO;
+
+	public GameObject EndPistolGlokGO;
+
+	public GameObject EndPistolDEGO;
+
+	public GameObject EndRifleGO;
+
+	public GameObject EndRifleModGO;
+
+	public GameObject EndM14GO;
+
+	public GameObject EndM14ModGO;
+
+	public GameObject EndShotgunGO;
+
+	public GameObject EndShotgunBlokyGO;
+
+	public GameObject EndSniperGO;
+
+	public GameObject EndMP5GO;
+
+	public GameObject EndMP5ModGO;
+
+	public GameObject EndHatchetGO;
+
+	public GameObject EndGrenadeGO;
+
+	public GameObject EndUZIGO;
+
+	public GameObject EndUZIModGO;
+
+	public GameObject EndBazookaGO;
+
+	public GameObject EndAKSUGO;
+
+	public GameObject EndSWD;
+
+	/// <summary>
+	/// Set in Awake to the last instance that woke, so only one PlayerAnimation should exist in the
+	/// scene.
+	/// </summary>
+	public static PlayerAnimation Instance { get; private set; }
+
+	private void Awake()
+	{
+		Instance = this;
+		// In Zombie and Invasion modes, writing .material gives each renderer its own material
+		// instance, so a per-player skin change doesn't touch the shared asset. Other modes assign
+		// sharedMaterial, which changes the asset for every renderer that uses it.
+		if (GameInfo.GameMode == "Zombie" || GameInfo.GameMode == "Invasion")
+		{
+			SkinnedMeshRenderer[] allWillyObjects = AllWillyObjects;
+			foreach (SkinnedMeshRenderer skinnedMeshRenderer in allWillyObjects)
+			{
+				// The array slots may be null or may hold destroyed renderers, so each one is
+				// skipped unless Unity's bool conversion says it is still alive.
+				if ((bool)skinnedMeshRenderer)
+				{
+					// GameInfo.Zombie is passed for both flags, so in these modes both flags are
+					// always equal.
+					skinnedMeshRenderer.material = GameInfo.Instance.GetPlayerSkinMaterial(GameInfo.PlayerID, GameInfo.MySkin, GameInfo.Zombie, GameInfo.Zombie);
+				}
+			}
+			MeshRenderer[] otherWillyObjects = OtherWillyObjects;
+			foreach (MeshRenderer meshRenderer in otherWillyObjects)
+			{
+				if ((bool)meshRenderer)
+				{
+					meshRenderer.material = GameInfo.Instance.GetPlayerSkinMaterial(GameInfo.PlayerID, GameInfo.MySkin, GameInfo.Zombie, GameInfo.Zombie);
+				}
+			}
+		}
+		else
+		{
+			SkinnedMeshRenderer[] allWillyObjects2 = AllWillyObjects;
+			foreach (SkinnedMeshRenderer skinnedMeshRenderer2 in allWillyObjects2)
+			{
+				if ((bool)skinnedMeshRenderer2)
+				{
+					// Outside the zombie modes both flags are always false.
+					skinnedMeshRenderer2.sharedMaterial = GameInfo.Instance.GetPlayerSkinMaterial(GameInfo.PlayerID, GameInfo.MySkin, false, false);
+				}
+			}
+			MeshRenderer[] otherWillyObjects2 = OtherWillyObjects;
+			foreach (MeshRenderer meshRenderer2 in otherWillyObjects2)
+			{
+				if ((bool)meshRenderer2)
+				{
+					meshRenderer2.sharedMaterial = GameInfo.Instance.GetPlayerSkinMaterial(GameInfo.PlayerID, GameInfo.MySkin, false, false);
+				}
+			}
+		}
+		// Every weapon model is turned off before ShowPrimaryWeapoon runs. The activeSelf checks
+		// in ApplyParametersForSelectedWeapoon would otherwise also match models left active in
+		// the scene.
+		PistolGO.SetActive(value: false);
+		PistolGlokGO.SetActive(value: false);
+		PistolDEGO.SetActive(value: false);
+		RifleGO.SetActive(value: false);
+		RifleModGO.SetActive(value: false);
+		M14GO.SetActive(value: false);
+		M14ModGO.SetActive(value: false);
+		ShotgunGO.SetActive(value: false);
+		ShotgunBlokyGO.SetActive(value: false);
+		SniperGO.SetActive(value: false);
+		MP5GO.SetActive(value: false);
+		MP5ModGO.SetActive(value: false);
+		HatchetGO.SetActive(value: false);
+		NewHatchetGO.SetActive(value: false);
+		GrenadeGO.SetActive(value: false);
+		EmptyHandGO.SetActive(value: false);
+		UZIGO.SetActive(value: false);
+		UZIModGO.SetActive(value: false);
+		Bazooka.SetActive(value: false);
+		Katana.SetActive(value: false);
+		ZombieHandsGO.SetActive(value: false);
+		ZombieGob.SetActive(value: false);
+		AKSUGO.SetActive(value: false);
+		SWDGO.SetActive(value: false);
+		KarambitGO.SetActive(value: false);
+		// The order matters here: this must run after the models are disabled, so that the primary
+		// weapon is the only active model.
+		ShowPrimaryWeapoon();
+	}
+
+	/// <summary>
+	/// Only asks each active model's Animator to play its "Hide" transition; it never deactivates
+	/// anything, so DisableSelectedWeapoon must still run afterwards. GetComponent&lt;Animator&gt;
+	/// is called with no null check, so every model listed here must carry an Animator.
+	/// </summary>
+	public void HideSelectedWeapoons()
+	{
+		if (RifleGO.gameObject.activeSelf)
+		{
+			RifleGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (M14GO.gameObject.activeSelf)
+		{
+			M14GO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (MP5GO.gameObject.activeSelf)
+		{
+			MP5GO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (UZIGO.gameObject.activeSelf)
+		{
+			UZIGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (RifleModGO.gameObject.activeSelf)
+		{
+			RifleModGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (M14ModGO.gameObject.activeSelf)
+		{
+			M14ModGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (MP5ModGO.gameObject.activeSelf)
+		{
+			MP5ModGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (UZIModGO.gameObject.activeSelf)
+		{
+			UZIModGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (PistolGO.gameObject.activeSelf)
+		{
+			PistolGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (PistolGlokGO.gameObject.activeSelf)
+		{
+			PistolGlokGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (PistolDEGO.gameObject.activeSelf)
+		{
+			PistolDEGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (ShotgunGO.gameObject.activeSelf)
+		{
+			ShotgunGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (ShotgunBlokyGO.gameObject.activeSelf)
+		{
+			ShotgunBlokyGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (SniperGO.gameObject.activeSelf)
+		{
+			SniperGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (GrenadeGO.gameObject.activeSelf)
+		{
+			GrenadeGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (Bazooka.gameObject.activeSelf)
+		{
+			Bazooka.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (HatchetGO.gameObject.activeSelf)
+		{
+			HatchetGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (NewHatchetGO.gameObject.activeSelf)
+		{
+			NewHatchetGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (Katana.gameObject.activeSelf)
+		{
+			Katana.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (EmptyHandGO.gameObject.activeSelf)
+		{
+			EmptyHandGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (ZombieHandsGO.gameObject.activeSelf)
+		{
+			ZombieHandsGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (ZombieGob.gameObject.activeSelf)
+		{
+			ZombieGob.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (AKSUGO.gameObject.activeSelf)
+		{
+			AKSUGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (SWDGO.gameObject.activeSelf)
+		{
+			SWDGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		if (KarambitGO.gameObject.activeSelf)
+		{
+			KarambitGO.gameObject.GetComponent<Animator>().SetTrigger("Hide");
+		}
+		Animation = "Idle";
+		// Tells the other players to switch to "Idle" immediately, without waiting for the next
+		// weapon to be chosen.
+		PhotonServer.Instance.SendAnimationToAllEnemies(Animation);
+		// ZoomButton.Instance may not exist yet, so each call is guarded. Zoom is ended before the
+		// sniper cross is cleared and the button hidden, so that no scope view is left behind.
+		if ((bool)ZoomButton.Instance)
+		{
+			ZoomButton.Instance.ZoomOut();
+		}
+		if ((bool)ZoomButton.Instance)
+		{
+			ZoomButton.Instance.ClearSniperCross();
+		}
+		if ((bool)ZoomButton.Instance)
+		{
+			ZoomButton.Instance.HideZoomButton();
+		}
+	}
+
+	/// <summary>
+	/// Returns without doing anything, not even saving ammo, when there is no PlayerControl.
+	/// Otherwise the current ammo is saved before the model goes away.
+	/// </summary>
+	public void DisableSelectedWeapoon()
+	{
+		if (!PlayerControl.Instance)
+		{
+			return;
+		}
+		ReloadButton.Instance.SaveAmmo();
+		if (RifleGO.gameObject.activeSelf)
+		{
+			RifleGO.gameObject.SetActive(value: false);
+		}
+		if (M14GO.gameObject.activeSelf)
+		{
+			M14GO.gameObject.SetActive(value: false);
+		}
+		if (MP5GO.gameObject.activeSelf)
+		{
+			MP5GO.gameObject.SetActive(value: false);
+		}
+		if (UZIGO.gameObject.activeSelf)
+		{
+			UZIGO.gameObject.SetActive(value: false);
+		}
+		if (RifleModGO.gameObject.activeSelf)
+		{
+			RifleModGO.gameObject.SetActive(value: false);
+		}
+		if (M14ModGO.gameObject.activeSelf)
+		{
+			M14ModGO.gameObject.SetActive(value: false);
+		}
+		if (MP5ModGO.gameObject.activeSelf)
+		{
+			MP5ModGO.gameObject.SetActive(value: false);
+		}
+		if (UZIModGO.gameObject.activeSelf)
+		{
+			UZIModGO.gameObject.SetActive(value: false);
+		}
+		if (PistolGO.gameObject.activeSelf)
+		{
+			PistolGO.gameObject.SetActive(value: false);
+		}
+		if (PistolDEGO.gameObject.activeSelf)
+		{
+			PistolDEGO.gameObject.SetActive(value: false);
+		}
+		if (PistolGlokGO.gameObject.activeSelf)
+		{
+			PistolGlokGO.gameObject.SetActive(value: false);
+		}
+		if (ShotgunGO.gameObject.activeSelf)
+		{
+			ShotgunGO.gameObject.SetActive(value: false);
+		}
+		if (ShotgunBlokyGO.gameObject.activeSelf)
+		{
+			ShotgunBlokyGO.gameObject.SetActive(value: false);
+		}
+		if (SniperGO.gameObject.activeSelf)
+		{
+			SniperGO.gameObject.SetActive(value: false);
+		}
+		if (HatchetGO.gameObject.activeSelf)
+		{
+			HatchetGO.gameObject.SetActive(value: false);
+		}
+		if (Katana.gameObject.activeSelf)
+		{
+			Katana.gameObject.SetActive(value: false);
+		}
+		if (NewHatchetGO.gameObject.activeSelf)
+		{
+			NewHatchetGO.gameObject.SetActive(value: false);
+		}
+		if (GrenadeGO.gameObject.activeSelf)
+		{
+			GrenadeGO.gameObject.SetActive(value: false);
+		}
+		if (Bazooka.gameObject.activeSelf)
+		{
+			Bazooka.gameObject.SetActive(value: false);
+		}
+		if (EmptyHandGO.gameObject.activeSelf)
+		{
+			EmptyHandGO.gameObject.SetActive(value: false);
+		}
+		if (ZombieHandsGO.gameObject.activeSelf)
+		{
+			ZombieHandsGO.gameObject.SetActive(value: false);
+		}
+		if (ZombieGob.gameObject.activeSelf)
+		{
+			ZombieGob.gameObject.SetActive(value: false);
+		}
+		if (AKSUGO.gameObject.activeSelf)
+		{
+			AKSUGO.gameObject.SetActive(value: false);
+		}
+		if (SWDGO.gameObject.activeSelf)
+		{
+			SWDGO.gameObject.SetActive(value: false);
+		}
+		if (KarambitGO.gameObject.activeSelf)
+		{
+			KarambitGO.gameObject.SetActive(value: false);
+		}
+		// The Builder block previews are turned off along with the weapons, because
+		// ShowPrimaryWeapoon turns one of them on.
+		if (BlockBlue.activeSelf)
+		{
+			BlockBlue.SetActive(value: false);
+		}
+		if (BlockRed.activeSelf)
+		{
+			BlockRed.SetActive(value: false);
+		}
+	}
+
+	/// <summary>
+	/// Priority order: Builder mode first, then zombie hands, then the modded shop weapons ahead of
+	/// their plain versions. If nothing is selected it falls back to MP5GO. The final calls expect
+	/// exactly one model to be active.
+	/// </summary>
+	public void ShowPrimaryWeapoon()
+	{
+		if (GameInfo.GameMode == "Builder")
+		{
+			EmptyHandGO.SetActive(value: true);
+			// A player with ID "Terror" gets the red block and item 33; every other player gets
+			// the blue block and item 28. The opposite block is always turned off.
+			if (GameInfo.PlayerID == "Terror")
+			{
+				BlockRed.SetActive(value: true);
+				NewInventory.Instance.SelectedItem = 33;
+				BlockBlue.SetActive(value: false);
+			}
+			else
+			{
+				BlockBlue.SetActive(value: true);
+				NewInventory.Instance.SelectedItem = 28;
+				BlockRed.SetActive(value: false);
+			}
+			// Builder mode uses a fixed reach of 25 instead of a shop range, the same as the
+			// HatchetGO branch uses in Builder mode.
+			PlayerControl.Instance.Range = 25f;
+			Brush.Instance.ShowBrushPanel(show: true);
+			Animation = "EmptyHand";
+		}
+		else if (GameInfo.Zombie)
+		{
+			ZombieHandsGO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.AK47ModShop.Selected)
+		{
+			RifleModGO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.M14ModShop.Selected)
+		{
+			M14ModGO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.UZIModShop.Selected)
+		{
+			UZIModGO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.MP5ModShop.Selected)
+		{
+			MP5ModGO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.AK47Shop.Selected)
+		{
+			RifleGO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.SniperShop.Selected)
+		{
+			SniperGO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.ShotgunShop.Selected)
+		{
+			ShotgunGO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.MP5Shop.Selected)
+		{
+			MP5GO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.UZIShop.Selected)
+		{
+			UZIGO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.M14Shop.Selected)
+		{
+			M14GO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.AKSUShop.Selected)
+		{
+			AKSUGO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.SWDShop.Selected)
+		{
+			SWDGO.SetActive(value: true);
+		}
+		else if ((bool)LobbyInventory.ShotgunBlokyShop.Selected)
+		{
+			ShotgunBlokyGO.SetActive(value: true);
+		}
+		else
+		{
+			MP5GO.SetActive(value: true);
+		}
+		// Stats are applied before the clip UI is refreshed, because the refresh depends on which
+		// weapon is now active.
+		ApplyParametersForSelectedWeapoon();
+		ReloadButton.Instance.ShowNeedAmmoInClip();
+		ReloadButton.Instance.LoadAmmo();
+		ReloadButton.Instance.UpdateClip();
+	}
+
+	/// <summary>
+	/// A pistol is chosen by inventory count: item 121 is checked first, then 115. If neither is
+	/// held it falls back to PistolGlokGO.
+	/// </summary>
+	public void ShowSecondaryWeapoon()
+	{
+		if (NewInventory.Instance.GetQantityItems(121) > 0)
+		{
+			PistolGO.SetActive(value: true);
+		}
+		else if (NewInventory.Instance.GetQantityItems(115) > 0)
+		{
+			PistolDEGO.SetActive(value: true);
+		}
+		else
+		{
+			PistolGlokGO.SetActive(value: true);
+		}
+		ApplyParametersForSelectedWeapoon();
+		ReloadButton.Instance.ShowNeedAmmoInClip();
+		ReloadButton.Instance.LoadAmmo();
+		ReloadButton.Instance.UpdateClip();
+	}
+
+	/// <summary>
+	/// Melee priority: item 116 first, then 113, then 140. With none of these, it falls back to
+	/// HatchetGO.
+	/// </summary>
+	public void ShowMeele()
+	{
+		if (NewInventory.Instance.GetQantityItems(116) > 0)
+		{
+			NewHatchetGO.SetActive(value: true);
+		}
+		else if (NewInventory.Instance.GetQantityItems(113) > 0)
+		{
+			Katana.SetActive(value: true);
+		}
+		else if (NewInventory.Instance.GetQantityItems(140) > 0)
+		{
+			KarambitGO.SetActive(value: true);
+		}
+		else
+		{
+			HatchetGO.SetActive(value: true);
+		}
+		ApplyParametersForSelectedWeapoon();
+		ReloadButton.Instance.ShowNeedAmmoInClip();
+		ReloadButton.Instance.LoadAmmo();
+		ReloadButton.Instance.UpdateClip();
+	}
+
+	/// <summary>
+	/// Item 131 selects Bazooka; otherwise GrenadeGO is shown, whether or not any grenades are
+	/// held.
+	/// </summary>
+	public void ShowExplosiv()
+	{
+		if (NewInventory.Instance.GetQantityItems(131) > 0)
+		{
+			Bazooka.SetActive(value: true);
+		}
+		else
+		{
+			GrenadeGO.SetActive(value: true);
+		}
+		ApplyParametersForSelectedWeapoon();
+		ReloadButton.Instance.ShowNeedAmmoInClip();
+		ReloadButton.Instance.LoadAmmo();
+		ReloadButton.Instance.UpdateClip();
+	}
+
+	/// <summary>
+	/// These are independent ifs, not else-ifs. If two models were active at once, the one checked
+	/// last would win Damage, Range and Animation. The zoom UI is reset first, so only scoped
+	/// weapons turn it back on.
+	/// </summary>
+	public void ApplyParametersForSelectedWeapoon()
+	{
+		ZoomButton.Instance.ClearSniperCross();
+		ZoomButton.Instance.HideZoomButton();
+		if (RifleGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.AK47Shop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.AK47Shop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.AK47Shop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.AK47Shop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.AK47Shop.Accuracy;
+			Instance.Animation = "Rifle";
+		}
+		if (M14GO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.M14Shop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.M14Shop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.M14Shop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.M14Shop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.M14Shop.Accuracy;
+			Instance.Animation = "M14";
+		}
+		if (MP5GO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.MP5Shop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.MP5Shop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.MP5Shop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.MP5Shop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.MP5Shop.Accuracy;
+			Instance.Animation = "MP5";
+		}
+		if (UZIGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.UZIShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.UZIShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.UZIShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.UZIShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.UZIShop.Accuracy;
+			Instance.Animation = "UZI";
+		}
+		if (RifleModGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.AK47ModShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.AK47ModShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.AK47ModShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.AK47ModShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.AK47ModShop.Accuracy;
+			Instance.Animation = "RifleMod";
+			ZoomButton.Instance.ShowZoomButton();
+		}
+		if (M14ModGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.M14ModShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.M14ModShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.M14ModShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.M14ModShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.M14ModShop.Accuracy;
+			Instance.Animation = "M14Mod";
+			ZoomButton.Instance.ShowZoomButton();
+		}
+		if (MP5ModGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.MP5ModShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.MP5ModShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.MP5ModShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.MP5ModShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.MP5ModShop.Accuracy;
+			Instance.Animation = "MP5Mod";
+			ZoomButton.Instance.ShowZoomButton();
+		}
+		if (UZIModGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.UZIModShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.UZIModShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.UZIModShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.UZIModShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.UZIModShop.Accuracy;
+			Instance.Animation = "UZIMod";
+		}
+		if (PistolGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.BerettaShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.BerettaShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.BerettaShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.BerettaShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.BerettaShop.Accuracy;
+			Instance.Animation = "Pistol";
+		}
+		if (PistolGlokGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.GlokShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.GlokShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.GlokShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.GlokShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.GlokShop.Accuracy;
+			Instance.Animation = "Glok";
+		}
+		if (ShotgunGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.ShotgunShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.ShotgunShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.ShotgunShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.ShotgunShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.ShotgunShop.Accuracy;
+			Instance.Animation = "Shotgun";
+		}
+		if (ShotgunBlokyGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.ShotgunBlokyShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.ShotgunBlokyShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.ShotgunBlokyShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.ShotgunBlokyShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.ShotgunBlokyShop.Accuracy;
+			Instance.Animation = "ShotgunBloky";
+		}
+		if (SniperGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.SniperShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.SniperShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.SniperShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.SniperShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.SniperShop.Accuracy;
+			Instance.Animation = "Sniper";
+			ZoomButton.Instance.ShowZoomButton();
+		}
+		if (PistolDEGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.DesertEagleShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.DesertEagleShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.DesertEagleShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.DesertEagleShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.DesertEagleShop.Accuracy;
+			Instance.Animation = "DesertEagle";
+		}
+		if (Bazooka.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.BazookaShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.BazookaShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.BazookaShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.BazookaShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.BazookaShop.Accuracy;
+			Instance.Animation = "Bazooka";
+		}
+		if (HatchetGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.KnifeShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.KnifeShop.FireRate;
+			// Builder mode overrides the shop Range, which keeps it the same as the 25 set in
+			// ShowPrimaryWeapoon.
+			if (GameInfo.GameMode == "Builder")
+			{
+				PlayerControl.Instance.Range = 25f;
+			}
+			else
+			{
+				PlayerControl.Instance.Range = LobbyInventory.KnifeShop.Range;
+			}
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.KnifeShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.KnifeShop.Accuracy;
+			Instance.Animation = "Knife";
+		}
+		if (NewHatchetGO.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.HatchetShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.HatchetShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.HatchetShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.HatchetShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.HatchetShop.Accuracy;
+			Instance.Animation = "Hatchet";
+		}
+		if (Katana.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.KatanaShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.KatanaShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.KatanaShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.KatanaShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.KatanaShop.Accuracy;
+			Instance.Animation = "Katana";
+		}
+		// Zombie attacks use fixed values instead of shop values. Only the accuracy comes from
+		// KnifeShop.
+		if (ZombieHandsGO.activeSelf)
+		{
+			PlayerControl.Instance.Damage = 100f;
+			PlayerControl.Instance.FireRate = 0.6f;
+			PlayerControl.Instance.Range = 3f;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.KnifeShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.KnifeShop.Accuracy;
+			Animation = "Zombie";
+		}
+		// The Gob is a ranged zombie attack: Range is 200, compared with 3 for the hands, and it
+		// has a longer 2.6 FireRate.
+		if (ZombieGob.activeSelf)
+		{
+			PlayerControl.Instance.Damage = 100f;
+			PlayerControl.Instance.FireRate = 2.6f;
+			PlayerControl.Instance.Range = 200f;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.KnifeShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.KnifeShop.Accuracy;
+			Animation = "Gob";
+		}
+		if (AKSUGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.AKSUShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.AKSUShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.AKSUShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.AKSUShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.AKSUShop.Accuracy;
+			Instance.Animation = "AKSU";
+		}
+		if (SWDGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.SWDShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.SWDShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.SWDShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.SWDShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.SWDShop.Accuracy;
+			Instance.Animation = "SWD";
+			ZoomButton.Instance.ShowZoomButton();
+		}
+		if (KarambitGO.gameObject.activeSelf)
+		{
+			PlayerControl.Instance.Damage = LobbyInventory.KarambitShop.Damage;
+			PlayerControl.Instance.FireRate = LobbyInventory.KarambitShop.FireRate;
+			PlayerControl.Instance.Range = LobbyInventory.KarambitShop.Range;
+			PlayerControl.Instance.MinAccuracy = LobbyInventory.KarambitShop.MinAccuracy;
+			PlayerControl.Instance.MaxAccuracy = LobbyInventory.KarambitShop.Accuracy;
+			Instance.Animation = "Karambit";
+		}
+		// The final Animation value is sent once, after all the checks above have run.
+		PhotonServer.Instance.SendAnimationToAllEnemies(Animation);
+		// This hides the block preview; SelectedBlockInst.Instance must exist, or this line
+		// throws.
+		SelectedBlockInst.Instance.gameObject.GetComponent<Renderer>().enabled = false;
+	}
+
+	/// <summary>
+	/// Writes .material on every slot without a null check, unlike Awake, so a destroyed renderer
+	/// in AllWillyObjects would throw here.
+	/// </summary>
+	public void ChangeSkinToContra()
+	{
+		SkinnedMeshRenderer[] allWillyObjects = AllWillyObjects;
+		foreach (SkinnedMeshRenderer skinnedMeshRenderer in allWillyObjects)
+		{
+			skinnedMeshRenderer.material = Counter;
+		}
+	}
+
+	/// <summary>
+	/// Only the melee and empty-hand models use the held "isFire" bool. Firearms use the one-shot
+	/// "Fire" trigger in Fire instead.
+	/// </summary>
+	public void StartFire()
+	{
+		if (HatchetGO.activeSelf)
+		{
+			HatchetGO.GetComponent<Animator>().SetBool("isFire", value: true);
+		}
+		else if (NewHatchetGO.activeSelf)
+		{
+			NewHatchetGO.GetComponent<Animator>().SetBool("isFire", value: true);
+		}
+		else if (EmptyHandGO.activeSelf)
+		{
+			EmptyHandGO.GetComponent<Animator>().SetBool("isFire", value: true);
+		}
+	}
+
+	public void EndFire()
+	{
+		if (HatchetGO.activeSelf)
+		{
+			HatchetGO.GetComponent<Animator>().SetBool("isFire", value: false);
+		}
+		else if (NewHatchetGO.activeSelf)
+		{
+			NewHatchetGO.GetComponent<Animator>().SetBool("isFire", value: false);
+		}
+		else if (EmptyHandGO.activeSelf)
+		{
+			EmptyHandGO.GetComponent<Animator>().SetBool("isFire", value: false);
+		}
+	}
+
+	/// <summary>
+	/// Only the first active model in this else-if chain is handled. Firearm bullets are visual
+	/// only: each one is aimed at a point 2000 units along the ray and destroyed after 0.2 s.
+	/// </summary>
+	public void Fire(Ray ray)
+	{
+		if (UZIGO.activeSelf)
+		{
+			UZIGO.GetComponent<Animator>().SetTrigger("Fire");
+			// A missing muzzle point skips the bullet and flash, but the Fire animation still
+			// plays.
+			if ((bool)EndUZIGO)
+			{
+				GameObject original = UnityEngine.Object.Instantiate(Bullet, EndUZIGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					// Random.Range with int arguments excludes the upper bound, so Range(1, 2)
+					// always picks Flashes[1], while Range(1, 3) picks Flashes[1] or Flashes[2].
+					// Flashes[0] is only tested for existence and is never spawned.
+					GameObject gameObject = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndUZIGO.transform.position, Camera.main.transform.rotation);
+					// Putting the flash on the "Weapon" layer and parenting it to the muzzle keeps
+					// it attached while the view model moves. It is destroyed after 0.1 s.
+					gameObject.layer = LayerMask.NameToLayer("Weapon");
+					gameObject.transform.SetParent(EndUZIGO.transform);
+					UnityEngine.Object.Destroy(gameObject, 0.1f);
+				}
+			}
+		}
+		else if (UZIModGO.activeSelf)
+		{
+			UZIModGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndUZIModGO)
+			{
+				GameObject original2 = UnityEngine.Object.Instantiate(Bullet, EndUZIModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original2, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					GameObject gameObject2 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndUZIModGO.transform.position, Camera.main.transform.rotation);
+					gameObject2.layer = LayerMask.NameToLayer("Weapon");
+					gameObject2.transform.SetParent(EndUZIModGO.transform);
+					UnityEngine.Object.Destroy(gameObject2, 0.1f);
+				}
+			}
+		}
+		else if (MP5GO.activeSelf)
+		{
+			MP5GO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndMP5GO)
+			{
+				GameObject original3 = UnityEngine.Object.Instantiate(Bullet, EndMP5GO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original3, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					GameObject gameObject3 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndMP5GO.transform.position, Camera.main.transform.rotation);
+					gameObject3.layer = LayerMask.NameToLayer("Weapon");
+					gameObject3.transform.SetParent(EndMP5GO.transform);
+					UnityEngine.Object.Destroy(gameObject3, 0.1f);
+				}
+			}
+		}
+		else if (MP5ModGO.activeSelf)
+		{
+			MP5ModGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndMP5ModGO)
+			{
+				GameObject original4 = UnityEngine.Object.Instantiate(Bullet, EndMP5ModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original4, 0.2f);
+			}
+		}
+		else if (M14GO.activeSelf)
+		{
+			M14GO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndM14GO)
+			{
+				GameObject original5 = UnityEngine.Object.Instantiate(Bullet, EndM14GO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original5, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					GameObject gameObject4 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndM14GO.transform.position, Camera.main.transform.rotation);
+					gameObject4.layer = LayerMask.NameToLayer("Weapon");
+					gameObject4.transform.SetParent(EndM14GO.transform);
+					UnityEngine.Object.Destroy(gameObject4, 0.1f);
+				}
+			}
+		}
+		else if (M14ModGO.activeSelf)
+		{
+			M14ModGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndM14ModGO)
+			{
+				GameObject original6 = UnityEngine.Object.Instantiate(Bullet, EndM14ModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original6, 0.2f);
+			}
+		}
+		else if (RifleGO.activeSelf)
+		{
+			RifleGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndRifleGO)
+			{
+				GameObject original7 = UnityEngine.Object.Instantiate(Bullet, EndRifleGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original7, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					GameObject gameObject5 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndRifleGO.transform.position, Camera.main.transform.rotation);
+					gameObject5.layer = LayerMask.NameToLayer("Weapon");
+					gameObject5.transform.SetParent(EndRifleGO.transform);
+					UnityEngine.Object.Destroy(gameObject5, 0.1f);
+				}
+			}
+		}
+		else if (AKSUGO.activeSelf)
+		{
+			AKSUGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndAKSUGO)
+			{
+				GameObject original8 = UnityEngine.Object.Instantiate(Bullet, EndAKSUGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original8, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					GameObject gameObject6 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndAKSUGO.transform.position, Camera.main.transform.rotation);
+					gameObject6.layer = LayerMask.NameToLayer("Weapon");
+					gameObject6.transform.SetParent(EndAKSUGO.transform);
+					UnityEngine.Object.Destroy(gameObject6, 0.1f);
+				}
+			}
+		}
+		else if (RifleModGO.activeSelf)
+		{
+			RifleModGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndRifleModGO)
+			{
+				GameObject original9 = UnityEngine.Object.Instantiate(Bullet, EndRifleModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original9, 0.2f);
+			}
+		}
+		else if (HatchetGO.activeSelf)
+		{
+			HatchetGO.GetComponent<Animator>().SetTrigger("Fire");
+		}
+		else if (KarambitGO.activeSelf)
+		{
+			KarambitGO.GetComponent<Animator>().SetTrigger("Fire");
+		}
+		else if (NewHatchetGO.activeSelf)
+		{
+			NewHatchetGO.GetComponent<Animator>().SetTrigger("Fire");
+		}
+		else if (Katana.activeSelf)
+		{
+			Katana.GetComponent<Animator>().SetTrigger("Fire");
+		}
+		else if (PistolGO.activeSelf)
+		{
+			PistolGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndPistolGO)
+			{
+				GameObject original10 = UnityEngine.Object.Instantiate(Bullet, EndPistolGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original10, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					GameObject gameObject7 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndPistolGO.transform.position, Camera.main.transform.rotation);
+					gameObject7.layer = LayerMask.NameToLayer("Weapon");
+					gameObject7.transform.SetParent(EndPistolGO.transform);
+					UnityEngine.Object.Destroy(gameObject7, 0.1f);
+				}
+			}
+		}
+		else if (PistolGlokGO.activeSelf)
+		{
+			PistolGlokGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndPistolGlokGO)
+			{
+				GameObject original11 = UnityEngine.Object.Instantiate(Bullet, EndPistolGlokGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original11, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					GameObject gameObject8 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndPistolGlokGO.transform.position, Camera.main.transform.rotation);
+					gameObject8.layer = LayerMask.NameToLayer("Weapon");
+					gameObject8.transform.SetParent(EndPistolGlokGO.transform);
+					UnityEngine.Object.Destroy(gameObject8, 0.1f);
+				}
+			}
+		}
+		else if (PistolDEGO.activeSelf)
+		{
+			PistolDEGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndPistolDEGO)
+			{
+				GameObject original12 = UnityEngine.Object.Instantiate(Bullet, EndPistolDEGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original12, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					GameObject gameObject9 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndPistolDEGO.transform.position, Camera.main.transform.rotation);
+					gameObject9.layer = LayerMask.NameToLayer("Weapon");
+					gameObject9.transform.SetParent(EndPistolDEGO.transform);
+					UnityEngine.Object.Destroy(gameObject9, 0.1f);
+				}
+			}
+		}
+		else if (SniperGO.activeSelf)
+		{
+			SniperGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndSniperGO)
+			{
+				GameObject original13 = UnityEngine.Object.Instantiate(Bullet, EndSniperGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original13, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					GameObject gameObject10 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndSniperGO.transform.position, Camera.main.transform.rotation);
+					gameObject10.layer = LayerMask.NameToLayer("Weapon");
+					gameObject10.transform.SetParent(EndSniperGO.transform);
+					UnityEngine.Object.Destroy(gameObject10, 0.1f);
+				}
+			}
+		}
+		else if (SWDGO.activeSelf)
+		{
+			SWDGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndSWD)
+			{
+				GameObject original14 = UnityEngine.Object.Instantiate(Bullet, EndSWD.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original14, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					GameObject gameObject11 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndSWD.transform.position, Camera.main.transform.rotation);
+					gameObject11.layer = LayerMask.NameToLayer("Weapon");
+					gameObject11.transform.SetParent(EndSWD.transform);
+					UnityEngine.Object.Destroy(gameObject11, 0.1f);
+				}
+			}
+		}
+		else if (ShotgunGO.activeSelf)
+		{
+			ShotgunGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndShotgunGO)
+			{
+				GameObject original15 = UnityEngine.Object.Instantiate(Bullet, EndShotgunGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original15, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					GameObject gameObject12 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndShotgunGO.transform.position, Camera.main.transform.rotation);
+					gameObject12.layer = LayerMask.NameToLayer("Weapon");
+					gameObject12.transform.SetParent(EndShotgunGO.transform);
+					UnityEngine.Object.Destroy(gameObject12, 0.1f);
+				}
+			}
+		}
+		else if (ShotgunBlokyGO.activeSelf)
+		{
+			ShotgunBlokyGO.GetComponent<Animator>().SetTrigger("Fire");
+			if ((bool)EndShotgunBlokyGO)
+			{
+				GameObject original16 = UnityEngine.Object.Instantiate(Bullet, EndShotgunBlokyGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				UnityEngine.Object.Destroy(original16, 0.2f);
+				if ((bool)Flashes[0])
+				{
+					GameObject gameObject13 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndShotgunBlokyGO.transform.position, Camera.main.transform.rotation);
+					gameObject13.layer = LayerMask.NameToLayer("Weapon");
+					gameObject13.transform.SetParent(EndShotgunBlokyGO.transform);
+					UnityEngine.Object.Destroy(gameObject13, 0.1f);
+				}
+			}
+		}
+		else if (GrenadeGO.activeSelf)
+		{
+			GrenadeGO.GetComponent<Animator>().SetTrigger("Fire");
+			// Both the grenade and the Bazooka consume item 124.
+			NewInventory.Instance.ReduceInventoryItem(124, 1);
+			ThrowGrenadeWithInvoke();
+		}
+		else if (Bazooka.activeSelf)
+		{
+			Bazooka.GetComponent<Animator>().SetTrigger("Fire");
+			NewInventory.Instance.ReduceInventoryItem(124, 1);
+			LaunchRocket();
+		}
+		else if (ZombieHandsGO.activeSelf)
+		{
+			ZombieHandsGO.GetComponent<Animator>().SetTrigger("Fire");
+		}
+		else if (ZombieGob.activeSelf)
+		{
+			ZombieGob.GetComponent<Animator>().SetTrigger("Fire");
+			// When at most one item 137 remains before this shot, the inventory switches to item
+			// 136 before the count is reduced. This way the last Gob shot doesn't leave an empty
+			// slot selected.
+			if (NewInventory.Instance.GetQantityItems(137) <= 1)
+			{
+				NewInventory.Instance.SwitchInventoryItem(136);
+			}
+			NewInventory.Instance.ReduceInventoryItem(137, 1);
+			GobWithInvoke();
+		}
+	}
+
+	/// <summary>
+	/// The clip is updated before the Reload animation plays. Melee and grenade models have no
+	/// reload branch.
+	/// </summary>
+	public void Reload()
+	{
+		ReloadButton.Instance.UpdateClip();
+		if (M14GO.activeSelf)
+		{
+			M14GO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (M14ModGO.activeSelf)
+		{
+			M14ModGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (RifleGO.activeSelf)
+		{
+			RifleGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (AKSUGO.activeSelf)
+		{
+			AKSUGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (RifleModGO.activeSelf)
+		{
+			RifleModGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (MP5GO.activeSelf)
+		{
+			MP5GO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (MP5ModGO.activeSelf)
+		{
+			MP5ModGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (UZIGO.activeSelf)
+		{
+			UZIGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (UZIModGO.activeSelf)
+		{
+			UZIModGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (SniperGO.activeSelf)
+		{
+			SniperGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (SWDGO.activeSelf)
+		{
+			SWDGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (ShotgunGO.activeSelf)
+		{
+			ShotgunGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (ShotgunBlokyGO.activeSelf)
+		{
+			ShotgunBlokyGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (PistolGO.activeSelf)
+		{
+			PistolGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (PistolGlokGO.activeSelf)
+		{
+			PistolGlokGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (PistolDEGO.activeSelf)
+		{
+			PistolDEGO.GetComponent<Animator>().SetTrigger("Reload");
+		}
+		else if (Bazooka.activeSelf)
+		{
+			Bazooka.GetComponent<Animator>().SetTrigger("Reload");
+		}
+	}
+
+	/// <summary>
+	/// ZoomIn and ZoomOut only change the bool when it differs from the current value. Only the
+	/// first matching active model is affected.
+	/// </summary>
+	public void ZoomIn()
+	{
+		if (M14ModGO.activeSelf && !M14ModGO.GetComponent<Animator>().GetBool("Zoom"))
+		{
+			M14ModGO.GetComponent<Animator>().SetBool("Zoom", value: true);
+		}
+		else if (RifleModGO.activeSelf && !RifleModGO.GetComponent<Animator>().GetBool("Zoom"))
+		{
+			RifleModGO.GetComponent<Animator>().SetBool("Zoom", value: true);
+		}
+		else if (AKSUGO.activeSelf && !AKSUGO.GetComponent<Animator>().GetBool("Zoom"))
+		{
+			AKSUGO.GetComponent<Animator>().SetBool("Zoom", value: true);
+		}
+		else if (MP5ModGO.activeSelf && !MP5ModGO.GetComponent<Animator>().GetBool("Zoom"))
+		{
+			MP5ModGO.GetComponent<Animator>().SetBool("Zoom", value: true);
+		}
+	}
+
+	public void ZoomOut()
+	{
+		if (M14ModGO.activeSelf && M14ModGO.GetComponent<Animator>().GetBool("Zoom"))
+		{
+			M14ModGO.GetComponent<Animator>().SetBool("Zoom", value: false);
+		}
+		else if (RifleModGO.activeSelf && RifleModGO.GetComponent<Animator>().GetBool("Zoom"))
+		{
+			RifleModGO.GetComponent<Animator>().SetBool("Zoom", value: false);
+		}
+		else if (AKSUGO.activeSelf && AKSUGO.GetComponent<Animator>().GetBool("Zoom"))
+		{
+			AKSUGO.GetComponent<Animator>().SetBool("Zoom", value: false);
+		}
+		else if (MP5ModGO.activeSelf && MP5ModGO.GetComponent<Animator>().GetBool("Zoom"))
+		{
+			MP5ModGO.GetComponent<Animator>().SetBool("Zoom", value: false);
+		}
+	}
+
+	/// <summary>
+	/// Speed is forwarded to the Animator's "Speed" float on the first active model. ZombieGob has
+	/// no branch here.
+	/// </summary>
+	public void Walk(float Speed)
+	{
+		if (RifleModGO.activeSelf)
+		{
+			RifleModGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (M14GO.activeSelf)
+		{
+			M14GO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (M14ModGO.activeSelf)
+		{
+			M14ModGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (RifleGO.activeSelf)
+		{
+			RifleGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (MP5GO.activeSelf)
+		{
+			MP5GO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (MP5ModGO.activeSelf)
+		{
+			MP5ModGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (UZIGO.activeSelf)
+		{
+			UZIGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (UZIModGO.activeSelf)
+		{
+			UZIModGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (SniperGO.activeSelf)
+		{
+			SniperGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (ShotgunGO.activeSelf)
+		{
+			ShotgunGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (ShotgunBlokyGO.activeSelf)
+		{
+			ShotgunBlokyGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (PistolGO.activeSelf)
+		{
+			PistolGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (PistolGlokGO.activeSelf)
+		{
+			PistolGlokGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (PistolDEGO.activeSelf)
+		{
+			PistolDEGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (Bazooka.activeSelf)
+		{
+			Bazooka.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (HatchetGO.activeSelf)
+		{
+			HatchetGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (NewHatchetGO.activeSelf)
+		{
+			NewHatchetGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (Katana.activeSelf)
+		{
+			Katana.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (GrenadeGO.activeSelf)
+		{
+			GrenadeGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (EmptyHandGO.activeSelf)
+		{
+			EmptyHandGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (ZombieHandsGO.activeSelf)
+		{
+			ZombieHandsGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (AKSUGO.activeSelf)
+		{
+			AKSUGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (SWDGO.activeSelf)
+		{
+			SWDGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+		else if (KarambitGO.activeSelf)
+		{
+			KarambitGO.GetComponent<Animator>().SetFloat("Speed", Speed);
+		}
+	}
+
+	/// <summary>
+	/// The grenade spawns after 0.6 s so it lines up with the throw animation, and the Fire sound
+	/// plays at 0.3 s. Invoke goes by method name, so renaming ThrowGrenade or PlayerAudio.Fire
+	/// would break these calls without any compile error.
+	/// </summary>
+	public void ThrowGrenadeWithInvoke()
+	{
+		Invoke("ThrowGrenade", 0.6f);
+		PlayerAudio.Instance.Invoke("Fire", 0.3f);
+	}
+
+	public void ThrowGrenade()
+	{
+		// The grenade spawns at EndGrenadeGO, but its force and the networked coordinates come
+		// from EndBazookaGO. That object must exist even when the Bazooka isn't selected.
+		GameObject gameObject = UnityEngine.Object.Instantiate(GrenadeForLaunch, EndGrenadeGO.transform.position, Quaternion.Euler(new Vector3(0f, 0f, 0f))) as GameObject;
+		// An impulse of 30 along the forward axis; the same vector is sent to the other players so
+		// they can replay the throw.
+		gameObject.GetComponent<Rigidbody>().AddForce(EndBazookaGO.transform.forward * 30f, ForceMode.Impulse);
+		gameObject.GetComponent<Grenade>().ID = GameInfo.PlayerID;
+		PhotonServer.Instance.SendCoordinatesThrowGrenade(EndBazookaGO.transform.position, Camera.main.transform.rotation, EndBazookaGO.transform.forward * 30f);
+		// Toggling the model off and back on restarts its Animator for the next throw. It stays
+		// off when no item 124 is left.
+		GrenadeGO.SetActive(value: false);
+		if (NewInventory.Instance.GetQantityItems(124) > 0)
+		{
+			GrenadeGO.SetActive(value: true);
+		}
+	}
+
+	public void GobWithInvoke()
+	{
+		// The Gob sound plays at once, but the projectile spawns after 0.6 s, through Invoke by
+		// name.
+		Invoke("GobF", 0.6f);
+		PlayerAudio.Instance.Fire();
+	}
+
+	public void GobF()
+	{
+		// Launched from the camera with an impulse of 60. The network message uses the
+		// EndBazookaGO position instead, so remote players may see a different start point.
+		GameObject gameObject = UnityEngine.Object.Instantiate(GobForLaunch, Camera.main.transform.position, Camera.main.transform.rotation) as GameObject;
+		gameObject.GetComponent<Rigidbody>().AddForce(EndBazookaGO.transform.forward * 60f, ForceMode.Impulse);
+		gameObject.GetComponent<Gob>().ID = GameInfo.PlayerID;
+		PhotonServer.Instance.SendCoordinatesGob(EndBazookaGO.transform.position, Camera.main.transform.rotation, EndBazookaGO.transform.forward * 60f);
+		// The Gob model is hidden only once item 137 reaches zero.
+		if (NewInventory.Instance.GetQantityItems(137) <= 0)
+		{
+			ZombieGob.SetActive(value: false);
+		}
+	}
+
+	public void LaunchRocket()
+	{
+		GameObject gameObject = UnityEngine.Object.Instantiate(RocketForLaunch, EndBazookaGO.transform.position, Camera.main.transform.rotation) as GameObject;
+		// ChunkExplos marks rockets, unlike thrown grenades, which share the same Grenade
+		// component.
+		gameObject.GetComponent<Grenade>().ChunkExplos = true;
+		// The rocket follows the camera's forward direction with an impulse of 60; the same
+		// position, rotation and force are sent to the other players.
+		gameObject.GetComponent<Rigidbody>().AddForce(Camera.main.transform.forward * 60f, ForceMode.Impulse);
+		gameObject.GetComponent<Grenade>().ID = GameInfo.PlayerID;
+		PhotonServer.Instance.SendCoordinatesLaunchRocket(EndBazookaGO.transform.position, Camera.main.transform.rotation, Camera.main.transform.forward * 60f);
+	}
+}
