@@ -125,7 +125,7 @@ public class CameraEventsSenderOld : MonoBehaviour
                     } else {
                         // This branch sends the name of the collider that was hit. The body-part
                         // branches send the name of the Unit root instead.
-                        GameObject.FindGameObjectWithTag("Network").GetComponent<BlokyClient>().SendDamageToEnemy(hit.transform.gameObject.name.ToString(), Damage, Weapoon);
+                        PhotonServer.Instance.SendDamageToEnemy(hit.transform.gameObject.name.ToString(), string.Empty, Damage, Weapoon);
                         hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().GetDamage(string.Empty);
                         CheckDamageAndActivateRagdoll(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject, hit, Damage);
                         SFXSoundManager.Instance.BodyShootSND();
@@ -150,7 +150,7 @@ public class CameraEventsSenderOld : MonoBehaviour
                             if(MyLobby && MyLobby.TeamDeathmatch && MyLobby.ID == hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().ID){
                                 //dont kill teamates
                             } else {
-                                GameObject.FindGameObjectWithTag("Network").GetComponent<BlokyClient>().SendDamageToEnemy(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.name.ToString(), Damage*3f, Weapoon);
+                                PhotonServer.Instance.SendDamageToEnemy(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.name.ToString(), string.Empty, Damage*3f, Weapoon);
                                 hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().GetDamage(string.Empty);
                                 CheckDamageAndActivateRagdoll(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject, hit, Damage*3f);
                                 PlayerAnim.Instance.HeadShoot.Play();
@@ -168,7 +168,7 @@ public class CameraEventsSenderOld : MonoBehaviour
                             if(MyLobby && MyLobby.TeamDeathmatch && MyLobby.ID == hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().ID){
                                 //dont kill teamates
                             } else {
-                                GameObject.FindGameObjectWithTag("Network").GetComponent<BlokyClient>().SendDamageToEnemy(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.name.ToString(), Damage/1.6f, Weapoon);
+                                PhotonServer.Instance.SendDamageToEnemy(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.name.ToString(), string.Empty, Damage/1.6f, Weapoon);
                                 hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().GetDamage(string.Empty);
                                 CheckDamageAndActivateRagdoll(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject, hit, Damage/1.6f);
                             }
@@ -183,7 +183,7 @@ public class CameraEventsSenderOld : MonoBehaviour
                             if(MyLobby && MyLobby.TeamDeathmatch && MyLobby.ID == hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().ID){
                                 //dont kill teamates
                             } else {
-                                GameObject.FindGameObjectWithTag("Network").GetComponent<BlokyClient>().SendDamageToEnemy(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.name.ToString(), Damage, Weapoon);
+                                PhotonServer.Instance.SendDamageToEnemy(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.name.ToString(), string.Empty, Damage, Weapoon);
                                 hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().GetDamage(string.Empty);
                                 CheckDamageAndActivateRagdoll(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject, hit, Damage);
                                 SFXSoundManager.Instance.BodyShootSND();

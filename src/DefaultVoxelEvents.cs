@@ -42,7 +42,7 @@ public class DefaultVoxelEvents : VoxelEvents
     public override void OnLook(VoxelInfo voxelInfo)
     {
         // The preview is shown only while the hand is empty.
-        if (PlayerAnim.Instance.EmptyHandGO.activeSelf == true)//если рука свободна
+        if (PlayerAnimation.Instance.EmptyHandGO.activeSelf == true)//если рука свободна
         {
             GameObject selectedBlock = SelectedBlockInst.Instance.gameObject;
             if (selectedBlock != null)//если видим блок для постройки

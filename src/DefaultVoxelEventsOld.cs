@@ -418,7 +418,7 @@ public class DefaultVoxelEventsOld : VoxelEvents {
     /// </summary>
     public override void OnLook(VoxelInfo voxelInfo)
     {
-        if (PlayerAnim.Instance.EmptyHandGO.activeSelf)
+        if (PlayerAnimation.Instance.EmptyHandGO.activeSelf)
         {
             GameObject goSelBlock = SelectedBlockInst.Instance.gameObject;
             if (goSelBlock != null)

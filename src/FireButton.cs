@@ -382,7 +382,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler 
 
 			if (hit.transform.gameObject.name == "Head") {
 				// Damage applies only to living, non-immortal units of type player.
-				if (hit.transform.gameObject.GetComponentInParent<Unit> ().type == UnitType.player && !hit.transform.gameObject.GetComponentInParent<Unit> ().gameObject.GetComponent<AvatarAnim> ().DeathState && !hit.transform.gameObject.GetComponentInParent<Unit> ().gameObject.GetComponent<AvatarAnim>().Immortal) {
+				if (hit.transform.gameObject.GetComponentInParent<Unit> ().type == Unit.UnitType.Player && !hit.transform.gameObject.GetComponentInParent<Unit> ().gameObject.GetComponent<AvatarAnim> ().DeathState && !hit.transform.gameObject.GetComponentInParent<Unit> ().gameObject.GetComponent<AvatarAnim>().Immortal) {
 
 					// Outside "DM" mode, a hit on an avatar with the local PlayerID is ignored.
 					// This return leaves the method, so no damage is sent either.
@@ -400,7 +400,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler 
 					if (Weapoon == "Zombie") {
 						PhotonServer.Instance.SendDamageToEnemy(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.name.ToString(), hit.transform.gameObject.GetComponentInParent<AvatarAnim>().NamePlayerText.text, PlayerControl.Instance.Damage , Weapoon);
 					}
-					PhotonServer.Instance.SendDamageToEnemy(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.name.ToString(), hit.transform.gameObject.GetComponentInParent<AvatarAnim>().NamePlayerText.text, PlayerControl.Instance.Damage*2.4f, Weapoon, headshoot: true);
+					PhotonServer.Instance.SendDamageToEnemy(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.name.ToString(), hit.transform.gameObject.GetComponentInParent<AvatarAnim>().NamePlayerText.text, PlayerControl.Instance.Damage*2.4f, Weapoon, Headshoot: true);
 					// GetDamage is called on the local avatar copy after the network message.
 					hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().GetDamage(string.Empty);
 
@@ -417,7 +417,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler 
 				hit.transform.gameObject.name == "LeftUpLeg" ||
 				hit.transform.gameObject.name == "RightUpLeg") {
 
-				if (hit.transform.gameObject.GetComponentInParent<Unit> ().type == UnitType.player &&
+				if (hit.transform.gameObject.GetComponentInParent<Unit> ().type == Unit.UnitType.Player &&
 				    !hit.transform.gameObject.GetComponentInParent<Unit> ().gameObject.GetComponent<AvatarAnim> ().DeathState &&
 				    !hit.transform.gameObject.GetComponentInParent<Unit> ().gameObject.GetComponent<AvatarAnim>().Immortal) {
 
@@ -438,7 +438,7 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler 
 			}
 				else if (hit.transform.gameObject.name == "Hips" || hit.transform.gameObject.name == "Body")
 				{
-				if (hit.transform.gameObject.GetComponentInParent<Unit> ().type == UnitType.player &&
+				if (hit.transform.gameObject.GetComponentInParent<Unit> ().type == Unit.UnitType.Player &&
 				    !hit.transform.gameObject.GetComponentInParent<Unit> ().gameObject.GetComponent<AvatarAnim> ().DeathState &&
 				    !hit.transform.gameObject.GetComponentInParent<Unit> ().gameObject.GetComponent<AvatarAnim>().Immortal) {
 

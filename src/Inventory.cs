@@ -263,8 +263,8 @@ public class Inventory : MonoBehaviour {
 		GameObject.FindGameObjectWithTag("Player").GetComponent<Unit>().isDead = true;
 		DeathPanel.SetActive(true);
 		RedPanel.SetActive(true);
-		PlayerAnim.Instance.gameObject.GetComponent<vp_FPController>().enabled = false;
-		PlayerAnim.Instance.ClearSniperCross();
+		PlayerControl.Instance.gameObject.GetComponent<vp_FPController>().enabled = false;
+		ZoomButton.Instance.ClearSniperCross();
 		Camera.main.GetComponent<vp_FPCamera>().enabled = false;
 		Camera.main.GetComponent<Animator>().SetTrigger("Death");
 	}
@@ -311,7 +311,7 @@ public class Inventory : MonoBehaviour {
 		}
 		GameObject.FindGameObjectWithTag("Engine").GetComponent<Inventory>().SaveGameToServer();
 		LobbyInventory.AddAllAmmo();
-		PlayerAnim.Instance.UpdateClip();
+		ReloadButton.Instance.UpdateClip();
 		Network.Disconnect();
 		RespawnPlayer();
 	}
@@ -319,7 +319,7 @@ public class Inventory : MonoBehaviour {
 	public void RespawnPlayer(){
 		GameObject.FindGameObjectWithTag("Player").GetComponent<CameraEventsSender>().enabled = true;
 		GameObject.FindGameObjectWithTag("Player").GetComponent<Unit>().isDead = false;
-		PlayerAnim.Instance.gameObject.GetComponent<vp_FPController>().enabled = true;
+		PlayerControl.Instance.gameObject.GetComponent<vp_FPController>().enabled = true;
 		Camera.main.GetComponent<vp_FPCamera>().enabled = true;
 		DeathPanel.SetActive(false);
 		RedPanel.SetActive(false);

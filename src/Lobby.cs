@@ -667,9 +667,9 @@ public class Lobby : MonoBehaviour
     {
         if (Lobby.Instance.Lobby2Panel.activeSelf)
         {
-            RoomLobby[] list = Lobby.Instance.Lobby2Panel.GetComponentsInChildren<RoomLobby>();
+            RoomInstance[] list = Lobby.Instance.Lobby2Panel.GetComponentsInChildren<RoomInstance>();
 
-            foreach (RoomLobby lobby in list)
+            foreach (RoomInstance lobby in list)
             {
             }
 

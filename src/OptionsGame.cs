@@ -117,7 +117,7 @@ public class OptionsGame : MonoBehaviour {
 
 			for (int i = 0; i <= PhotonServer.Instance.LidPlayersTerror.Count - 1; i++)
 			{
-				AddNewEntry(PhotonServer.Instance.LidPlayersTerror[i].NamePlayer, PhotonServer.Instance.LidPlayersTerror[i].ScoreNum, PhotonServer.Instance.LidPlayersTerror[i].NumDeath, "Terror");
+				AddNewEntry(PhotonServer.Instance.LidPlayersTerror[i].NamePlayer, PhotonServer.Instance.LidPlayersTerror[i].ScoreNum, PhotonServer.Instance.LidPlayersTerror[i].NumDeath, "Terror", false, PhotonServer.Instance.LidPlayersTerror[i].PhotonID);
 			}
 
 			if (GameInfo.GameMode == "Infection" || GameInfo.GameMode == "Zombie" || GameInfo.GameMode == "Invasion")
@@ -127,7 +127,7 @@ public class OptionsGame : MonoBehaviour {
 			
 			for (int i = 0; i <= PhotonServer.Instance.LidPlayersContra.Count - 1; i++)
 			{
-				AddNewEntry(PhotonServer.Instance.LidPlayersContra[i].NamePlayer, PhotonServer.Instance.LidPlayersContra[i].ScoreNum, PhotonServer.Instance.LidPlayersContra[i].NumDeath, "Contra");
+				AddNewEntry(PhotonServer.Instance.LidPlayersContra[i].NamePlayer, PhotonServer.Instance.LidPlayersContra[i].ScoreNum, PhotonServer.Instance.LidPlayersContra[i].NumDeath, "Contra", false, PhotonServer.Instance.LidPlayersContra[i].PhotonID);
 			}
 		}
 	}
@@ -267,6 +267,8 @@ public class OptionsGame : MonoBehaviour {
 
 			PushEntryItemInfo (LeedItemsContras[LeedItemsContras.Count  -1], NamePlayer, ScoreNum, NumDeath, IDCommand, admin);
 		}
+		BanSystem ban = (IDCommand == "Terror" ? LeedItemsTerrors [LeedItemsTerrors.Count - 1] : LeedItemsContras [LeedItemsContras.Count - 1]).GetComponentInChildren<BanSystem> ();
+		if (ban) { ban.player = player; ban.PlayerName = NamePlayer; }
 	}
 
 

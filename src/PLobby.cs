@@ -16,6 +16,7 @@ public enum PLobbyState
     ChooseTypeGame,
     ChooseRegion,
     QuickGame,
+    LogIn,
     ShowGameProgress
 };
 

@@ -268,8 +268,8 @@ public class PRent : MonoBehaviour
             RentMP5ModDays = 0;
             RentMP5ModHours = 0;
             RentMP5ModMinutes = 0;
-            if (Shop.Instance)
-                Shop.Instance.RecalculatePricesAndAbility();
+            if (LobbyShop.Instance)
+                LobbyShop.Instance.CalculatePriceAndAbility();
         }
         else
         {
@@ -283,8 +283,8 @@ public class PRent : MonoBehaviour
             RentAK47ModDays = 0;
             RentAK47ModHours = 0;
             RentAK47ModMinutes = 0;
-            if (Shop.Instance)
-                Shop.Instance.RecalculatePricesAndAbility();
+            if (LobbyShop.Instance)
+                LobbyShop.Instance.CalculatePriceAndAbility();
         }
         else
         {
@@ -298,8 +298,8 @@ public class PRent : MonoBehaviour
             RentAKSUDays = 0;
             RentAKSUHours = 0;
             RentAKSUMinutes = 0;
-            if (Shop.Instance)
-                Shop.Instance.RecalculatePricesAndAbility();
+            if (LobbyShop.Instance)
+                LobbyShop.Instance.CalculatePriceAndAbility();
         }
         else
         {
@@ -313,8 +313,8 @@ public class PRent : MonoBehaviour
             RentSWDDays = 0;
             RentSWDHours = 0;
             RentSWDMinutes = 0;
-            if (Shop.Instance)
-                Shop.Instance.RecalculatePricesAndAbility();
+            if (LobbyShop.Instance)
+                LobbyShop.Instance.CalculatePriceAndAbility();
         }
         else
         {
@@ -328,8 +328,8 @@ public class PRent : MonoBehaviour
             RentM14ModDays = 0;
             RentM14ModHours = 0;
             RentM14ModMinutes = 0;
-            if (Shop.Instance)
-                Shop.Instance.RecalculatePricesAndAbility();
+            if (LobbyShop.Instance)
+                LobbyShop.Instance.CalculatePriceAndAbility();
         }
         else
         {
@@ -343,8 +343,8 @@ public class PRent : MonoBehaviour
             RentUZIModDays = 0;
             RentUZIModHours = 0;
             RentUZIModMinutes = 0;
-            if (Shop.Instance)
-                Shop.Instance.RecalculatePricesAndAbility();
+            if (LobbyShop.Instance)
+                LobbyShop.Instance.CalculatePriceAndAbility();
         }
         else
         {

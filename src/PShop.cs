@@ -146,7 +146,7 @@ public class PShop : MonoBehaviour
 			{
 				NewInventory.Instance.UpdateGoldSilverCoins ();
 			}
-			Shop.Instance.ByItemItself((ushort)Item);
+			NewInventory.Instance.AddInventoryItem((ushort)Item, 1);
 			Debug.Log("Currency subsstract. Total: " + result.Balance);
 			
 			
@@ -357,7 +357,7 @@ public class PShop : MonoBehaviour
 				{
 					NewInventory.Instance.UpdateGoldSilverCoins ();
 				}
-				Shop.Instance.ByItemItself(item);
+				NewInventory.Instance.AddInventoryItem(item, 1);
 				Debug.Log("Currency subsstract. Total: " + result.Balance);
 				
 			},

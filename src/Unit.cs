@@ -106,7 +106,7 @@ public class Unit : MonoBehaviour {
         Man,
         Zombie,
         Wolf,
-        Deer
+        Deer, Player, Robber = Player
     }
 
     public void ReceiveDamage(float damage)

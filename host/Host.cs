@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+namespace GameHost
+{
+    /// <summary>
+    /// The player's side of the start: loads scene 0 and takes what a player does with taps and
+    /// typing as commands. Tests drive the same methods.
+    /// </summary>
+    public static class Host
+    {
+        public static TextWriter Out = Console.Out;
+
+        /// <summary>Starts the game with its data (PlayerPrefs, saves, the services' files) in dataDir.</summary>
+        public static void Start(string dataDir)
+        {
+            Directory.CreateDirectory(dataDir);
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.GetFullPath(dataDir));
+            EngineHost.Reset();
+            Services.Reset();
+            Statics.Reset();
+            EngineHost.SceneBuilder = Scenes.Build;
+            Application.LoadLevel(0);
+            EngineHost.Frame();
+        }
+
+        /// <summary>Runs one typed command; returns false on quit.</summary>
+        public static bool Execute(string line)
+        {
+            string[] w = Split(line);
+            if (w.Length == 0) return true;
+            string[] rest = w.Skip(1).ToArray();
+            switch (w[0].ToLowerInvariant())
+            {
+                case "quit": case "exit": return false;
+                case "press": Press(w[1], w.Skip(2).ToArray()); break;
+                case "type": Type(w[1], string.Join(" ", w.Skip(2))); break;
+                case "key": Key(w[1]); break;
+                case "frames": EngineHost.RunFrames(int.Parse(w[1])); break;
+                case "wait": EngineHost.RunSeconds(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
+                case "texts": foreach (string t in Texts(rest.Length > 0 ? rest[0] : null)) Out.WriteLine(t); break;
+                case "panels": Out.WriteLine(string.Join(", ", Panels())); break;
+                case "help": Out.WriteLine("press Component.Method [args] | type Object text | key KeyCode | frames N | wait SECONDS | texts [filter] | panels | quit"); break;
+                default: Out.WriteLine("unknown command: " + w[0] + " (help lists them)"); break;
+            }
+            return true;
+        }
+
+        /// <summary>Taps a UI handler: the method of the active component of that type, with its arguments.</summary>
+        public static object Press(string handler, params string[] args)
+        {
+            int dot = handler.LastIndexOf('.');
+            Component c = Find(handler.Substring(0, dot));
+            string name = handler.Substring(dot + 1);
+            MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .First(x => x.Name == name && x.GetParameters().Length == args.Length);
+            ParameterInfo[] ps = m.GetParameters();
+            object[] values = new object[args.Length];
+            for (int i = 0; i < args.Length; i++) values[i] = Convert(args[i], ps[i].ParameterType);
+            object result = m.Invoke(m.IsStatic ? null : c, values);
+            if (result is System.Collections.IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
+            EngineHost.Frame();
+            return result;
+        }
+
+        /// <summary>Types into the input field on the object of that name (or Component.field).</summary>
+        public static void Type(string target, string text)
+        {
+            InputField field;
+            int dot = target.IndexOf('.');
+            if (dot > 0)
+                field = (InputField)Find(target.Substring(0, dot)).GetType().GetField(target.Substring(dot + 1)).GetValue(Find(target.Substring(0, dot)));
+            else
+                field = Object.FindObjectsOfType<InputField>().First(f => f.gameObject.name == target);
+            field.text = text;
+        }
+
+        /// <summary>Presses a key for one frame.</summary>
+        public static void Key(string key)
+        {
+            var code = (KeyCode)Enum.Parse(typeof(KeyCode), key, true);
+            Input.SetKey(code, true);
+            EngineHost.Frame();
+            Input.SetKey(code, false);
+            EngineHost.Frame();
+        }
+
+        /// <summary>The texts a player sees: every active Text and input field with something in it.</summary>
+        public static List<string> Texts(string filter = null)
+        {
+            var lines = new List<string>();
+            foreach (Text t in Object.FindObjectsOfType<Text>())
+                if (t.gameObject.activeInHierarchy && !string.IsNullOrEmpty(t.text))
+                    lines.Add(t.gameObject.name + ": " + t.text);
+            foreach (InputField f in Object.FindObjectsOfType<InputField>())
+                if (f.gameObject.activeInHierarchy && !string.IsNullOrEmpty(f.text))
+                    lines.Add(f.gameObject.name + " [" + f.text + "]");
+            lines.Sort(StringComparer.Ordinal);
+            return filter == null ? lines : lines.Where(l => l.IndexOf(filter, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
+        }
+
+        /// <summary>The open panels and windows.</summary>
+        public static List<string> Panels()
+        {
+            return Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
+                .Where(g => g.activeInHierarchy && (g.name.EndsWith("Panel") || g.name.EndsWith("Window") || g.name.EndsWith("PanelGO")))
+                .Select(g => g.name).OrderBy(n => n, StringComparer.Ordinal).ToList();
+        }
+
+        public static Component Find(string typeName)
+        {
+            System.Type t = Inspector.GameAssembly.GetType(typeName) ?? typeof(PhotonView).Assembly.GetType(typeName)
+                ?? throw new ArgumentException("no component type " + typeName);
+            return (Component)Object.FindObjectOfType(t) ?? throw new ArgumentException(typeName + " is not in the scene");
+        }
+
+        static object Convert(string s, System.Type t)
+        {
+            if (t == typeof(string)) return s;
+            if (t.IsEnum) return Enum.Parse(t, s, true);
+            return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+        }
+
+        static string[] Split(string line)
+        {
+            var words = new List<string>();
+            var cur = new System.Text.StringBuilder();
+            bool quoted = false, any = false;
+            foreach (char ch in line.Trim())
+            {
+                if (ch == '"') { quoted = !quoted; any = true; }
+                else if (ch == ' ' && !quoted) { if (any) words.Add(cur.ToString()); cur.Clear(); any = false; }
+                else { cur.Append(ch); any = true; }
+            }
+            if (any) words.Add(cur.ToString());
+            return words.ToArray();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace GameHost
+{
+    /// <summary>A new start clears the services' in-process state; what they keep on disk stays.</summary>
+    static class Services
+    {
+        public static void Reset()
+        {
+            PhotonCloud.Reset();
+            PlayFab.PlayFabCloud.Reset();
+        }
+    }
+}

@@ -1,0 +1,288 @@
+// Stand-in for Unity's physics, only as far as the game needs: colliders as shapes, ray/sphere/box queries, Rigidbody state, CharacterController.Move.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
+    [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+    public struct LayerMask
+    {
+        static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+        int mask;
+        public int value { get { return mask; } set { mask = value; } }
+        public static implicit operator int(LayerMask m) { return m.mask; }
+        public static implicit operator LayerMask(int i) { return new LayerMask { mask = i }; }
+        // The project's user layers are settings, not code: a name gets the next free user layer on first use.
+        public static int NameToLayer(string layerName)
+        {
+            int i = names.IndexOf(layerName);
+            if (i >= 0 || string.IsNullOrEmpty(layerName)) return i;
+            if (names.Count >= 32) return -1;
+            names.Add(layerName);
+            return names.Count - 1;
+        }
+    }
+
+    public struct RaycastHit
+    {
+        internal Collider hitCollider;
+        public Vector3 point, normal;
+        public float distance;
+        public Collider collider { get { return hitCollider; } }
+        public Transform transform { get { return hitCollider != null ? hitCollider.transform : null; } }
+        public Rigidbody rigidbody { get { return hitCollider != null ? hitCollider.attachedRigidbody : null; } }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+        public Bounds bounds
+        {
+            get
+            {
+                Vector3 c, e; LocalBox(out c, out e);
+                Bounds b = new Bounds(transform.TransformPoint(c), Vector3.zero);
+                for (int i = 0; i < 8; i++)
+                    b.Encapsulate(transform.TransformPoint(c + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
+                return b;
+            }
+        }
+        internal virtual void LocalBox(out Vector3 center, out Vector3 extents) { center = Vector3.zero; extents = Vector3.one * 0.5f; }
+
+        // Ray against the shape, in the collider's local space; `grow` widens it (sphere/box casts).
+        internal virtual bool Cast(Ray ray, float maxDistance, float grow, out RaycastHit hit)
+        {
+            Vector3 c, e; LocalBox(out c, out e);
+            return CastBox(ray, maxDistance, c, e, grow, out hit);
+        }
+        protected bool CastBox(Ray ray, float maxDistance, Vector3 c, Vector3 e, float grow, out RaycastHit hit)
+        {
+            hit = new RaycastHit();
+            Transform t = transform;
+            Vector3 o = t.InverseTransformPoint(ray.origin) - c;
+            Vector3 d = t.InverseTransformDirection(ray.direction);
+            Vector3 ls = t.lossyScale;
+            d = new Vector3(ls.x == 0 ? 0 : d.x / ls.x, ls.y == 0 ? 0 : d.y / ls.y, ls.z == 0 ? 0 : d.z / ls.z);
+            if (grow > 0) e += new Vector3(ls.x == 0 ? 0 : grow / Math.Abs(ls.x), ls.y == 0 ? 0 : grow / Math.Abs(ls.y), ls.z == 0 ? 0 : grow / Math.Abs(ls.z));
+            float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
+            int axis = -1;
+            for (int i = 0; i < 3; i++)
+            {
+                if (Math.Abs(d[i]) < 1e-12f) { if (o[i] < -e[i] || o[i] > e[i]) return false; continue; }
+                float t1 = (-e[i] - o[i]) / d[i], t2 = (e[i] - o[i]) / d[i];
+                if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
+                if (t1 > tmin) { tmin = t1; axis = i; }
+                tmax = Math.Min(tmax, t2);
+                if (tmin > tmax) return false;
+            }
+            if (tmin < 0 || axis < 0) return false; // starts inside: not hit, as in Unity
+            Vector3 local = o + d * tmin + c;
+            Vector3 n = Vector3.zero; n[axis] = d[axis] > 0 ? -1 : 1;
+            Vector3 p = t.TransformPoint(local);
+            float dist = Vector3.Distance(ray.origin, p);
+            if (dist > maxDistance) return false;
+            hit.hitCollider = this; hit.point = p; hit.distance = dist;
+            hit.normal = t.TransformDirection(n).normalized;
+            return true;
+        }
+        internal virtual bool Overlaps(Vector3 center, float radius)
+        {
+            Vector3 c, e; LocalBox(out c, out e);
+            Vector3 l = transform.InverseTransformPoint(center) - c;
+            Vector3 q = new Vector3(Mathf.Clamp(l.x, -e.x, e.x), Mathf.Clamp(l.y, -e.y, e.y), Mathf.Clamp(l.z, -e.z, e.z));
+            return Vector3.Distance(transform.TransformPoint(q + c), center) <= radius;
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center, size = Vector3.one;
+        internal override void LocalBox(out Vector3 c, out Vector3 e) { c = center; e = size * 0.5f; }
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f;
+        float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
+        internal override void LocalBox(out Vector3 c, out Vector3 e) { c = center; e = Vector3.one * radius; }
+        internal override bool Cast(Ray ray, float maxDistance, float grow, out RaycastHit hit)
+        {
+            hit = new RaycastHit();
+            Vector3 c = transform.TransformPoint(center);
+            float r = WorldRadius + grow;
+            Vector3 oc = ray.origin - c;
+            float b = Vector3.Dot(oc, ray.direction), cc = oc.sqrMagnitude - r * r;
+            if (cc < 0) return false;
+            float disc = b * b - cc;
+            if (disc < 0) return false;
+            float t = -b - (float)Math.Sqrt(disc);
+            if (t < 0 || t > maxDistance) return false;
+            hit.hitCollider = this; hit.distance = t; hit.point = ray.GetPoint(t); hit.normal = (hit.point - c).normalized;
+            return true;
+        }
+        internal override bool Overlaps(Vector3 p, float radius) { return Vector3.Distance(transform.TransformPoint(center), p) <= WorldRadius + radius; }
+    }
+
+    // A capsule is treated as its bounding box.
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f, height = 2f;
+        public int direction = 1;
+        internal override void LocalBox(out Vector3 c, out Vector3 e)
+        {
+            c = center; e = Vector3.one * radius;
+            e[direction] = Math.Max(radius, height * 0.5f);
+        }
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public float mass = 1f;
+        public bool useGravity = true, isKinematic;
+        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
+        public void AddForce(Vector3 force, ForceMode mode)
+        {
+            if (isKinematic) return;
+            switch (mode)
+            {
+                case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
+                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
+                case ForceMode.Impulse: velocity += force / mass; break;
+                default: velocity += force; break;
+            }
+        }
+    }
+
+    // Moves by the asked motion; a downward move stops on the first collider below (that is the ground).
+    public class CharacterController : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f, height = 2f, skinWidth = 0.08f;
+        public bool isGrounded { get; private set; }
+        public CollisionFlags collisionFlags { get; private set; }
+        internal override void LocalBox(out Vector3 c, out Vector3 e) { c = center; e = new Vector3(radius, Math.Max(radius, height * 0.5f), radius); }
+
+        public CollisionFlags Move(Vector3 motion)
+        {
+            Transform t = transform;
+            Vector3 start = t.position;
+            CollisionFlags flags = CollisionFlags.None;
+            Vector3 horizontal = new Vector3(motion.x, 0, motion.z);
+            t.position = start + horizontal;
+            if (motion.y <= 0)
+            {
+                float half = Math.Max(radius, height * 0.5f) * Math.Abs(t.lossyScale.y);
+                Vector3 c = t.TransformPoint(center);
+                RaycastHit hit;
+                if (Physics.CastOne(new Ray(c, Vector3.down), half + skinWidth - motion.y, Physics.DefaultRaycastLayers, QueryTriggerInteraction.Ignore, this, 0, out hit))
+                {
+                    float y = Math.Max(c.y - hit.distance + half, c.y + motion.y) - (c.y - t.position.y);
+                    t.position = new Vector3(t.position.x, y, t.position.z);
+                    flags |= CollisionFlags.Below;
+                }
+                else t.position += new Vector3(0, motion.y, 0);
+            }
+            else t.position += new Vector3(0, motion.y, 0);
+            isGrounded = (flags & CollisionFlags.Below) != 0;
+            collisionFlags = flags;
+            return flags;
+        }
+        public bool SimpleMove(Vector3 speed)
+        {
+            Move(speed * Time.deltaTime + Physics.gravity * Time.deltaTime);
+            return isGrounded;
+        }
+    }
+
+    public static class Physics
+    {
+        public const int IgnoreRaycastLayer = 4;
+        public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
+        public const int AllLayers = -1;
+        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        public static bool queriesHitTriggers = true;
+
+        static IEnumerable<Collider> Colliders(int mask, QueryTriggerInteraction q)
+        {
+            foreach (GameObject go in EngineHost.SceneObjects())
+            {
+                if (!go.activeInHierarchy || (mask & (1 << go.layer)) == 0) continue;
+                foreach (Component c in go.components)
+                    if (c is Collider col && col.enabled && !col.destroyed)
+                    {
+                        if (col.isTrigger && (q == QueryTriggerInteraction.Ignore || q == QueryTriggerInteraction.UseGlobal && !queriesHitTriggers)) continue;
+                        yield return col;
+                    }
+            }
+        }
+        static List<RaycastHit> CastAll(Ray ray, float maxDistance, int mask, QueryTriggerInteraction q, Collider skip, float grow)
+        {
+            List<RaycastHit> hits = new List<RaycastHit>();
+            foreach (Collider c in Colliders(mask, q))
+            {
+                RaycastHit h;
+                if (c != skip && c.Cast(ray, maxDistance, grow, out h)) hits.Add(h);
+            }
+            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+            return hits;
+        }
+        internal static bool CastOne(Ray ray, float maxDistance, int mask, QueryTriggerInteraction q, Collider skip, float grow, out RaycastHit hit)
+        {
+            List<RaycastHit> hits = CastAll(ray, maxDistance, mask, q, skip, grow);
+            hit = hits.Count > 0 ? hits[0] : new RaycastHit();
+            return hits.Count > 0;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            RaycastHit h; return CastOne(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction, null, 0, out h);
+        }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            return CastOne(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction, null, 0, out hitInfo);
+        }
+        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            RaycastHit h; return CastOne(ray, maxDistance, layerMask, queryTriggerInteraction, null, 0, out h);
+        }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            return CastOne(ray, maxDistance, layerMask, queryTriggerInteraction, null, 0, out hitInfo);
+        }
+        // Casts are rays against shapes grown by the cast radius (a box cast uses the largest half extent).
+        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            return CastOne(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction, null, radius, out hitInfo);
+        }
+        public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            return CastOne(ray, maxDistance, layerMask, queryTriggerInteraction, null, radius, out hitInfo);
+        }
+        public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 direction, out RaycastHit hitInfo, Quaternion orientation, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            float grow = Math.Max(halfExtents.x, Math.Max(halfExtents.y, halfExtents.z));
+            return CastOne(new Ray(center, direction), maxDistance, layerMask, queryTriggerInteraction, null, grow, out hitInfo);
+        }
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            List<Collider> list = new List<Collider>();
+            foreach (Collider c in Colliders(layerMask, queryTriggerInteraction)) if (c.Overlaps(position, radius)) list.Add(c);
+            return list.ToArray();
+        }
+        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation = default(Quaternion), int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            Bounds box = new Bounds(center, halfExtents * 2f);
+            List<Collider> list = new List<Collider>();
+            foreach (Collider c in Colliders(layerMask, queryTriggerInteraction)) if (c.bounds.Intersects(box)) list.Add(c);
+            return list.ToArray();
+        }
+    }
+}
