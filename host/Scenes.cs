@@ -1,17 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 namespace GameHost
 {
     /// <summary>
-    /// Unity's scenes are assets and are not written as files: this builds scene 0 (the menu) and
-    /// scene 1 (the match) with the project's components that the code's Instance, GetComponent and
-    /// Find calls need. Everything is built inactive, the inspector's references are filled with
-    /// blank placeholders, then the scene wakes as Unity wakes a loaded scene.
+    /// Unity's scenes are assets and are not written as files: this builds scene 0 (the menu,
+    /// MenuScene.cs) and scene 1 (the match, MatchScene.cs) with the project's components that the
+    /// code's Instance, GetComponent and Find calls need. Everything is built inactive, the
+    /// inspector's references are filled with blank placeholders, then the scene wakes as Unity
+    /// wakes a loaded scene.
     /// </summary>
-    public static class Scenes
+    public static partial class Scenes
     {
         static readonly List<GameObject> roots = new List<GameObject>();
         static readonly List<Component> built = new List<Component>();
@@ -21,43 +25,73 @@ namespace GameHost
             roots.Clear();
             built.Clear();
             if (index == 0) Menu(); else Match();
-            foreach (Component c in built) Inspector.Fill(c);
             foreach (GameObject go in roots) go.SetActive(true);
         }
 
-        static void Menu()
+        /// <summary>
+        /// An object of the scene at a path ("Parent/Child" makes the parents too), built inactive,
+        /// with the components in the given order.
+        /// </summary>
+        static GameObject Obj(string path, string tag, params Type[] components)
         {
-            Obj("GameInfo", null, typeof(GameInfo), typeof(LobbyInventory), typeof(Options), typeof(Advertiser), typeof(MyStore),
-                typeof(GoldAnalytics), typeof(LevelAnalytics), typeof(MapBrowser));
-            Obj("Lobby", "Lobby", typeof(PLobby), typeof(LogIn), typeof(PShop), typeof(PRent));
-            Obj("MainPanel", null, typeof(MainPanel));
-            Obj("MenuLang", null, typeof(MenuLang));
-            Obj("LobbyShop", null, typeof(LobbyShop));
-            Obj("DayAward", null, typeof(DayAward));
-            Obj("FiberLobby", null, typeof(FiberLobby));
-            Obj("LeaderBoard", null, typeof(LeaderBoard));
-            Obj("RoomsBrowser", null, typeof(RoomsBrowser));
-            Obj("AllRandomRooms", null, typeof(AllRandomRooms));
-            Obj("LoadingText", null, typeof(LoadingText), typeof(Text));
-            Obj("LogoPanel", null, typeof(LogoPanel));
-            Obj("Loading", null, typeof(Loading));
-            Obj("LoadingIndicator", null, typeof(Image));
-            Obj("AlertPanel", null, typeof(AlertPanel));
+            Transform parent = null;
+            string[] names = path.Split('/');
+            for (int i = 0; i < names.Length - 1; i++)
+            {
+                Transform next = parent == null ? roots.FirstOrDefault(r => r.name == names[i])?.transform : parent.Find(names[i]);
+                if (next == null)
+                {
+                    var go = new GameObject(names[i]);
+                    if (parent == null) { go.SetActive(false); roots.Add(go); }
+                    else go.transform.SetParent(parent, false);
+                    next = go.transform;
+                }
+                parent = next;
+            }
+            var obj = new GameObject(names[names.Length - 1]);
+            if (tag != null) obj.tag = tag;
+            if (parent == null) { obj.SetActive(false); roots.Add(obj); }
+            else obj.transform.SetParent(parent, false);
+            foreach (Type t in components) built.Add(obj.GetComponent(t) ?? obj.AddComponent(t));
+            return obj;
         }
 
-        static void Match()
+        /// <summary>The inspector's blank references for every component built so far.</summary>
+        static void Fill()
         {
+            foreach (Component c in built) Inspector.Fill(c);
         }
 
-        /// <summary>A root object of the scene, built inactive, with the components in the given order.</summary>
-        static GameObject Obj(string name, string tag, params Type[] components)
+        /// <summary>The scene's component of type T.</summary>
+        static T Get<T>() where T : Component
         {
-            var go = new GameObject(name);
-            if (tag != null) go.tag = tag;
-            go.SetActive(false);
-            foreach (Type t in components) built.Add(go.GetComponent(t) ?? go.AddComponent(t));
-            roots.Add(go);
+            return (T)built.First(c => c is T);
+        }
+
+        /// <summary>What a referenced object holds: the components on the object of T's field.</summary>
+        static GameObject Part<T>(string field, params Type[] components) where T : Component
+        {
+            T owner = Get<T>();
+            object v = typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+            GameObject go = v as GameObject ?? ((Component)v).gameObject;
+            foreach (Type t in components) if (go.GetComponent(t) == null) go.AddComponent(t);
             return go;
+        }
+
+        /// <summary>An array field of T filled with n blank objects carrying the given components.</summary>
+        static void Many<T>(string field, int n, params Type[] components) where T : Component
+        {
+            T owner = Get<T>();
+            FieldInfo f = typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Type element = f.FieldType.GetElementType();
+            Array a = Array.CreateInstance(element, n);
+            for (int i = 0; i < n; i++)
+            {
+                GameObject go = Inspector.Child(owner, field + i);
+                foreach (Type t in components) if (go.GetComponent(t) == null) go.AddComponent(t);
+                a.SetValue(element == typeof(GameObject) ? go : (object)go.GetComponent(element), i);
+            }
+            f.SetValue(owner, a);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's maths: Vector2/3/4, Quaternion, Mathf, Color, Color32, Rect, Bounds, Ray, Random.
+// Stand-in for Unity's maths: Vector2/3, Quaternion, Mathf, Color, Color32, Rect, Bounds, Ray, Random.
 using System;
 using System.Globalization;
 

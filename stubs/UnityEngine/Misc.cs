@@ -1,4 +1,4 @@
-// Stand-in for Unity's Screen, Resources, SystemInfo, quality/render settings, Cursor, Handheld and the script attributes.
+// Stand-in for Unity's Screen, Cursor, quality/render settings, SystemInfo, Resources and the script attributes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,7 +8,6 @@ namespace UnityEngine
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
     public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
     public enum CursorLockMode { None = 0, Locked = 1, Confined = 2 }
-
 
     // The screen of a landscape phone; the host may change it with SetResolution.
     public static class Screen

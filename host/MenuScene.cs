@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GameHost
+{
+    public static partial class Scenes
+    {
+        /// <summary>Scene 0: the menu.</summary>
+        static void Menu()
+        {
+            // The splash wakes before GameInfo: a GameInfo that is already there means the logo was shown.
+            Obj("LogoPanel", null, typeof(LogoPanel));
+            Obj("GameInfo", null, typeof(GameInfo), typeof(vp_MPConnection));
+            Obj("Services", null, typeof(LobbyInventory), typeof(Advertiser), typeof(MyStore), typeof(GoldAnalytics), typeof(LevelAnalytics));
+            Obj("Options", null, typeof(Options));
+            Obj("MapBrowser", null, typeof(MapBrowser));
+            Obj("Lobby", "Lobby", typeof(PLobby), typeof(LogIn), typeof(PShop), typeof(PRent));
+            Obj("MainPanel", null, typeof(MainPanel));
+            Obj("MenuLang", null, typeof(MenuLang));
+            Obj("LobbyShop", null, typeof(LobbyShop));
+            Obj("DayAwardWindow/DayAward", null, typeof(DayAward));
+            Obj("FiberLobby", null, typeof(FiberLobby));
+            Obj("LeaderBoard", null, typeof(LeaderBoard));
+            Obj("RoomsBrowser", null, typeof(RoomsBrowser));
+            Obj("AllRandomRooms", null, typeof(AllRandomRooms));
+            Obj("LoadingText", null, typeof(LoadingText), typeof(Text));
+            Obj("Loading", null, typeof(Loading));
+            Obj("LoadingIndicator", null, typeof(Image));
+            Obj("AlertPanel", null, typeof(AlertPanel), typeof(Image));
+            Fill();
+            ShopParts();
+            RoomsParts();
+        }
+    }
+}
