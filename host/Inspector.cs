@@ -17,7 +17,7 @@ namespace GameHost
     {
         public static readonly Assembly GameAssembly = typeof(PLobby).Assembly;
 
-        public static void Fill(Component c)
+        public static void Fill(Component c, Func<Type, Component> scene)
         {
             for (Type t = c.GetType(); t != null && t.Assembly == GameAssembly; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -26,12 +26,12 @@ namespace GameHost
                     if (f.IsInitOnly || f.GetCustomAttribute<NonSerializedAttribute>() != null) continue;
                     object now = f.GetValue(c);
                     if (now is Object o ? o != null : now != null) continue;
-                    object v = Placeholder(f.FieldType, f.Name, c);
+                    object v = Placeholder(f.FieldType, f.Name, c, scene);
                     if (v != null) f.SetValue(c, v);
                 }
         }
 
-        static object Placeholder(Type t, string name, Component owner)
+        static object Placeholder(Type t, string name, Component owner, Func<Type, Component> scene)
         {
             if (t == typeof(string)) return "";
             if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
@@ -39,7 +39,7 @@ namespace GameHost
             if (t == typeof(GameObject)) return Child(owner, name);
             if (typeof(Component).IsAssignableFrom(t))
             {
-                if (t.Assembly == GameAssembly) return Object.FindObjectOfType(t);
+                if (t.Assembly == GameAssembly) return scene(t);
                 if (t.IsAbstract) return null;
                 GameObject go = Child(owner, name);
                 return t == typeof(Transform) ? go.transform : go.GetComponent(t) ?? go.AddComponent(t);

@@ -59,7 +59,7 @@ namespace GameHost
         /// <summary>The inspector's blank references for every component built so far.</summary>
         static void Fill()
         {
-            foreach (Component c in built) Inspector.Fill(c);
+            foreach (Component c in built.ToArray()) Inspector.Fill(c, t => built.FirstOrDefault(b => t.IsInstanceOfType(b)));
         }
 
         /// <summary>The scene's component of type T.</summary>
