@@ -27,6 +27,7 @@ namespace GameHost
             Services.Reset();
             Statics.Reset();
             EngineHost.SceneBuilder = Scenes.Build;
+            EngineHost.FolderBuilder = Scenes.Folder;
             Application.LoadLevel(0);
             EngineHost.Frame();
         }
@@ -97,10 +98,10 @@ namespace GameHost
         {
             var lines = new List<string>();
             foreach (Text t in Object.FindObjectsOfType<Text>())
-                if (t.gameObject.activeInHierarchy && !string.IsNullOrEmpty(t.text))
+                if (Showing(t.gameObject) && !string.IsNullOrEmpty(t.text))
                     lines.Add(t.gameObject.name + ": " + t.text);
             foreach (InputField f in Object.FindObjectsOfType<InputField>())
-                if (f.gameObject.activeInHierarchy && !string.IsNullOrEmpty(f.text))
+                if (Showing(f.gameObject) && !string.IsNullOrEmpty(f.text))
                     lines.Add(f.gameObject.name + " [" + f.text + "]");
             lines.Sort(StringComparer.Ordinal);
             return filter == null ? lines : lines.Where(l => l.IndexOf(filter, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
@@ -110,8 +111,17 @@ namespace GameHost
         public static List<string> Panels()
         {
             return Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
-                .Where(g => g.activeInHierarchy && (g.name.EndsWith("Panel") || g.name.EndsWith("Window") || g.name.EndsWith("PanelGO")))
+                .Where(g => Showing(g) && (g.name.EndsWith("Panel") || g.name.EndsWith("Window") || g.name.EndsWith("PanelGO")))
                 .Select(g => g.name).OrderBy(n => n, StringComparer.Ordinal).ToList();
+        }
+
+        /// <summary>Active, and not hidden by a zero scale on the way up (the menu hides windows that way).</summary>
+        static bool Showing(GameObject g)
+        {
+            if (!g.activeInHierarchy) return false;
+            for (Transform t = g.transform; t != null; t = t.parent)
+                if (t.localScale.x == 0) return false;
+            return true;
         }
 
         public static Component Find(string typeName)

@@ -15,7 +15,9 @@ namespace GameHost
             Obj("Services", null, typeof(LobbyInventory), typeof(Advertiser), typeof(MyStore), typeof(GoldAnalytics), typeof(LevelAnalytics));
             Obj("Options", null, typeof(Options));
             Obj("MapBrowser", null, typeof(MapBrowser));
-            Obj("Lobby", "Lobby", typeof(PLobby), typeof(LogIn), typeof(PShop), typeof(PRent));
+            Obj("Lobby", "Lobby", typeof(PLobby), typeof(LogIn), typeof(PRent));
+            // PShop keeps its object across loads (DontDestroyOnLoad), so it has one of its own.
+            Obj("PShop", null, typeof(PShop));
             Obj("MainPanel", null, typeof(MainPanel));
             Obj("MenuLang", null, typeof(MenuLang));
             Obj("LobbyShop", null, typeof(LobbyShop));
@@ -29,8 +31,20 @@ namespace GameHost
             Obj("LoadingIndicator", null, typeof(Image));
             Obj("AlertPanel", null, typeof(AlertPanel), typeof(Image));
             Fill();
+            // The account forms: each input field sits on its panel; the error window shows its message.
+            LogIn login = Get<LogIn>();
+            On(login.FirstLoginPanel, login.FirstLoginUsername);
+            On(login.SignInPanel, login.SignInUsername, login.SignInPassword);
+            On(login.SignUpPanel, login.SignUpUsername, login.SignUpPassword);
+            On(login.AccountInfoWindow, login.AccountInfoLogin, login.AccountInfoUsername, login.AccountInfoPassw);
+            Part<PLobby>("ErrorPanel", typeof(Text));
             ShopParts();
             RoomsParts();
+        }
+
+        static void On(GameObject panel, params Component[] parts)
+        {
+            foreach (Component c in parts) c.transform.SetParent(panel.transform, false);
         }
     }
 }

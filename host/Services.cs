@@ -7,6 +7,7 @@ namespace GameHost
         {
             PhotonCloud.Reset();
             PlayFab.PlayFabCloud.Reset();
+            UnityEngine.Purchasing.StoreTestMode.Pays = false;
         }
     }
 }

@@ -159,11 +159,11 @@ public class GameInfo : MonoBehaviour
 	{
 		if (PLobby.MyLoobyState == PLobbyState.QuickGame)
 		{
-			// A quick game goes into any open room without a password, or makes one.
+			// A quick game goes into an open room of the chosen mode without a password, or makes one.
 			RoomPassw = string.Empty;
 			NotChangeMap = false;
 			StroeGameProgress();
-			PhotonNetwork.JoinRandomRoom(new Hashtable { { "Pass", string.Empty } }, 0);
+			PhotonNetwork.JoinRandomRoom(new Hashtable { { "type", GameMode }, { "Pass", string.Empty } }, 0);
 		}
 		else if ((PLobby.MyLoobyState == PLobbyState.LobbyPanel || PLobby.MyLoobyState == PLobbyState.ConnectingRoom) && RoomsBrowser.Instance)
 			RoomsBrowser.Instance.Show();

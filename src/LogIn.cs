@@ -212,12 +212,14 @@ public class LogIn : MonoBehaviour {
         {
             Email = "zallerex@gmail.com",
             Username = GameInfo.PlayerName,
-            Password = GameInfo.Password
+            Password = AccountInfoPassw.text
         };
         PlayFabClientAPI.AddUsernamePassword(regRequest,
         (AddUsernamePasswordResult result) =>
         {
             Debug.Log("(new account) " + result.ToString());
+            GameInfo.Password = regRequest.Password;
+            SaveToDisk();
         },
             (PlayFabError error) =>
             {
@@ -1404,14 +1406,14 @@ public class LogIn : MonoBehaviour {
         dict.Add("Region", GameInfo.Region);
         dict.Add("Lang", GameInfo.Lang);
 
-        BinarySaver.Save(dict, Application.persistentDataPath + "Test28");
+        BinarySaver.Save(dict, Application.persistentDataPath + "/Test28");
         Debug.Log(GameInfo.Lang);
     }
 
     public bool LoadFromDisk()
     {
         Debug.Log("LoadFrom DISK");
-        var dict = BinarySaver.Load(Application.persistentDataPath + "Test28") as Hashtable;
+        var dict = BinarySaver.Load(Application.persistentDataPath + "/Test28") as Hashtable;
         if (dict == null)
             return false;
 

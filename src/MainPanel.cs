@@ -68,7 +68,7 @@ public class MainPanel : MonoBehaviour {
 
 	public void ShowStatisticPanel()
 	{
-		if (LobbyShop.ShopInterface.SelectedCategory == ShopCategory.Coins && Options.Instance.gameObject.transform.localScale.x == 0)
+		if (LobbyShop.ShopInterface.SelectedCategory == ShopCategory.None && Options.Instance.gameObject.transform.localScale.x == 0)
 		{
 			// Opens only when the shop sits on coins, options are hidden and the more-coins window
 			// is hidden, all judged by scale x being zero.

@@ -85,6 +85,7 @@ public class PLobby : MonoBehaviour {
         ConnectingPanel.SetActive(false);
         if (LogIn.Instance.LoadFromDisk())
         {
+            MyLoobyState = PLobbyState.LogIn;
             LogIn.Instance.LoginToGame();
         }
         else

@@ -1,12 +1,10 @@
 /// <summary>
-/// The shop page that is open: None when the shop is closed, OpenShop for its top level, Coins
-/// for the gold page.
+/// The shop page that is open: None when the shop is closed, OpenShop for its top level.
 /// </summary>
 public enum ShopCategory
 {
 	None,
 	OpenShop,
-	Coins,
 	Primary,
 	Secondary,
 	Meele,

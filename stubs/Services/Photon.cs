@@ -354,6 +354,8 @@ public static class PhotonNetwork
     {
         state = masterState;
         PhotonCloud.Send(callback, code, message);
+        // Back in the lobby, the list updates the cloud sent meanwhile arrive.
+        PhotonCloud.RoomListChanged();
     }
 
     static void JoinExisting(Room r)

@@ -67,7 +67,11 @@ namespace PlayFab
         {
             state = null;
             Session = null;
+            ClockAhead = TimeSpan.Zero;
         }
+
+        /// <summary>Test hook: how far the title's clock (CloudScript's server time) runs ahead of the real one.</summary>
+        public static TimeSpan ClockAhead;
 
         public static void SetTitleData(string key, string value)
         {
@@ -190,9 +194,13 @@ namespace PlayFab
             {
                 CheckCredentials(request.Username, request.Password);
                 CheckEmail(request.Email);
-                if (me.Username != null)
+                // An account that has a username may only send that username again: its password and email are replaced.
+                if (me.Username != null && !string.Equals(me.Username, request.Username, StringComparison.OrdinalIgnoreCase))
                     throw new Refusal(PlayFabErrorCode.AccountAlreadyLinked, "This account already has a username and password");
-                TakeUsername(request.Username);
+                if (PlayFabCloud.Data.Accounts.Any(a => a != me && string.Equals(a.Email, request.Email, StringComparison.OrdinalIgnoreCase)))
+                    throw new Refusal(PlayFabErrorCode.EmailAddressNotAvailable, "Email address not available");
+                if (me.Username == null)
+                    TakeUsername(request.Username);
                 me.Username = request.Username;
                 me.Password = request.Password;
                 me.Email = request.Email;
@@ -343,7 +351,7 @@ namespace PlayFab
                 {
                     FunctionResult = new JsonObject
                     {
-                        { "messageTime", (DateTime.UtcNow - DateTime.UnixEpoch).TotalSeconds },
+                        { "messageTime", (DateTime.UtcNow + PlayFabCloud.ClockAhead - DateTime.UnixEpoch).TotalSeconds },
                         { "messageVer", version }, { "messageURL", url }
                     }
                 };

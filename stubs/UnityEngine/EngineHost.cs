@@ -10,6 +10,7 @@ namespace UnityEngine
     {
         public static Action<int> SceneBuilder;                 // builds scene `index` after the old scene's objects are gone
         public static Action<string, GameObject> PrefabBuilder; // fills a prefab Resources.Load makes (path, prefab)
+        public static Func<string, Object[]> FolderBuilder;     // the assets of a Resources folder, in load order (Resources.LoadAll)
         public static string[] SceneNames = { "Menu", "Game" };
         public static string DataPath = ReadDataPath();
         public static event Action OnFrame;

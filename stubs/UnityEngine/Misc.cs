@@ -63,7 +63,8 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
-        internal static void ClearCache() { cache.Clear(); }
+        static readonly Dictionary<string, Object[]> folders = new Dictionary<string, Object[]>();
+        internal static void ClearCache() { cache.Clear(); folders.Clear(); }
         public static Object Load(string path) { return Load(path, typeof(GameObject)); }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type systemTypeInstance)
@@ -91,8 +92,14 @@ namespace UnityEngine
             cache[key] = o;
             return o;
         }
-        // No asset folder exists here, so nothing is found.
-        public static Object[] LoadAll(string path) { return new Object[0]; }
+        // No asset folder exists here: the host builds a folder's assets once (none without it).
+        public static Object[] LoadAll(string path)
+        {
+            Object[] all;
+            if (!folders.TryGetValue(path, out all))
+                folders[path] = all = EngineHost.FolderBuilder != null ? EngineHost.FolderBuilder(path) : new Object[0];
+            return all;
+        }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { done = true }; }
     }
 
