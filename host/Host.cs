@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
 using Object = UnityEngine.Object;
 
 namespace GameHost
@@ -48,7 +49,7 @@ namespace GameHost
                 case "wait": EngineHost.RunSeconds(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
                 case "texts": foreach (string t in Texts(rest.Length > 0 ? rest[0] : null)) Out.WriteLine(t); break;
                 case "panels": Out.WriteLine(string.Join(", ", Panels())); break;
-                case "help": Out.WriteLine("press Component.Method [args] | type Object text | key KeyCode | frames N | wait SECONDS | texts [filter] | panels | quit"); break;
+                case "help": Out.WriteLine("press Component[#n].Method [args] | type Object text | key KeyCode | frames N | wait SECONDS | texts [filter] | panels | quit"); break;
                 default: Out.WriteLine("unknown command: " + w[0] + " (help lists them)"); break;
             }
             return true;
@@ -60,11 +61,13 @@ namespace GameHost
             int dot = handler.LastIndexOf('.');
             Component c = Find(handler.Substring(0, dot));
             string name = handler.Substring(dot + 1);
+            // A tap hands the pointer handlers (OnPointerDown, ...) their event data.
             MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-                .First(x => x.Name == name && x.GetParameters().Length == args.Length);
+                .First(x => x.Name == name && x.GetParameters().Count(p => p.ParameterType != typeof(PointerEventData)) == args.Length);
             ParameterInfo[] ps = m.GetParameters();
-            object[] values = new object[args.Length];
-            for (int i = 0; i < args.Length; i++) values[i] = Convert(args[i], ps[i].ParameterType);
+            object[] values = new object[ps.Length];
+            for (int i = 0, a = 0; i < ps.Length; i++)
+                values[i] = ps[i].ParameterType == typeof(PointerEventData) ? new PointerEventData() : Convert(args[a++], ps[i].ParameterType);
             object result = m.Invoke(m.IsStatic ? null : c, values);
             if (result is System.Collections.IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
             EngineHost.Frame();
@@ -124,10 +127,14 @@ namespace GameHost
             return true;
         }
 
+        /// <summary>The scene's component of that type; "Type#n" is the n-th one showing (from 1), for rows of a list.</summary>
         public static Component Find(string typeName)
         {
-            System.Type t = Inspector.GameAssembly.GetType(typeName) ?? typeof(PhotonView).Assembly.GetType(typeName)
-                ?? throw new ArgumentException("no component type " + typeName);
+            string[] parts = typeName.Split('#');
+            System.Type t = Inspector.GameAssembly.GetType(parts[0]) ?? typeof(PhotonView).Assembly.GetType(parts[0])
+                ?? throw new ArgumentException("no component type " + parts[0]);
+            if (parts.Length > 1)
+                return Object.FindObjectsOfType(t).Cast<Component>().Where(c => Showing(c.gameObject)).ElementAt(int.Parse(parts[1]) - 1);
             return (Component)Object.FindObjectOfType(t) ?? throw new ArgumentException(typeName + " is not in the scene");
         }
 

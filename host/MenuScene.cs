@@ -26,6 +26,8 @@ namespace GameHost
             Obj("LeaderBoard", null, typeof(LeaderBoard));
             Obj("RoomsBrowser", null, typeof(RoomsBrowser));
             Obj("AllRandomRooms", null, typeof(AllRandomRooms));
+            // The results of the match just played, shown on the way back to the lobby.
+            Obj("GameProgress", null, typeof(GameProgress));
             Obj("LoadingText", null, typeof(LoadingText), typeof(Text));
             Obj("Loading", null, typeof(Loading));
             Obj("LoadingIndicator", null, typeof(Image));
