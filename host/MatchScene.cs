@@ -20,21 +20,32 @@ namespace GameHost
             Obj("TeamWin", null, typeof(TeamWin));
             Obj("TeamRespawn", null, typeof(TeamRespawn));
 
-            // The HUD canvas. Its panels are GameUI's: the clock (Timer, texts at children 1 and 2), the
-            // end-of-match board (LeedBoard, rows under child 0's child 0), the kill feed.
+            // The end of the match on its own canvas (the HUD's goes off screen then): the board (LeedBoard,
+            // rows under child 0's child 0), the winner, the loading into the next room. It wakes before
+            // GameUI hides it, so it is ready when the match ends.
+            Obj("EndGameCanvas", null, typeof(Canvas));
+            Obj("EndGameCanvas/EndGamePanelGO", null, typeof(LeedBoard), typeof(AudioSource));
+            Obj("EndGameCanvas/EndGamePanelGO/Board/Rows", null);
+            Obj("EndGameCanvas/EndGamePanelGO/TimerCountDownText", null, typeof(Text));
+            Obj("EndGameCanvas/EndGamePanelGO/GoldRev/Coins", null, typeof(Text));
+            Obj("EndGameCanvas/EndGamePanelGO/LoadingEndGame", null, typeof(Text), typeof(LoadingText));
+            Obj("EndGameCanvas/CommandWinPanelGO/WinText", null, typeof(Text));
+
+            // The HUD canvas with GameUI's panels: the clock (Timer, texts at children 1 and 2), the team
+            // counters, the death screen, the kill feed and its coins.
             Obj("GameUI", null, typeof(Canvas), typeof(GameUI), typeof(GameLang));
             Obj("GameUI/TimePanelGO", null, typeof(Timer));
             Obj("GameUI/TimePanelGO/Clock", null, typeof(Image));
             Obj("GameUI/TimePanelGO/Minutes", null, typeof(Text));
             Obj("GameUI/TimePanelGO/Seconds", null, typeof(Text));
-            Obj("GameUI/TeamPanelGO", null);
-            Obj("GameUI/EndGamePanelGO", null, typeof(LeedBoard), typeof(AudioSource));
-            Obj("GameUI/EndGamePanelGO/Board/Rows", null);
-            Obj("GameUI/EndGamePanelGO/TimerCountDownText", null, typeof(Text));
-            Obj("GameUI/CommandWinPanelGO/WinText", null, typeof(Text));
-            Obj("GameUI/GoldRevenueGO/Coins", null, typeof(Text));
+            Obj("GameUI/TeamPanelGO/RespawnTerrorText", null, typeof(Text));
+            Obj("GameUI/TeamPanelGO/RespawnContraText", null, typeof(Text));
+            Obj("GameUI/DeathPanelGO/DeadTimer", null, typeof(Text));
+            Obj("GameUI/DeathPanelGO/KillerWindow/KillerNameText", null, typeof(Text));
+            Obj("GameUI/DeathPanelGO/KillerWindow/KilledGunText", null, typeof(Text));
+            Obj("GameUI/DeathPanelGO/KillerWindow/KilledDamageText", null, typeof(Text));
             Obj("GameUI/KillerPanel", null, typeof(KillerPanel));
-            Obj("GameUI/DeathPanelGO", null);
+            Obj("GameUI/GoldRevenueGO/Coins", null, typeof(Text));
             // The HUD's buttons and hotbar (NewInventory finds "ItemPanel", FireButton the crosshair images).
             Obj("GameUI/FireButton", null, typeof(FireButton), typeof(Image));
             Obj("GameUI/JumpButton", null, typeof(JumpButton), typeof(Button));
@@ -51,21 +62,18 @@ namespace GameHost
 
             // The team choice and waiting screen over the match; it moves the HUD off screen while up.
             Obj("ChooseComand", null, typeof(ChooseComand));
-            // The match's part of the services: the video after the match, the rooms already played.
+            // The match's part of the services: the video after the match, the rooms to follow the master into.
             Obj("Services", null, typeof(Advertiser), typeof(AllRandomRooms));
 
-            GameObject ui = Get<GameUI>().gameObject;
-            GameUI hud = Get<GameUI>();
-            hud.TimePanelGO = ui.transform.Find("TimePanelGO").gameObject;
-            hud.TeamPanelGO = ui.transform.Find("TeamPanelGO").gameObject;
-            hud.EndGamePanelGO = ui.transform.Find("EndGamePanelGO").gameObject;
-            hud.CommandWinPanelGO = ui.transform.Find("CommandWinPanelGO").gameObject;
-            hud.GoldRevenueGO = ui.transform.Find("GoldRevenueGO").gameObject;
-            hud.KillerPanel = ui.transform.Find("KillerPanel").gameObject;
-            hud.DeathPanelGO = ui.transform.Find("DeathPanelGO").gameObject;
-            Get<ChooseComand>().GameCanvas = ui;
-            Get<Timer>().GameCanvas = ui;
-            Get<LeedBoard>().ItemContainer = ui.transform.Find("EndGamePanelGO/Board/Rows").gameObject;
+            Refs(Get<GameUI>(), "EndGameCanvas/EndGamePanelGO", "EndGameCanvas/CommandWinPanelGO", "GameUI/TimePanelGO",
+                "GameUI/TeamPanelGO", "GameUI/DeathPanelGO", "GameUI/DeathPanelGO/DeadTimer", "GameUI/DeathPanelGO/KillerWindow",
+                "GameUI/DeathPanelGO/KillerWindow/KillerNameText", "GameUI/DeathPanelGO/KillerWindow/KilledGunText",
+                "GameUI/DeathPanelGO/KillerWindow/KilledDamageText", "GameUI/KillerPanel", "GameUI/GoldRevenueGO");
+            Refs(Get<LeedBoard>(), "EndGameCanvas/EndGamePanelGO/GoldRev", "EndGameCanvas/EndGamePanelGO/LoadingEndGame");
+            Get<LeedBoard>().ItemContainer = Get<LeedBoard>().transform.Find("Board/Rows").gameObject;
+            Get<LoadingText>().ShowADWhenDoneLoad = true;
+            Refs(Get<TeamRespawn>(), "GameUI/TeamPanelGO/RespawnTerrorText", "GameUI/TeamPanelGO/RespawnContraText");
+            Get<ChooseComand>().GameCanvas = Get<Timer>().GameCanvas = Get<GameUI>().gameObject;
             Get<ChooseComand>().PlayerNamePrefab = Prefab("PlayerName", null, typeof(Text));
             GameObject row = ScoreRow();
             GameObject header = Prefab("Description", null);
@@ -84,6 +92,20 @@ namespace GameHost
             spawns.CameraPoints[0].position = new Vector3(0, 20, -12);
             Fill();
             WorldParts();
+            WeaponParts();
+        }
+
+        /// <summary>Points the owner's fields at the scene's objects at these paths (each field is named as its object).</summary>
+        static void Refs(Component owner, params string[] paths)
+        {
+            foreach (string path in paths)
+            {
+                string[] names = path.Split('/');
+                Transform t = roots.First(r => r.name == names[0]).transform;
+                for (int i = 1; i < names.Length; i++) t = t.Find(names[i]);
+                System.Reflection.FieldInfo f = owner.GetType().GetField(names[names.Length - 1]);
+                f.SetValue(owner, f.FieldType == typeof(GameObject) ? t.gameObject : (object)t.GetComponent(f.FieldType));
+            }
         }
 
         /// <summary>The hotbar's items (Resources "Items"): item i is at index i, with its count as a label.</summary>

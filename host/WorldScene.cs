@@ -18,9 +18,11 @@ namespace GameHost
             Get<Engine>().lChunkObject = chunk;
             // Autosave (and the V key); F and T switch its lights.
             Obj("Debugger", null, typeof(Debugger));
-            // The preview of the block in hand, and the brush panel shown while building.
+            // The preview of the block in hand, and the brush panel Builder mode shows (hidden by scale).
             Obj("SelectedBlock", "SelectedBlock", typeof(SelectedBlockInst), typeof(MeshRenderer));
-            Obj("BrushPanel", null, typeof(Brush));
+            Obj("BrushPanel", null, typeof(Brush)).transform.localScale = Vector3.zero;
+            // The survival stack of the earlier generation (SurvivalScene.cs).
+            Survival();
         }
 
         /// <summary>What the world's referenced objects hold.</summary>

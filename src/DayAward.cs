@@ -62,6 +62,7 @@ public class DayAward : MonoBehaviour {
             LobbyShop.Instance.BySkinItself(PlayerSkin.Ranger);
             LobbyShop.Instance.ApplyGameSkin();
         }
+        Destroy(TodayAwardItemContainer.GetComponentInChildren<DayAwardItem>().gameObject);
         Hide();
         // The stored day is set to the day that was checked, so the award is not offered again
         // until a later day value arrives.

@@ -77,7 +77,7 @@ public class LeedBoard : MonoBehaviour {
             RoundDraw = "Round draw!";
             InfectionWin = "Infected";
             SurvWin = "Survivors";
-            ComandWin = "Wins!";
+            ComandWin = " Wins!";
         }
 
 

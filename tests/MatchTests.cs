@@ -31,9 +31,10 @@ namespace GameTests
         /// <summary>An RPC from another player arrives.</summary>
         static void From(PhotonPlayer p, string method, params object[] args) => PhotonCloud.DeliverRpc(View, p, method, args);
 
+        static System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         static void Dump(System.IO.StringWriter sw, string title)
         {
-            sw.WriteLine("== " + title);
+            sw.WriteLine("== " + title + " " + clock.ElapsedMilliseconds + "ms t=" + Time.time);
             foreach (string t in Host.Texts()) sw.WriteLine(t);
             sw.WriteLine(string.Join(", ", Host.Panels()));
         }
@@ -45,29 +46,33 @@ namespace GameTests
             Host.Out = sw;
             Console.SetOut(sw);
             try {
-            EnterMatch();
-            PhotonPlayer bob = PhotonCloud.AddRemotePlayer("Bob");
-            From(bob, "PlayerChooseComand", bob, "Bob", "Terror");
-            Press("ChooseComand.ChooseBlueComand");
-            Wait(18);
-            From(bob, "CreateInstancePlayer", bob, "Bob", "Terror", "Rifle", 0, -8f, 8f, 0f, 0f, 0f, 0f, 1f, false, false, 0);
-            From(bob, "AddPlayerLeedboard", bob, "2", "Bob", "Terror", false);
-            Dump(sw, "bob in");
-            string me = PhotonNetwork.player.ID.ToString();
-            From(bob, "SendDamage", me, 60f, "Bob", "2", "Terror", "AK47", 0, false);
-            Dump(sw, "hit");
-            From(bob, "SendDamage", me, 60f, "Bob", "2", "Terror", "AK47", 0, true);
-            Dump(sw, "killed");
-            Wait(6);
-            Dump(sw, "respawned");
-            for (int i = 0; i < 30; i++) From(bob, "DecrementTeamCountToServer", bob, "Terror");
+            Wait(13);
+            Press("PLobby.ChooseLang", "EN");
+            Press("LogIn.LoginToGame");
+            Wait(5);
+            RoomOptions o = new RoomOptions { MaxPlayers = 10, CustomRoomPropertiesForLobby = new[] { "type", "map", "Pass", "NoRotation", "MasterID" } };
+            o.CustomRoomProperties = new ExitGames.Client.Photon.Hashtable { { "type", "TDM" }, { "map", "Oman" }, { "Pass", "" }, { "NoRotation", false }, { "MasterID", "Bob" } };
+            Room room = PhotonCloud.CreateRemoteRoom("Bob 1", o, "Bob");
+            PhotonPlayer bob = room.Players[0];
+            Press("PLobby.PlayButton");
+            Press("PLobby.ChooseRegion", "eu");
+            Press("PLobby.ChooseQuickGame");
             Wait(2);
-            Dump(sw, "end");
-            Wait(12);
-            Dump(sw, "board end");
+            Dump(sw, "joined");
+            sw.WriteLine(string.Join("\n", PhotonCloud.SentRpcs.Select(r => r.ToString() + " " + string.Join(",", r.Args))));
+            From(bob, "LobbyNameCommand", "1", "Bob", "Terror", false);
+            Wait(4);
+            Dump(sw, "listed");
+            Press("ChooseComand.ChooseBlueComand");
+            Wait(17);
+            Dump(sw, "asked");
+            sw.WriteLine(string.Join("\n", PhotonCloud.SentRpcs.Select(r => r.ToString() + " " + string.Join(",", r.Args))));
+            From(bob, "SpawnNewPlayer", "Terror", "TDM", "Oman");
+            From(bob, "SetTime", 0, 2);
+            Wait(1);
+            Dump(sw, "spawned");
             Wait(3);
-            Dump(sw, "after");
-            sw.WriteLine(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex + " " + PhotonNetwork.connectionState + " " + PhotonNetwork.inRoom + " " + PLobby.MyLoobyState);
+            Dump(sw, "end");
             } finally {
             log.WriteLine(sw.ToString().Substring(Math.Max(0, sw.ToString().IndexOf("Region Choosed"))));
             }

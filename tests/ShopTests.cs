@@ -223,7 +223,7 @@ namespace GameTests
         }
 
         [Fact]
-        public void TheDailyAwardIsOfferedOncePerServerDay()
+        public void TheDailyAwardIsOfferedOncePerServerDayAndGrantsItsDaysItem()
         {
             Assert.Equal(new[] { "1 DAY REWARD", "1 Gold Coins" }, new[] { Text("DayAwardText"), Text("NameAwardText") });
             Assert.Equal(1f, Host.Find("DayAward").transform.parent.localScale.x);
@@ -233,12 +233,17 @@ namespace GameTests
             Restart();
             Wait(20);
             Assert.Equal(0f, Host.Find("DayAward").transform.parent.localScale.x);
-            PlayFabCloud.ClockAhead = TimeSpan.FromDays(1);
-            Wait(61);
-            Assert.Equal("2 DAY REWARD", Text("DayAwardText"));
-            Press("DayAward.CollectAward");
-            Wait(1);
-            Assert.Equal("00003", Text("NumGoldPlayerText"));
+            for (int day = 2; day <= 7; day++) // gold, a day's AKSU, gold, a day's MP5 Mod, gold, the shotgun
+            {
+                PlayFabCloud.ClockAhead = TimeSpan.FromDays(day - 1);
+                Wait(61);
+                Assert.Equal(day + " DAY REWARD", Text("DayAwardText"));
+                Press("DayAward.CollectAward");
+                Wait(1);
+                if (day == 3) Assert.True(LobbyInventory.AKSUShop.Byed);
+            }
+            Assert.Equal("00010", Text("NumGoldPlayerText"));
+            Assert.True(LobbyInventory.ShotgunShop.Byed);
         }
 
         [Fact]

@@ -13,49 +13,41 @@ namespace GameTests
     {
         readonly ITestOutputHelper log;
         public VoxelScratch(ITestOutputHelper log) { this.log = log; }
-        static PhotonView View => UnityEngine.Object.FindObjectOfType<PhotonView>();
-        static string Cell(float x, float y, float z) { var i = Engine.PositionToVoxelInfo(new Vector3(x, y, z)); return i == null ? "null" : i.GetVoxel().ToString(); }
-        void Look(float down) { Input.SetAxis("Mouse Y", -down / vp_FPInputMobile.Instance.MouseLookSensitivity.y); EngineHost.Frame(); Input.SetAxis("Mouse Y", 0); EngineHost.Frame(); }
-        void Fire() { FireButton.Instance.OnPointerDown(new PointerEventData()); EngineHost.Frame(); FireButton.Instance.OnPointerUp(new PointerEventData()); EngineHost.Frame(); }
         [Fact]
         public void Scratch()
         {
-            var sw = new StringWriter(); Host.Out = sw; Console.SetOut(sw);
-            try {
+            var w = System.Diagnostics.Stopwatch.StartNew();
             Wait(13);
             Press("PLobby.ChooseLang", "EN");
             Press("LogIn.LoginToGame");
             Wait(5);
+            log.WriteLine("menu " + w.ElapsedMilliseconds); w.Restart();
             GameInfo.GameMode = "Builder";
             Press("PLobby.PlayButton");
             Press("PLobby.ChooseRegion", "eu");
             Press("PLobby.ChooseQuickGame");
             Wait(2);
-            sw.WriteLine("=== in match");
+            log.WriteLine("enter " + w.ElapsedMilliseconds); w.Restart();
+            Wait(10);
+            log.WriteLine("10s unspawned " + w.ElapsedMilliseconds); w.Restart();
             Press("ChooseComand.ChooseBlueComand");
             Wait(20);
-            sw.WriteLine("=== after 20");
-            sw.WriteLine(string.Join(", ", Host.Panels()));
-            sw.WriteLine("brush " + Brush.Instance.transform.localScale + " " + Brush.Instance.Brushes[0].interactable);
-            sw.WriteLine("admin " + PhotonServer.Instance.FindAdminRightsPlayer(PhotonNetwork.player.ID.ToString()));
-            sw.WriteLine("empty hand " + PlayerAnimation.Instance?.EmptyHandGO.activeSelf + " sel " + NewInventory.Instance?.SelectedItem + " range " + PlayerControl.Instance.Range);
-            Look(45);
-            FireButton.Instance.OnPointerDown(new PointerEventData());
-            Wait(0.5f);
-            Input.SetAxis("Mouse X", 30 / vp_FPInputMobile.Instance.MouseLookSensitivity.x); EngineHost.Frame(); Input.SetAxis("Mouse X", 0); EngineHost.Frame();
-            sw.WriteLine("cam " + (Camera.main ? Camera.main.transform.position + " " + Camera.main.transform.forward : "none"));
-            FireButton.Instance.OnPointerUp(new PointerEventData()); EngineHost.Frame();
-            for (int z = 0; z < 5; z++) { string l = ""; for (int x = 6; x < 12; x++) l += Cell(x, 8, z) + " "; sw.WriteLine(l); }
-            sw.WriteLine("q28 " + NewInventory.Instance.GetQantityItems(28));
-            Press("NewInventory.SwitchInventoryItem", "125");
-            Wait(1);
-            sw.WriteLine("hatchet " + PlayerAnimation.Instance.HatchetGO.activeSelf + " empty " + PlayerAnimation.Instance.EmptyHandGO.activeSelf+ " range " + PlayerControl.Instance.Range);
-            FireButton.Instance.OnPointerDown(new PointerEventData());
-            Wait(0.5f);
-            Input.SetAxis("Mouse X", -30 / vp_FPInputMobile.Instance.MouseLookSensitivity.x); EngineHost.Frame(); Input.SetAxis("Mouse X", 0); EngineHost.Frame();
-            FireButton.Instance.OnPointerUp(new PointerEventData()); EngineHost.Frame();
-            for (int z = 0; z < 5; z++) { string l = ""; for (int x = 6; x < 12; x++) l += Cell(x, 8, z) + "/" + Cell(x, 7, z) + " "; sw.WriteLine(l); }
-            } finally { log.WriteLine(sw.ToString().Substring(Math.Max(0, sw.ToString().IndexOf("=== in match")))); }
+            log.WriteLine("spawn " + w.ElapsedMilliseconds); w.Restart();
+            Wait(10);
+            log.WriteLine("10s spawned " + w.ElapsedMilliseconds); w.Restart();
+            log.WriteLine("objects " + UnityEngine.Object.FindObjectsOfType<Transform>().Length);
+            foreach (var mb in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+                foreach (string n in new[] { "Update", "LateUpdate", "FixedUpdate" })
+                {
+                    var m = mb.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).FirstOrDefault(x => x.Name == n);
+                    if (m == null || m.GetParameters().Length > 0) continue;
+                    w.Restart();
+                    try { for (int i = 0; i < 30; i++) m.Invoke(mb, null); } catch (Exception e) { }
+                    if (w.ElapsedMilliseconds > 5) log.WriteLine(mb.GetType().Name + "." + n + " " + w.ElapsedMilliseconds);
+                }
+            w.Restart(); for (int i = 0; i < 30; i++) EngineHost.Frame(); log.WriteLine("30 frames " + w.ElapsedMilliseconds);
+            foreach (var z in UnityEngine.Object.FindObjectsOfType<AI_zombie>()) { log.WriteLine("zombie on " + z.gameObject.name); z.enabled = false; }
+            w.Restart(); for (int i = 0; i < 30; i++) EngineHost.Frame(); log.WriteLine("30 frames " + w.ElapsedMilliseconds);
         }
     }
 }

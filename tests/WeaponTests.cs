@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using GameHost;
 using UnityEngine;
@@ -7,38 +6,133 @@ using Xunit;
 
 namespace GameTests
 {
+    /// <summary>Weapons in the match: Bob plays the other side, his client answers through RPCs.</summary>
     public class WeaponTests : Play
     {
         PhotonPlayer bob;
 
-        /// <summary>Quick game into a room of our own; Bob joins the blue team, we take red; the round starts.</summary>
-        void InMatch()
+        /// <summary>First start, quick game into a room of our own; Bob takes the blue side, we the red; the round starts.</summary>
+        void InMatch(string mode = "TDM", Action owned = null)
         {
             Wait(13);
             Press("PLobby.ChooseLang", "EN");
             Press("LogIn.LoginToGame");
             Wait(5);
+            owned?.Invoke();
+            GameInfo.GameMode = mode;
             Press("PLobby.PlayButton");
             Press("PLobby.ChooseRegion", "eu");
             Press("PLobby.ChooseQuickGame");
             Wait(1);
             bob = PhotonCloud.AddRemotePlayer("Bob");
-            PhotonCloud.DeliverRpc(Net, bob, "PlayerChooseComand", bob, "Bob", "Contra");
+            From("PlayerChooseComand", bob, "Bob", "Contra");
             Press("ChooseComand.ChooseRedComand");
             Wait(18);
         }
 
-        static PhotonView Net => PhotonServer.Instance.GetComponent<PhotonView>();
+        void From(string method, params object[] args) => PhotonCloud.DeliverRpc(PhotonServer.Instance.GetComponent<PhotonView>(), bob, method, args);
+
+        /// <summary>Bob's avatar stands (or moves) with its feet there, facing away; spawn protection is over.</summary>
+        GameObject Bob(Vector3 feet, string team = "Contra")
+        {
+            if (SpawnDirector.Instance.EnemyGO.Count == 0)
+                From("CreateInstancePlayer", bob, "Bob", team, "Rifle", 0, feet.x, feet.y, feet.z, 0f, 0f, 0f, 1f, false, false, 0);
+            From("MoveInstancePlayer", bob, "Bob", team, "Rifle", 0, feet.x, feet.y, feet.z, false, false, 0);
+            Wait(3.5f);
+            return SpawnDirector.Instance.EnemyGO[0];
+        }
+
+        static Vector3 Eye => Camera.main.transform.position;
+
+        /// <summary>Taps the hotbar item of that id.</summary>
+        static void Tap(int item) => UnityEngine.Object.FindObjectsOfType<Item>().First(i => i.NumberItem == item).GetComponent<DragHandler>().OnPointerDown(null);
+
+        void Shoot()
+        {
+            Press("FireButton.OnPointerDown");
+            Press("FireButton.OnPointerUp");
+        }
+
+        static float[] Damages() => PhotonCloud.SentRpcs.Where(r => r.Method == "SendDamage").Select(r => (float)r.Args[1]).ToArray();
+        static AudioClip Playing(AudioSource s) => s.isPlaying ? s.clip : null;
 
         [Fact]
-        public void Explore()
+        public void EachWeaponInHandGivesItsStatsAndClip()
         {
-            var log = new StreamWriter("/tmp/wlog.txt") { AutoFlush = true };
-            Console.SetOut(log);
+            InMatch(owned: () => LobbyInventory.SniperShop.Selected = true);
+            PlayerControl me = PlayerControl.Instance;
+            Assert.Equal("Sniper", PlayerAnimation.Instance.Animation);
+            Assert.Equal(new[] { 110, 1.5f, 300, 20, 88 }, new[] { me.Damage, me.FireRate, me.Range, me.MinAccuracy, me.MaxAccuracy });
+            Assert.Equal("10/30", Text("ClipText"));
+            Assert.Equal(1, ZoomButton.Instance.transform.localScale.x);
+            Press("ZoomButton.Zoom");
+            Wait(1);
+            Assert.True(GameUI.Instance.SniperCrossGO.activeSelf);
+            Assert.Equal(10, Camera.main.fieldOfView, 0);
+            Shoot();
+            Assert.Equal("9/30", Text("ClipText"));
+            Assert.False(GameUI.Instance.SniperCrossGO.activeSelf);
+
+            Tap(119);
+            Assert.Equal("Glok", PlayerAnimation.Instance.Animation);
+            Assert.Equal(new[] { 18, 0.25f, 45, 40, 68 }, new[] { me.Damage, me.FireRate, me.Range, me.MinAccuracy, me.MaxAccuracy });
+            Assert.Equal(0, ZoomButton.Instance.transform.localScale.x);
+            Assert.Equal("17/51", Text("ClipText"));
+            for (int i = 0; i < 17; i++)
+            {
+                Wait(0.3f);
+                Shoot();
+            }
+            Assert.Equal("0/51", Text("ClipText"));
+            Wait(0.3f);
+            Shoot();
+            Assert.Equal("0/51", Text("ClipText"));
+            Assert.Equal("NoAmmoSND", Playing(me.GetComponent<AudioSource>()).name);
+            Press("ReloadButton.Reload");
+            Assert.Equal("17/34", Text("ClipText"));
+            Shoot();
+            Assert.Equal("17/34", Text("ClipText"));
+            Wait(2);
+            Shoot();
+            Assert.Equal("16/34", Text("ClipText"));
+
+            Tap(125);
+            Assert.Equal("Knife", PlayerAnimation.Instance.Animation);
+            Assert.Equal(new[] { 50, 0.5f, 3 }, new[] { me.Damage, me.FireRate, me.Range });
+            Assert.Null(Text("ClipText"));
+            Tap(119);
+            Assert.Equal("16/34", Text("ClipText"));
+        }
+
+        [Fact]
+        public void ShotsHurtByBodyZoneAndTheKillPaysTheKiller()
+        {
             InMatch();
-            log.WriteLine("=== player " + (PlayerControl.Instance != null) + " anim " + (PlayerAnimation.Instance ? PlayerAnimation.Instance.Animation : "-"));
-            log.WriteLine(string.Join("\n", Host.Texts()));
-            log.WriteLine(string.Join(", ", Host.Panels()));
+            Tap(119);
+            Vector3 ahead = Eye + Vector3.forward * 6;
+            GameObject avatar = Bob(ahead - Vector3.up * 1.65f);
+            PhotonCloud.SentRpcs.Clear();
+            Shoot();
+            Assert.Equal("HitHeadSND", Playing(PlayerAudio.Instance.AdditionalAS).name);
+            Bob(ahead + new Vector3(0.33f, -1.3f, 0));
+            Shoot();
+            Bob(ahead - Vector3.up * 1.3f);
+            Shoot();
+            Assert.Equal(new[] { 43.2f, 11.25f, 18 }, Damages());
+            Assert.Equal(27.55f, avatar.GetComponent<Unit>().Life, 3);
+            Wait(0.3f);
+            Shoot();
+            Wait(0.3f);
+            Shoot();
+            Assert.True(avatar.GetComponent<AvatarAnim>().DeathState);
+            Assert.Equal(1, Achivments.Instance.SimpleKill);
+
+            // Bob's client finds him dead and reports the kill.
+            string me = PhotonNetwork.player.ID.ToString();
+            From("SendKill", bob, "Bob", bob.ID.ToString(), "Contra", 18f, "Glok", GameInfo.PlayerName, "Terror", me, 0, false, false);
+            Assert.Equal(GameInfo.PlayerName + " [Glok] Bob", Text("KillsText"));
+            Assert.Equal("+" + GameInfo.AddedCoinsKillTDM, Text("Coins"));
+            Assert.Equal(GameInfo.AddedCoinsKillTDM, LobbyInventory.LevelSilverCoins);
         }
     }
 }

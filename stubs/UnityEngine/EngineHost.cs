@@ -54,6 +54,7 @@ namespace UnityEngine
                     Time.fixedTime += Time.fixedDeltaTime;
                     Time.inFixedStep = true;
                     Each("FixedUpdate");
+                    Physics.Simulate(Time.fixedDeltaTime);
                     Time.inFixedStep = false;
                 }
                 Each("Update");

@@ -130,6 +130,8 @@ namespace UnityEngine
             string s; float t;
             currentState.TryGetValue(layerIndex, out s);
             stateStart.TryGetValue(layerIndex, out t);
+            // A state played by name runs its clip once (a second: no clip art here), then the layer is back in its default state.
+            if (s != null && Time.time - t >= 1f) { currentState.Remove(layerIndex); s = null; }
             return new AnimatorStateInfo { stateName = s, start = t };
         }
     }

@@ -1,6 +1,10 @@
 // Stand-in for Unity's physics, only as far as the game needs: colliders as shapes, ray/sphere/box queries, Rigidbody state, CharacterController.Move.
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+// The replacements of outside assets (stubs/Assets, compiled into the game) give the voxel chunks their collider shape.
+[assembly: InternalsVisibleTo("Assembly-CSharp")]
 
 namespace UnityEngine
 {
@@ -96,6 +100,8 @@ namespace UnityEngine
             Vector3 q = new Vector3(Mathf.Clamp(l.x, -e.x, e.x), Mathf.Clamp(l.y, -e.y, e.y), Mathf.Clamp(l.z, -e.z, e.z));
             return Vector3.Distance(transform.TransformPoint(q + c), center) <= radius;
         }
+        // Whether the shape touches a box (trigger contacts, box overlaps).
+        internal virtual bool Touches(Bounds box) { return bounds.Intersects(box); }
     }
 
     public class BoxCollider : Collider
@@ -281,8 +287,54 @@ namespace UnityEngine
         {
             Bounds box = new Bounds(center, halfExtents * 2f);
             List<Collider> list = new List<Collider>();
-            foreach (Collider c in Colliders(layerMask, queryTriggerInteraction)) if (c.bounds.Intersects(box)) list.Add(c);
+            foreach (Collider c in Colliders(layerMask, queryTriggerInteraction)) if (c.Touches(box)) list.Add(c);
             return list.ToArray();
+        }
+
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        // The physics step after FixedUpdate: a body that is not kinematic falls and flies, stopping at the first solid
+        // collider in its way when it has a solid collider of its own; a trigger that starts touching another collider
+        // (one of the two on a body) sends OnTriggerEnter to both objects.
+        internal static void Simulate(float dt)
+        {
+            List<Collider> all = new List<Collider>(Colliders(AllLayers, QueryTriggerInteraction.Collide));
+            List<Rigidbody> bodies = all.ConvertAll(c => c.attachedRigidbody);
+            foreach (Rigidbody body in new HashSet<Rigidbody>(bodies))
+                if (body != null && !body.isKinematic) Move(body, dt);
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            List<(Collider, Collider)> entered = new List<(Collider, Collider)>();
+            for (int i = 0; i < all.Count; i++)
+                for (int j = i + 1; j < all.Count; j++)
+                {
+                    Collider a = all[i], b = all[j];
+                    if (!(a.isTrigger || b.isTrigger) || bodies[i] == bodies[j] || !a.Touches(b.bounds) || !b.Touches(a.bounds)) continue;
+                    now.Add((a, b));
+                    if (!touching.Contains((a, b)) && !touching.Contains((b, a))) entered.Add((a, b));
+                }
+            touching = now;
+            foreach (var (a, b) in entered)
+            {
+                if (!a.destroyed && !b.destroyed) a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+                if (!a.destroyed && !b.destroyed) b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
+        static void Move(Rigidbody body, float dt)
+        {
+            if (body.useGravity) body.velocity += gravity * dt;
+            Vector3 step = body.velocity * dt;
+            float length = step.magnitude;
+            if (length < 1e-6f) return;
+            Transform t = body.transform;
+            Collider solid = Array.Find(body.GetComponentsInChildren<Collider>(), c => c.enabled && !c.isTrigger);
+            RaycastHit hit;
+            if (solid != null && CastOne(new Ray(t.position, step), length, DefaultRaycastLayers, QueryTriggerInteraction.Ignore, solid, 0, out hit))
+            {
+                t.position = hit.point - step / length * 0.01f;
+                body.velocity = Vector3.zero;
+            }
+            else t.position += step;
         }
     }
 }

@@ -47,6 +47,8 @@ public static class ChunkManager
         Chunk chunk = go.GetComponent<Chunk>();
         if (chunk == null)
             chunk = go.AddComponent<Chunk>();
+        if (go.GetComponent<ChunkCollider>() == null)
+            go.AddComponent<ChunkCollider>();
         chunk.Init(index);
         chunks[index] = chunk;
 

@@ -1,0 +1,154 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+namespace GameHost
+{
+    public static partial class Scenes
+    {
+        /// <summary>
+        /// Scene 1's survival stack, the earlier generation still in the code: the survival inventory, crafting
+        /// and number-key block choice on the Engine object, their HUD (found by name), and creatures in the
+        /// world away from the match's spawn points. Nothing of the current match drives these; wolves bite
+        /// the survival inventory's health only.
+        /// </summary>
+        static void Survival()
+        {
+            GameObject engine = Get<Engine>().gameObject;
+            foreach (Type t in new[] { typeof(Inventory), typeof(Craft), typeof(ConnectionInitializer), typeof(ExampleInventory) })
+                built.Add(engine.AddComponent(t));
+
+            // The survival HUD; Inventory.Start hides all but the health and gold texts.
+            Inventory inventory = Get<Inventory>();
+            inventory.HealthIndicator = Obj("HealthIndicator", null, typeof(Text)).GetComponent<Text>();
+            inventory.DeathPanel = Obj("DeathPanel", null);
+            inventory.DeadTimerText = Obj("DeathPanel/DeadTimer", null, typeof(Text)).GetComponent<Text>();
+            inventory.RedPanel = Obj("RedPanel", null, typeof(Image));
+            inventory.ComandWinPanel = Obj("ComandWinPanel", null);
+            inventory.TimerGO = Obj("Timer", "Time");
+            inventory.TeamPanelGO = Obj("TeamPanel", null);
+            inventory.EndGamePanel = Obj("EndGamePanel", null);
+            inventory.LostConnectionPanel = Obj("LostConnection", null);
+            inventory.GoldRevenue = Obj("GoldRevenue", null);
+            Obj("NumGoldText", null, typeof(Text));
+            // The craft panel: one recipe, ten blue bricks (28, the block the survival inventory builds with) from
+            // five dirt (1); the use button crafts what is chosen.
+            Craft craft = Get<Craft>();
+            craft.UseInvItem = Obj("UseInvItem", null, typeof(Button), typeof(Image));
+            craft.CraftPannel = Obj("CraftPanel", null, typeof(Image));
+            CraftButton bricks = Obj("CraftPanel/BlueBriks", null, typeof(CraftButton), typeof(Button), typeof(Image)).GetComponent<CraftButton>();
+            bricks.CraftItem = 28;
+            bricks.CraftQuantity = 10;
+            bricks.NeedItems = new ushort[] { 1 };
+            bricks.NeedQuantities = new ushort[] { 5 };
+
+            // Creatures stand on the floor (top at y 7.5), out of reach of the spawn points (x -8 and 8, z 0).
+            // Loot: a deer gives dirt, a wolf stone, a zombie sand.
+            Creature("Deer", Unit.UnitType.Deer, typeof(AI_deer), new Vector3(20, 8, 24), 6, 1, 5).viewRange = 20;
+            AI_wolf wolf = (AI_wolf)Creature("Wolf", Unit.UnitType.Wolf, typeof(AI_wolf), new Vector3(-24, 8, 24), 8, 11, 3);
+            wolf.viewRange = 30;
+            // What the wolf sees: a trigger around it, tested against its field of view.
+            SphereCollider sight = wolf.gameObject.AddComponent<SphereCollider>();
+            sight.isTrigger = true;
+            sight.radius = 10;
+            AI_zombie zombie = (AI_zombie)Creature("Zombie", Unit.UnitType.Zombie, typeof(AI_zombie), new Vector3(0, 8, 30), 4, 16, 2);
+            zombie.viewRange = 20;
+            zombie.attackDistance = 2;
+            zombie.attackDamage = 10;
+            zombie.rotationSpeed = 120;
+            zombie.transform.rotation = Quaternion.LookRotation(Vector3.back);
+            Obj("Spawner", null, typeof(Spawner));
+            Obj("SpawnerGuns", null, typeof(SpawnerGuns)).transform.position = new Vector3(40, 20, 0);
+        }
+
+        /// <summary>
+        /// A creature: moved by its FPSInputController and CharacterMotor, its body a CharacterController (1.8 high,
+        /// pivot at the feet) and a corpse box enabled on death; children as Unit expects: the model, the hit and
+        /// death particles, the dust.
+        /// </summary>
+        static AI Creature(string name, Unit.UnitType type, Type ai, Vector3 position, float speed, ushort loot, ushort quantity)
+        {
+            GameObject go = Obj(name, "Creature", typeof(CharacterController), typeof(CharacterMotor), typeof(FPSInputController),
+                typeof(Animator), typeof(AnimationController), typeof(Unit), ai, typeof(BoxCollider));
+            go.transform.position = position;
+            CharacterController body = go.GetComponent<CharacterController>();
+            body.center = new Vector3(0, 0.9f, 0);
+            body.height = 1.8f;
+            BoxCollider corpse = go.GetComponent<BoxCollider>();
+            corpse.center = new Vector3(0, 0.5f, 0);
+            corpse.enabled = false;
+            go.GetComponent<CharacterMotor>().maxForwardSpeed = speed;
+            Obj(name + "/Model/Mesh", null, typeof(SkinnedMeshRenderer));
+            Obj(name + "/BeatPS", null, typeof(ParticleSystem));
+            Obj(name + "/DeathPS", null, typeof(ParticleSystem));
+            Obj(name + "/Dust", null);
+            Unit unit = go.GetComponent<Unit>();
+            unit.type = type;
+            unit.Life = unit.maxHp;
+            unit.ResourceAdd = loot;
+            unit.ResourceAddQuant = quantity;
+            return (AI)go.GetComponent(ai);
+        }
+
+        /// <summary>
+        /// After the inspector's blanks: a creature prefab has no target or killer set. The local player carries
+        /// what the survival code finds on it: a Unit (a player, for zombies and wolves), the earlier weapon view
+        /// and block-event sender (listed before the current sender, whose block preview has the last word each
+        /// frame), and the camera's animator (death, reborn, jump).
+        /// </summary>
+        static void SurvivalParts()
+        {
+            foreach (AI ai in built.OfType<AI>()) ai.target = null;
+            foreach (Unit unit in built.OfType<Unit>()) unit.killer = null;
+
+            GameObject player = Get<SpawnDirector>().PlayerPrefab;
+            Object.DestroyImmediate(player.GetComponent<CameraEventsSender>());
+            player.AddComponent<Unit>().type = Unit.UnitType.Player;
+            foreach (Type t in new[] { typeof(PlayerAnim), typeof(CameraEventsSenderOld), typeof(CameraEventsSender) })
+                Inspector.Fill(player.AddComponent(t), x => null);
+            player.GetComponent<CameraEventsSenderOld>().Range = 5;
+            player.GetComponentInChildren<Camera>(true).gameObject.AddComponent<Animator>();
+        }
+
+        /// <summary>
+        /// The earlier lobby (Lobby over Unity's old networking; its server is not in the code) loaded as the menu
+        /// scene it was: the panels it finds by name, the "Network" object its RPCs go through, the server list with
+        /// PreLobbyInit on it (it wakes when the list opens). Lobby's own fields are all found in InitLobby.
+        /// </summary>
+        public static void EarlierLobby()
+        {
+            Action<int> builder = EngineHost.SceneBuilder;
+            EngineHost.SceneBuilder = i =>
+            {
+                roots.Clear();
+                built.Clear();
+                Obj("Network", "Network", typeof(NetworkView));
+                foreach (string panel in new[] { "LogInAfterUnLogInButton", "LogOutPanel", "LogOutConfirmPanel", "SignUpPanel", "Lobby2Panel",
+                    "Lobby3Panel", "Lobby3_1Panel", "Lobby3_2Panel", "Lobby3_3Panel", "Lobby3_5Panel", "Pre-lobby", "StartGamePanel",
+                    "ConnectingPanel", "ServersOrStorePanel", "BackButtonPanelText", "SplashImage", "LoadingText", "MainPanel" })
+                    Obj(panel, null);
+                foreach (string map in new[] { "", "_1", "_2", "_3", "_5" })
+                {
+                    Obj("StartBanditsButtonLobby3" + map, null, typeof(Button));
+                    Obj("StartSoldiersButtonLobby3" + map, null, typeof(Button));
+                }
+                Obj("FirstLoginPanel/Caption", null, typeof(Text));
+                Obj("FirstLoginPanel/LoginInput", null, typeof(InputField));
+                Obj("LoginPanel/LoginField", null, typeof(InputField));
+                Obj("LoginPanel/PasswField", null, typeof(InputField));
+                Obj("ErrorPanel/Message", null, typeof(Text));
+                Obj("LobbyPanel", null, typeof(PreLobbyInit));
+                ListServer server = Obj("LobbyPanel/Server", null, typeof(ListServer)).GetComponent<ListServer>();
+                server.ServerPing = Obj("LobbyPanel/Server/Ping", null, typeof(Text)).GetComponent<Text>();
+                server.UsersOnServer = Obj("LobbyPanel/Server/Users", null, typeof(Text)).GetComponent<Text>();
+                Fill();
+                Obj("Lobby", "Lobby", typeof(Lobby), typeof(LobbyInventory));
+                foreach (GameObject go in roots) go.SetActive(true);
+            };
+            try { Application.LoadLevel(0); }
+            finally { EngineHost.SceneBuilder = builder; }
+        }
+    }
+}
