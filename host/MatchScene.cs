@@ -93,6 +93,7 @@ namespace GameHost
             Fill();
             WorldParts();
             WeaponParts();
+            SurvivalParts();
         }
 
         /// <summary>Points the owner's fields at the scene's objects at these paths (each field is named as its object).</summary>

@@ -70,7 +70,7 @@ public class MainPanel : MonoBehaviour {
 	{
 		if (LobbyShop.ShopInterface.SelectedCategory == ShopCategory.None && Options.Instance.gameObject.transform.localScale.x == 0)
 		{
-			// Opens only when the shop sits on coins, options are hidden and the more-coins window
+			// Opens only when no shop category is open, options are hidden and the more-coins window
 			// is hidden, all judged by scale x being zero.
 			if (LobbyShop.Instance.GetMoreCoinsWindow.transform.localScale.x == 0)
 			{

@@ -1,81 +1,94 @@
-using System;
 using System.Linq;
 using GameHost;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
-using Xunit.Abstractions;
+using Hashtable = ExitGames.Client.Photon.Hashtable;
 
 namespace GameTests
 {
+    /// <summary>
+    /// Scene 1 reached as a player reaches it: the menu, the sign-in, then a quick game. The other players
+    /// are played through the Photon stand-in: they join, and their RPCs arrive at the match's PhotonView.
+    /// </summary>
     public class MatchTests : Play
     {
-        readonly ITestOutputHelper log;
-        public MatchTests(ITestOutputHelper log) { this.log = log; }
+        void SignIn()
+        {
+            Wait(13);
+            Press("PLobby.ChooseLang", "EN");
+            Press("LogIn.LoginToGame");
+            Wait(5);
+        }
 
-        /// <summary>First start, sign-in, then a quick game of the mode: the player makes the room and is its master.</summary>
+        void QuickGame()
+        {
+            Press("PLobby.PlayButton");
+            Press("PLobby.ChooseRegion", "eu");
+            Press("PLobby.ChooseQuickGame");
+            Wait(2);
+        }
+
+        /// <summary>A quick game of the mode with no room open: the player makes the room and is its master.</summary>
         void EnterMatch(string mode = "TDM")
         {
-            Wait(13);
-            Press("PLobby.ChooseLang", "EN");
-            Press("LogIn.LoginToGame");
-            Wait(5);
+            SignIn();
             GameInfo.GameMode = mode;
-            Press("PLobby.PlayButton");
-            Press("PLobby.ChooseRegion", "eu");
-            Press("PLobby.ChooseQuickGame");
-            Wait(2);
+            QuickGame();
         }
 
-        static PhotonView View => UnityEngine.Object.FindObjectOfType<PhotonView>();
-
-        /// <summary>An RPC from another player arrives.</summary>
-        static void From(PhotonPlayer p, string method, params object[] args) => PhotonCloud.DeliverRpc(View, p, method, args);
-
-        static System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
-        static void Dump(System.IO.StringWriter sw, string title)
+        /// <summary>A quick game into the room Bob made and is the master of; returns Bob.</summary>
+        PhotonPlayer JoinBob(string mode = "TDM")
         {
-            sw.WriteLine("== " + title + " " + clock.ElapsedMilliseconds + "ms t=" + Time.time);
-            foreach (string t in Host.Texts()) sw.WriteLine(t);
-            sw.WriteLine(string.Join(", ", Host.Panels()));
+            SignIn();
+            RoomOptions o = new RoomOptions { MaxPlayers = 10, CustomRoomPropertiesForLobby = new[] { "type", "map", "Pass", "NoRotation", "MasterID" } };
+            o.CustomRoomProperties = new Hashtable { { "type", mode }, { "map", "Oman" }, { "Pass", "" }, { "NoRotation", false }, { "MasterID", "Bob" } };
+            PhotonPlayer bob = PhotonCloud.CreateRemoteRoom("Bob 1", o, "Bob").Players[0];
+            GameInfo.GameMode = mode;
+            QuickGame();
+            return bob;
         }
+
+        /// <summary>The master with Bob on the red side: the player takes the blue one and the round starts.</summary>
+        PhotonPlayer StartRound(string mode = "TDM")
+        {
+            EnterMatch(mode);
+            PhotonPlayer bob = PhotonCloud.AddRemotePlayer("Bob");
+            From(bob, "PlayerChooseComand", bob, "Bob", "Terror");
+            Press("ChooseComand.ChooseBlueComand");
+            Wait(20);
+            return bob;
+        }
+
+        static string Me => PhotonNetwork.player.ID.ToString();
+        static int Scene => SceneManager.GetActiveScene().buildIndex;
+
+        /// <summary>An RPC from another player arrives at the match's PhotonView.</summary>
+        static void From(PhotonPlayer p, string method, params object[] args)
+        {
+            PhotonCloud.DeliverRpc(Object.FindObjectOfType<PhotonView>(), p, method, args);
+        }
+
+        /// <summary>The RPCs this client sent to the others, by name.</summary>
+        static PhotonRpcRecord[] Sent(string method) => PhotonCloud.SentRpcs.Where(r => r.Method == method).ToArray();
 
         [Fact]
-        public void Explore()
+        public void TeamChoiceCountdownAndSpawn()
         {
-            var sw = new System.IO.StringWriter();
-            Host.Out = sw;
-            Console.SetOut(sw);
-            try {
-            Wait(13);
-            Press("PLobby.ChooseLang", "EN");
-            Press("LogIn.LoginToGame");
-            Wait(5);
-            RoomOptions o = new RoomOptions { MaxPlayers = 10, CustomRoomPropertiesForLobby = new[] { "type", "map", "Pass", "NoRotation", "MasterID" } };
-            o.CustomRoomProperties = new ExitGames.Client.Photon.Hashtable { { "type", "TDM" }, { "map", "Oman" }, { "Pass", "" }, { "NoRotation", false }, { "MasterID", "Bob" } };
-            Room room = PhotonCloud.CreateRemoteRoom("Bob 1", o, "Bob");
-            PhotonPlayer bob = room.Players[0];
-            Press("PLobby.PlayButton");
-            Press("PLobby.ChooseRegion", "eu");
-            Press("PLobby.ChooseQuickGame");
-            Wait(2);
-            Dump(sw, "joined");
-            sw.WriteLine(string.Join("\n", PhotonCloud.SentRpcs.Select(r => r.ToString() + " " + string.Join(",", r.Args))));
-            From(bob, "LobbyNameCommand", "1", "Bob", "Terror", false);
-            Wait(4);
-            Dump(sw, "listed");
+            EnterMatch();
+            Assert.StartsWith("WAITING FOR MORE PLAYERS", Text("InfoText"));
+            PhotonPlayer bob = PhotonCloud.AddRemotePlayer("Bob");
+            From(bob, "PlayerChooseComand", bob, "Bob", "Terror");
+            Assert.Equal("Bob", Text("2"));
             Press("ChooseComand.ChooseBlueComand");
-            Wait(17);
-            Dump(sw, "asked");
-            sw.WriteLine(string.Join("\n", PhotonCloud.SentRpcs.Select(r => r.ToString() + " " + string.Join(",", r.Args))));
-            From(bob, "SpawnNewPlayer", "Terror", "TDM", "Oman");
-            From(bob, "SetTime", 0, 2);
-            Wait(1);
-            Dump(sw, "spawned");
-            Wait(3);
-            Dump(sw, "end");
-            } finally {
-            log.WriteLine(sw.ToString().Substring(Math.Max(0, sw.ToString().IndexOf("Region Choosed"))));
-            }
+            Assert.Contains(Sent("LobbyNameCommand"), r => (string)r.Args[2] == "Contra" && (string)r.Args[1] == GameInfo.PlayerName);
+            Wait(2);
+            Assert.StartsWith("GAME WILL START IN ", Text("InfoText"));
+            Wait(15);
+            Assert.NotNull(PlayerControl.Instance);
+            Assert.False(ChooseComand.Instance);
+            Assert.True(Open("TimePanelGO"));
+            Assert.Equal("Contra", Sent("CreateInstancePlayer").Single().Args[2]);
         }
     }
 }

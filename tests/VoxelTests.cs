@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using GameHost;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 namespace GameTests
@@ -53,17 +52,19 @@ namespace GameTests
             EngineHost.Frame();
         }
 
-        static void FireDown() { FireButton.Instance.OnPointerDown(new PointerEventData()); EngineHost.Frame(); }
-        static void FireUp() { FireButton.Instance.OnPointerUp(new PointerEventData()); EngineHost.Frame(); }
-        static void Tap() { FireDown(); FireUp(); }
+        void Tap()
+        {
+            Press("FireButton.OnPointerDown");
+            Press("FireButton.OnPointerUp");
+        }
 
         /// <summary>Holds the fire button while the view turns right: Builder's area tool.</summary>
         void Drag(float right)
         {
-            FireDown();
+            Press("FireButton.OnPointerDown");
             Wait(0.5f);
             Look(right, 0);
-            FireUp();
+            Press("FireButton.OnPointerUp");
         }
 
         [Fact]
@@ -112,6 +113,7 @@ namespace GameTests
             Drag(-30);
             Assert.Equal(new[] { 0, 0, 28, 28 }, new[] { Block(8, 8, 2), Block(9, 8, 2), Block(8, 8, 3), Block(9, 8, 3) });
         }
+
         [Fact]
         public void PlacingIsRefusedNearTheEyesAndTheLastBlockEmptiesTheHand()
         {

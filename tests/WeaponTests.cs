@@ -133,6 +133,54 @@ namespace GameTests
             Assert.Equal(GameInfo.PlayerName + " [Glok] Bob", Text("KillsText"));
             Assert.Equal("+" + GameInfo.AddedCoinsKillTDM, Text("Coins"));
             Assert.Equal(GameInfo.AddedCoinsKillTDM, LobbyInventory.LevelSilverCoins);
+            Wait(1);
+            Assert.Equal(new[] { 5, 1 }, new[] { GameInfo.Experience, GameInfo.KillsTotal });
+        }
+
+        static ushort Block(Vector3 at) => Engine.PositionToVoxelInfo(at).GetVoxel();
+        static int Blasts(float size) => UnityEngine.Object.FindObjectsOfType<ParticleSystem>().Count(p => p.startSize == size);
+
+        [Fact]
+        public void AGrenadeLandsAndItsBlastHurtsPlayersAndBlocksAround()
+        {
+            InMatch();
+            GameObject avatar = Bob(new Vector3(Eye.x + 1.5f, 7.5f, Eye.z + 17));
+            Tap(124);
+            PhotonCloud.SentRpcs.Clear();
+            Shoot();
+            Wait(1.5f);
+            Vector3 at = UnityEngine.Object.FindObjectOfType<Grenade>().transform.position;
+            Console.Error.WriteLine("landed " + at + " bob " + avatar.transform.position);
+            Assert.Equal(7.5f, at.y, 1);
+            Assert.Equal(0, NewInventory.Instance.GetQantityItems(124));
+            Assert.Contains(PhotonCloud.SentRpcs, r => r.Method == "SendCoordinatesGrenade");
+            Assert.NotEqual(0, Block(at + Vector3.down * 0.5f));
+            Wait(2.5f);
+            Assert.Equal(new[] { 200f }, Damages());
+            Assert.Equal("Grenade", PhotonCloud.SentRpcs.First(r => r.Method == "SendDamage").Args[5]);
+            Assert.True(avatar.GetComponent<AvatarAnim>().DeathState);
+            Assert.Equal(0, Block(at + Vector3.down * 0.5f));
+            Assert.NotEqual(0, Block(at + new Vector3(3, -0.5f, 0)));
+            Assert.Equal(100, PlayerControl.Instance.Life);
+        }
+
+        [Fact]
+        public void TheCopiesOfBobsThrowsFlyAndBlowUpWithoutHarm()
+        {
+            InMatch();
+            Bob(Eye + new Vector3(0, -1.6f, 5));
+            Vector3 chest = Eye + new Vector3(0, -1, 5);
+            From("SendCoordinatesGrenade", bob, chest, Quaternion.identity, Vector3.back * 30, "Bob");
+            Wait(0.5f);
+            Assert.Equal(1, Blasts(3));
+            From("SendCoordinatesRocket", bob, chest, Quaternion.identity, new Vector3(0, -20, -20), "Bob");
+            Wait(0.5f);
+            Assert.Equal(2, Blasts(3));
+            From("SendCoordinatesGob", bob, chest, Quaternion.identity, new Vector3(0, -20, -20), "Bob");
+            Wait(0.5f);
+            Assert.Equal(1, Blasts(1));
+            Assert.Equal(100, PlayerControl.Instance.Life);
+            Assert.Empty(Damages());
         }
     }
 }
