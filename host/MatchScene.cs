@@ -91,6 +91,9 @@ namespace GameHost
             spawns.CameraPoints = new[] { Obj("Spawns/Camera", null).transform };
             spawns.CameraPoints[0].position = new Vector3(0, 20, -12);
             Fill();
+            // The look sensitivity slider's range.
+            Get<OptionsGame>().OptionsLookSensevitySlider.minValue = 1;
+            Get<OptionsGame>().OptionsLookSensevitySlider.maxValue = 30;
             WorldParts();
             WeaponParts();
             SurvivalParts();
@@ -154,6 +157,8 @@ namespace GameHost
             With(hands, new[] { typeof(Animator), typeof(AudioSource) }, "PistolGO", "PistolGlokGO", "PistolDEGO", "RifleGO", "RifleModGO",
                 "M14GO", "M14ModGO", "ShotgunGO", "ShotgunBlokyGO", "SniperGO", "MP5GO", "MP5ModGO", "HatchetGO", "NewHatchetGO",
                 "GrenadeGO", "EmptyHandGO", "UZIGO", "UZIModGO", "Bazooka", "Katana", "KarambitGO", "ZombieHandsGO", "ZombieGob", "AKSUGO", "SWDGO");
+            // The block in hand shows the chosen block's texture (NewInventory.ChangeItem).
+            With(hands, new[] { typeof(SkinnedMeshRenderer) }, "BlockRed", "BlockBlue");
             PlayerAudio audio = player.GetComponent<PlayerAudio>();
             audio.Footsteps = Clips(1);
             audio.ZombieSND = Clips(3);

@@ -9,10 +9,9 @@ namespace GameHost
     public static partial class Scenes
     {
         /// <summary>
-        /// Scene 1's survival stack, the earlier generation still in the code: the survival inventory, crafting
-        /// and number-key block choice on the Engine object, their HUD (found by name), and creatures in the
-        /// world away from the match's spawn points. Nothing of the current match drives these; wolves bite
-        /// the survival inventory's health only.
+        /// Scene 1's survival stack, the earlier generation still in the code: the survival inventory, crafting and
+        /// number-key block choice on the Engine object with their HUD (found by name); the creature spawner with its
+        /// creatures (its SpawnCreature is empty in the code, so none walks into the match) and the flying guns.
         /// </summary>
         static void Survival()
         {
@@ -44,35 +43,45 @@ namespace GameHost
             bricks.NeedItems = new ushort[] { 1 };
             bricks.NeedQuantities = new ushort[] { 5 };
 
-            // Creatures stand on the floor (top at y 7.5), out of reach of the spawn points (x -8 and 8, z 0).
-            // Loot: a deer gives dirt, a wolf stone, a zombie sand.
-            Creature("Deer", Unit.UnitType.Deer, typeof(AI_deer), new Vector3(20, 8, 24), 6, 1, 5).viewRange = 20;
-            AI_wolf wolf = (AI_wolf)Creature("Wolf", Unit.UnitType.Wolf, typeof(AI_wolf), new Vector3(-24, 8, 24), 8, 11, 3);
-            wolf.viewRange = 30;
+            // The creatures the code has AI for. Loot: a deer gives dirt, a wolf stone, a zombie sand.
+            Spawner spawner = Obj("Spawner", null, typeof(Spawner)).GetComponent<Spawner>();
+            spawner.Deer = Creature("Deer", Unit.UnitType.Deer, typeof(AI_deer), 6, 1, 5);
+            spawner.Deer.GetComponent<AI>().viewRange = 20;
+            spawner.Wolf = Creature("Wolf", Unit.UnitType.Wolf, typeof(AI_wolf), 8, 11, 3);
+            spawner.Wolf.GetComponent<AI>().viewRange = 30;
             // What the wolf sees: a trigger around it, tested against its field of view.
-            SphereCollider sight = wolf.gameObject.AddComponent<SphereCollider>();
+            SphereCollider sight = spawner.Wolf.AddComponent<SphereCollider>();
             sight.isTrigger = true;
-            sight.radius = 10;
-            AI_zombie zombie = (AI_zombie)Creature("Zombie", Unit.UnitType.Zombie, typeof(AI_zombie), new Vector3(0, 8, 30), 4, 16, 2);
+            sight.radius = 5;
+            spawner.Zombie = Creature("Zombie", Unit.UnitType.Zombie, typeof(AI_zombie), 4, 16, 2);
+            AI_zombie zombie = spawner.Zombie.GetComponent<AI_zombie>();
             zombie.viewRange = 20;
             zombie.attackDistance = 2;
             zombie.attackDamage = 10;
             zombie.rotationSpeed = 120;
-            zombie.transform.rotation = Quaternion.LookRotation(Vector3.back);
-            Obj("Spawner", null, typeof(Spawner));
+            zombie.searchDelta = 0.5f;
             Obj("SpawnerGuns", null, typeof(SpawnerGuns)).transform.position = new Vector3(40, 20, 0);
         }
 
         /// <summary>
-        /// A creature: moved by its FPSInputController and CharacterMotor, its body a CharacterController (1.8 high,
-        /// pivot at the feet) and a corpse box enabled on death; children as Unit expects: the model, the hit and
+        /// A creature prefab: moved by its FPSInputController and CharacterMotor, its body a CharacterController (1.8
+        /// high, pivot at the feet) and a corpse box enabled on death; children as Unit expects: the model, the hit and
         /// death particles, the dust.
         /// </summary>
-        static AI Creature(string name, Unit.UnitType type, Type ai, Vector3 position, float speed, ushort loot, ushort quantity)
+        static GameObject Creature(string name, Unit.UnitType type, Type ai, float speed, ushort loot, ushort quantity)
         {
-            GameObject go = Obj(name, "Creature", typeof(CharacterController), typeof(CharacterMotor), typeof(FPSInputController),
-                typeof(Animator), typeof(AnimationController), typeof(Unit), ai, typeof(BoxCollider));
-            go.transform.position = position;
+            GameObject go = EngineHost.Prefab(name);
+            go.tag = "Creature";
+            foreach (var (part, component) in new[] { ("Model", typeof(SkinnedMeshRenderer)), ("BeatPS", typeof(ParticleSystem)),
+                ("DeathPS", typeof(ParticleSystem)), ("Dust", typeof(Transform)) })
+            {
+                var child = new GameObject(part);
+                child.transform.SetParent(go.transform, false);
+                if (child.GetComponent(component) == null) child.AddComponent(component);
+            }
+            foreach (Type t in new[] { typeof(CharacterController), typeof(CharacterMotor), typeof(FPSInputController), typeof(Animator),
+                typeof(AnimationController), typeof(Unit), ai, typeof(BoxCollider) })
+                go.AddComponent(t);
             CharacterController body = go.GetComponent<CharacterController>();
             body.center = new Vector3(0, 0.9f, 0);
             body.height = 1.8f;
@@ -80,29 +89,21 @@ namespace GameHost
             corpse.center = new Vector3(0, 0.5f, 0);
             corpse.enabled = false;
             go.GetComponent<CharacterMotor>().maxForwardSpeed = speed;
-            Obj(name + "/Model/Mesh", null, typeof(SkinnedMeshRenderer));
-            Obj(name + "/BeatPS", null, typeof(ParticleSystem));
-            Obj(name + "/DeathPS", null, typeof(ParticleSystem));
-            Obj(name + "/Dust", null);
             Unit unit = go.GetComponent<Unit>();
             unit.type = type;
             unit.Life = unit.maxHp;
             unit.ResourceAdd = loot;
             unit.ResourceAddQuant = quantity;
-            return (AI)go.GetComponent(ai);
+            return go;
         }
 
         /// <summary>
-        /// After the inspector's blanks: a creature prefab has no target or killer set. The local player carries
-        /// what the survival code finds on it: a Unit (a player, for zombies and wolves), the earlier weapon view
-        /// and block-event sender (listed before the current sender, whose block preview has the last word each
-        /// frame), and the camera's animator (death, reborn, jump).
+        /// The local player carries what the survival code finds on it: a Unit (a player, for zombies and wolves), the
+        /// earlier weapon view and block-event sender (listed before the current sender, whose block preview has the
+        /// last word each frame), and the camera's animator (death, reborn, jump).
         /// </summary>
         static void SurvivalParts()
         {
-            foreach (AI ai in built.OfType<AI>()) ai.target = null;
-            foreach (Unit unit in built.OfType<Unit>()) unit.killer = null;
-
             GameObject player = Get<SpawnDirector>().PlayerPrefab;
             Object.DestroyImmediate(player.GetComponent<CameraEventsSender>());
             player.AddComponent<Unit>().type = Unit.UnitType.Player;

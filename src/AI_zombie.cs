@@ -47,6 +47,7 @@ public class AI_zombie : AI
 		{
 			// A search with no player in range sets target to null.
 			target = Search();
+			nextSearch = Time.time + searchDelta;
 		}
 		if(target)
 		{

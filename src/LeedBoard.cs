@@ -762,7 +762,7 @@ public class LeedBoard : MonoBehaviour {
             // silver credits 65 and shows "+65".
             NumGold += LobbyInventory.LevelSilverCoins;
 
-            PShop.Instance.AddSilverCoins(NumGold);
+            PShop.Instance.AddSilverCoins(NumGold - LobbyInventory.LevelSilverCoins);
             ShowSilverCoins(NumGold);
         }
         else if(GameInfo.GameMode == "DM")

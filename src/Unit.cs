@@ -123,6 +123,7 @@ public class Unit : MonoBehaviour {
 
         if(Life <= 0)
         {
+            isDead = true;
         }
     }
 

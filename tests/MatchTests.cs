@@ -2,6 +2,7 @@ using System.Linq;
 using GameHost;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 using Hashtable = ExitGames.Client.Photon.Hashtable;
 
@@ -60,6 +61,20 @@ namespace GameTests
             return bob;
         }
 
+        /// <summary>In Bob's room: Bob lists himself on the red side, the player takes the blue one, and when the
+        /// countdown ends and the player asks to be spawned, Bob lets it in.</summary>
+        PhotonPlayer RoundInBobsRoom(string mode = "TDM")
+        {
+            PhotonPlayer bob = JoinBob(mode);
+            From(bob, "LobbyNameCommand", "1", "Bob", "Terror", false);
+            Press("ChooseComand.ChooseBlueComand");
+            Wait(17);
+            Assert.Single(Sent("AskAbilityNewPlayer"));
+            From(bob, "SpawnNewPlayer", "Terror", mode, "Oman");
+            Wait(1);
+            return bob;
+        }
+
         static string Me => PhotonNetwork.player.ID.ToString();
         static int Scene => SceneManager.GetActiveScene().buildIndex;
 
@@ -89,6 +104,351 @@ namespace GameTests
             Assert.False(ChooseComand.Instance);
             Assert.True(Open("TimePanelGO"));
             Assert.Equal("Contra", Sent("CreateInstancePlayer").Single().Args[2]);
+        }
+
+        [Fact]
+        public void RemotePlayersAreShownMovedAnimatedAndRemoved()
+        {
+            PhotonPlayer bob = StartRound();
+            // The local player is shown to the others: made where it spawned, then moved as it lands.
+            Assert.NotEmpty(Sent("MoveInstancePlayer"));
+            From(bob, "CreateInstancePlayer", bob, "Bob", "Terror", "Idle", 120, -8f, 8f, 0f, 0f, 0f, 0f, 1f, false, false, 0);
+            GameObject avatar = SpawnDirector.Instance.EnemyGO.Single();
+            Assert.Equal("Bob", Text("NamePlayerText"));
+            Wait(0.1f);
+            From(bob, "MoveInstancePlayer", bob, "Bob", "Terror", "Idle", 120, -4f, 8f, 2f, false, false, 0);
+            From(bob, "RotateInstancePlayer", bob, "Bob", "Terror", "Idle", 0f, 0.7071068f, 0f, 0.7071068f);
+            From(bob, "RotateCameraPlayer", bob, "Bob", "Terror", "Idle", -30f);
+            Wait(1);
+            Assert.True(Vector3.Distance(avatar.transform.position, new Vector3(-4, 8, 2)) < 0.1f);
+            Assert.Equal(90f, avatar.transform.eulerAngles.y, 1);
+            Assert.Equal(-30f, avatar.GetComponent<AvatarAnim>().tempRotationChest, 0);
+            From(bob, "SendAnimationPlayer", bob, "Rifle");
+            Assert.True(avatar.GetComponent<AvatarAnim>().RifleGO.activeSelf);
+            From(bob, "HideRemotePlayer", bob);
+            Assert.False(avatar.activeSelf);
+            From(bob, "ShowRemotePlayer", bob);
+            Assert.True(avatar.activeSelf);
+            PhotonCloud.RemoveRemotePlayer(bob);
+            Wait(0.1f);
+            Assert.False(avatar);
+            Assert.Empty(SpawnDirector.Instance.EnemyGO);
+        }
+
+        [Fact]
+        public void DeathCostsATicketAndTheMasterRespawns()
+        {
+            PhotonPlayer bob = StartRound();
+            From(bob, "AddPlayerLeedboard", bob, "2", "Bob", "Terror", false);
+            From(bob, "SendDamage", Me, 60f, "Bob", "2", "Terror", "AK47", 0, false);
+            Wait(0.5f);
+            Assert.Equal("040", Text("HealthText"));
+            From(bob, "SendDamage", Me, 60f, "Bob", "2", "Terror", "AK47", 0, true);
+            Assert.True(Open("DeathPanelGO"));
+            Assert.Equal("Cadet Bob", Text("KillerNameText"));
+            Assert.Equal("AK47 (headshot)", Text("KilledGunText"));
+            Assert.Equal("Bob [AK47] " + GameInfo.PlayerName, Text("KillsText"));
+            Assert.Equal("029", Text("RespawnContraText"));
+            Assert.Equal("RESPAWN IN 5...", Text("DeadTimer"));
+            Wait(5.5f);
+            Assert.False(Open("DeathPanelGO"));
+            Assert.Equal(100, PlayerControl.Instance.Life);
+            Assert.Equal(2, Sent("CreateInstancePlayer").Length);
+        }
+
+        [Fact]
+        public void ClockFromTheMasterEndsTheMatchAndTheNextRoomFollowsHim()
+        {
+            PhotonPlayer bob = RoundInBobsRoom();
+            From(bob, "SetTeamCount", 12, 10, 0, 0);
+            From(bob, "SetTime", 0, 2);
+            Wait(1.1f);
+            Assert.Equal("00:", Text("Minutes"));
+            Wait(2);
+            Assert.True(Open("EndGamePanelGO"));
+            Assert.Equal("Blue Team Wins!", Text("WinText"));
+            Wait(3);
+            Assert.False(PhotonNetwork.inRoom);
+            // Bob's next room; the board counts down, then the player follows him there.
+            RoomOptions o = new RoomOptions { MaxPlayers = 10, CustomRoomPropertiesForLobby = new[] { "type", "map", "Pass", "NoRotation", "MasterID" } };
+            o.CustomRoomProperties = new Hashtable { { "type", "TDM" }, { "map", "Oman" }, { "Pass", "" }, { "NoRotation", false }, { "MasterID", "Bob" } };
+            PhotonCloud.CreateRemoteRoom("Room555555", o, "Bob");
+            Wait(14);
+            Assert.Equal("Room555555", PhotonNetwork.room.name);
+            Assert.Equal(1, Scene);
+        }
+
+        /// <summary>The texts of a scoreboard row, in order.</summary>
+        static string Row(GameObject row) => string.Join(" ", row.GetComponentsInChildren<Text>().Select(t => t.text.Trim()));
+
+        [Fact]
+        public void ScoreboardsRewardsAndResults()
+        {
+            PhotonPlayer bob = StartRound();
+            From(bob, "AddPlayerLeedboard", bob, "2", "Bob", "Terror", false);
+            // Bob's client reports that the player killed him.
+            From(bob, "SendKill", bob, "Bob", "2", "Terror", 100f, "MP5", GameInfo.PlayerName, "Contra", Me, 0, false, false);
+            Assert.Equal("+5", Text("Coins"));
+            Press("OptionsGame.ShowOptionsWindow");
+            Assert.Equal(GameInfo.PlayerName + " 1 0", Row(OptionsGame.Instance.LeedItemsContras.Single(r => r.name == GameInfo.PlayerName)));
+            Assert.Equal("Bob 0 1", Row(OptionsGame.Instance.LeedItemsTerrors.Single(r => r.name == "Bob")));
+            Press("OptionsGame.HideOptionsWindow");
+            // Bob's side runs out of respawns: the match ends, the board pays the winners' rate plus the kill's coins.
+            for (int i = 0; i < 30; i++) From(bob, "DecrementTeamCountToServer", bob, "Terror");
+            Wait(2);
+            Assert.Equal("Blue Team Wins!", Text("WinText"));
+            GameObject board = LeedBoard.Instance.ItemContainer;
+            Assert.Contains(GameInfo.PlayerName + " 1 0 +    30", Enumerable.Range(0, board.transform.childCount).Select(i => Row(board.transform.GetChild(i).gameObject)));
+            Assert.Contains("Bob 0 1 +    15", Enumerable.Range(0, board.transform.childCount).Select(i => Row(board.transform.GetChild(i).gameObject)));
+            // The master takes the match on into a room of his own; leaving it shows what the match brought.
+            Wait(12);
+            Assert.Equal(1, Scene);
+            Assert.NotEqual(bob, PhotonNetwork.room.Players[0]);
+            Press("OptionsGame.QuitGame");
+            Wait(3);
+            Assert.Equal("YOU'VE EARNED: 30 COINS", Text("CoinsText"));
+            Assert.Equal("YOU KILLED: 1", Text("KilledText"));
+        }
+
+        [Fact]
+        public void ClassicRoundEndsWhenASideHasNoOneStandingThenRestarts()
+        {
+            PhotonPlayer bob = StartRound("Classic");
+            PhotonPlayer carol = PhotonCloud.AddRemotePlayer("Carol");
+            From(bob, "AddPlayerLeedboard", bob, "2", "Bob", "Terror", false);
+            From(carol, "AddPlayerLeedboard", carol, "3", "Carol", "Terror", false);
+            // Carol still stands after Bob falls: the round goes on.
+            From(bob, "SendKill", bob, "Bob", "2", "Terror", 100f, "MP5", GameInfo.PlayerName, "Contra", Me, 0, false, false);
+            Wait(5);
+            Assert.Empty(Sent("TeamWinMatch"));
+            From(carol, "SendKill", carol, "Carol", "3", "Terror", 100f, "MP5", GameInfo.PlayerName, "Contra", Me, 0, false, false);
+            Wait(4.1f);
+            Assert.Equal("Blue Team Wins!", Text("TeamWinText"));
+            Assert.Equal("001", Text("RespawnContraText"));
+            Assert.False(PlayerControl.Instance);
+            // The next round: everybody back (the master respawns itself), the others restart with RestartMatch.
+            Wait(2);
+            Assert.Single(Sent("RestartMatch"));
+            Assert.True(PlayerControl.Instance);
+            Assert.Equal(2, Sent("CreateInstancePlayer").Length);
+        }
+
+        [Fact]
+        public void OptionsWindowInTheMatch()
+        {
+            StartRound();
+            Assert.Equal(1f, AudioListener.volume);
+            Press("OptionsGame.ShowOptionsWindow");
+            Assert.Equal(Options.MouseSensevity.ToString(), Text("OptionsLookSensevitySliderValue"));
+            Wait(0.2f);
+            Assert.Single(Sent("HideRemotePlayer"));
+            // The look sensitivity slider: the player's look follows it, and closing the window saves it.
+            OptionsGame.Instance.OptionsLookSensevitySlider.value = 30;
+            Press("OptionsGame.ChangeSensetive");
+            Assert.Equal("30", Text("OptionsLookSensevitySliderValue"));
+            Assert.Equal(new Vector2(30, 30), vp_FPInputMobile.Instance.MouseLookSensitivity);
+            Press("OptionsGame.HideOptionsWindow");
+            Wait(0.5f);
+            Assert.Single(Sent("ShowRemotePlayer"));
+            int saved = 0;
+            PlayFab.PlayFabClientAPI.GetUserStatistics(new PlayFab.ClientModels.GetUserStatisticsRequest(), r => saved = r.UserStatistics["SelectedSens"], e => { });
+            Wait(0.1f);
+            Assert.Equal(30, saved);
+            Press("OptionsGame.QuitGame");
+            Wait(1);
+            Assert.Equal(0, Scene);
+            Assert.False(PhotonNetwork.inRoom);
+        }
+
+        /// <summary>The in-match scoreboard's row of a player.</summary>
+        static GameObject OptionsRow(string player) => OptionsGame.Instance.LeedItemsContras.Concat(OptionsGame.Instance.LeedItemsTerrors).Single(r => r.name == player);
+
+        [Fact]
+        public void BuilderMasterGivesAndTakesBuildRights()
+        {
+            EnterMatch("Builder");
+            Press("ChooseComand.ChooseBlueComand");
+            Wait(17);
+            Assert.True(PhotonServer.Instance.FindAdminRightsPlayer(Me));
+            PhotonPlayer bob = PhotonCloud.AddRemotePlayer("Bob");
+            From(bob, "AddPlayerLeedboard", bob, "2", "Bob", "Contra", false);
+            Transform cells = OptionsRow("Bob").transform.GetChild(0);
+            Assert.True(cells.Find("Allow").gameObject.activeSelf);
+            cells.Find("Allow").GetComponent<AdminRightsButton>().AllowEdit();
+            Assert.True(PhotonServer.Instance.FindAdminRightsPlayer("2"));
+            Assert.Equal(new object[] { "Bob", true }, Sent("ChangeRights").Single().Args);
+            Assert.True(cells.Find("Disallow").gameObject.activeSelf);
+            cells.Find("Disallow").GetComponent<AdminRightsButton>().DisAllowEdit();
+            Assert.False(PhotonServer.Instance.FindAdminRightsPlayer("2"));
+        }
+
+        [Fact]
+        public void BuildingWaitsForTheMastersPermission()
+        {
+            PhotonPlayer bob = RoundInBobsRoom("Builder");
+            FireButton.Instance.OnPointerDown(null);
+            Assert.Equal("You have no rights to build blocks. Ask the server master for permission", Text("ServiceInfoText"));
+            Wait(4.1f);
+            Assert.Null(Text("ServiceInfoText"));
+            From(bob, "ChangeRights", GameInfo.PlayerName, true);
+            FireButton.Instance.OnPointerDown(null);
+            Assert.Null(Text("ServiceInfoText"));
+        }
+
+        [Fact]
+        public void MasterKicksAPlayer()
+        {
+            PhotonPlayer bob = StartRound();
+            From(bob, "AddPlayerLeedboard", bob, "2", "Bob", "Terror", false);
+            Wait(0.1f);
+            Assert.Equal(Vector3.zero, OptionsRow(GameInfo.PlayerName).GetComponentInChildren<BanSystem>().transform.localScale);
+            OptionsRow("Bob").GetComponentInChildren<BanSystem>().Ban();
+            Assert.True(Open("BanPlayerWindow"));
+            Assert.Equal("Do you want to ban\nBob ?", Text("BanPlayerText"));
+            Press("GameUI.ConfirmBan");
+            Assert.False(Open("BanPlayerWindow"));
+            Assert.Equal(bob, Sent("SendBan").Single().ToPlayer);
+        }
+
+        [Fact]
+        public void AKickedPlayerIsBackInTheLobbyToldWhy()
+        {
+            PhotonPlayer bob = JoinBob();
+            From(bob, "SendBan");
+            Wait(1);
+            Assert.Equal(0, Scene);
+            Assert.Equal("You banned", Text("Message"));
+        }
+
+        [Fact]
+        public void ChatReachesEveryPlayerOnceTheRoundIsOn()
+        {
+            EnterMatch();
+            Host.Type("ChatMessage", "too early");
+            Press("Chat.SendChat");
+            Assert.Empty(Sent("SendChatMessageToAll"));
+            PhotonPlayer bob = PhotonCloud.AddRemotePlayer("Bob");
+            From(bob, "PlayerChooseComand", bob, "Bob", "Terror");
+            Press("ChooseComand.ChooseBlueComand");
+            Wait(17);
+            Host.Type("ChatMessage", "hello all");
+            Press("Chat.SendChat");
+            Assert.Equal(new object[] { GameInfo.PlayerName, "Contra", "hello all" }, Sent("SendChatMessageToAll").Single().Args);
+            Assert.Null(Host.Texts().FirstOrDefault(t => t.StartsWith("ChatMessage [")));
+            From(bob, "SendChatMessageToAll", "Bob", "Terror", "hi");
+            Assert.Equal(GameInfo.PlayerName + ": hello all\nBob: hi", Text("ChatText"));
+        }
+
+        [Fact]
+        public void InfectionMasterIsTheFirstZombie()
+        {
+            EnterMatch("Infection");
+            Assert.Equal("Terror", GameInfo.PlayerID);
+            PhotonPlayer bob = PhotonCloud.AddRemotePlayer("Bob");
+            From(bob, "PlayerChooseComand", bob, "Bob", "Contra");
+            Wait(17);
+            Assert.True(PlayerAnimation.Instance.ZombieHandsGO.activeSelf);
+            Assert.Equal(800, PlayerControl.Instance.Life);
+            Assert.Equal(new object[] { true, true }, Sent("CreateInstancePlayer").Single().Args.Skip(12).Take(2).ToArray());
+            // The others' zombies wear the zombie skin.
+            PhotonPlayer carol = PhotonCloud.AddRemotePlayer("Carol");
+            From(carol, "CreateInstancePlayer", carol, "Carol", "Terror", "Zombie", 0, 8f, 7.5f, 10f, 0f, 0f, 0f, 1f, true, false, 0);
+            AvatarAnim zombie = SpawnDirector.Instance.EnemyGO.Single().GetComponent<AvatarAnim>();
+            Assert.Equal(zombie.ZombieM, zombie.PlayerMesh.material);
+            Assert.Equal(400, zombie.GetComponent<Unit>().Life);
+            // Bob, a survivor, stands in reach of the zombie's hands (the red side spawns at x -8): the hit is a zombie's.
+            From(bob, "CreateInstancePlayer", bob, "Bob", "Contra", "Rifle", 0, -8f, 7.5f, 1.5f, 0f, 0f, 0f, 1f, false, false, 0);
+            Wait(3.5f);
+            FireButton.Instance.OnPointerDown(null);
+            Wait(0.1f);
+            FireButton.Instance.OnPointerUp(null);
+            PhotonRpcRecord hit = Sent("SendDamage").First();
+            Assert.Equal("2", hit.Args[0]);
+            Assert.Equal("Zombie", hit.Args[5]);
+        }
+
+        [Fact]
+        public void ASurvivorKilledByAZombieComesBackInfected()
+        {
+            PhotonPlayer bob = RoundInBobsRoom("Infection");
+            Wait(3);
+            Assert.False(PlayerAnimation.Instance.ZombieHandsGO.activeSelf);
+            From(bob, "SendDamage", Me, 100f, "Bob", "1", "Terror", "Zombie", 0, false);
+            Assert.Equal("Terror", GameInfo.PlayerID);
+            Assert.True(GameInfo.Zombie);
+            Wait(5.5f);
+            Assert.Equal(new object[] { "Terror", false }, Sent("AskRebornPlayer").Single().Args.Skip(1).ToArray());
+            From(bob, "ReSpawnPlayer", "Terror");
+            Wait(0.1f);
+            Assert.True(PlayerAnimation.Instance.ZombieHandsGO.activeSelf);
+            Assert.Equal(400, PlayerControl.Instance.Life);
+        }
+
+        [Theory]
+        [InlineData("Classic", 1, 1, "Round draw!")]
+        [InlineData("Infection", 0, 2, "Infected Wins!")]
+        [InlineData("Invasion", 2, 0, "Survivors Wins!")]
+        public void RoundModesEndOnTheRoundsWon(string mode, int winsBlue, int winsRed, string banner)
+        {
+            PhotonPlayer bob = RoundInBobsRoom(mode);
+            From(bob, "SetTeamCount", 21, 21, winsBlue, winsRed);
+            Assert.Equal(winsBlue.ToString("000"), Text("RespawnContraText"));
+            From(bob, "SetTime", 0, 1);
+            Wait(3);
+            Assert.Equal(banner, Text("WinText"));
+        }
+
+        [Fact]
+        public void ARespawnMayMoveThePlayerToTheSmallerSide()
+        {
+            PhotonPlayer bob = RoundInBobsRoom();
+            Wait(3);
+            From(bob, "SendDamage", Me, 150f, "Bob", "1", "Terror", "AK47", 0, false);
+            Assert.Equal("Contra", Sent("DecrementTeamCountToServer").Single().Args[1]);
+            Wait(5.5f);
+            Assert.Equal("Contra", Sent("AskRebornPlayer").Single().Args[1]);
+            From(bob, "ReSpawnPlayer", "Terror");
+            Assert.Equal("AUTOBALANCE: Team changed!", Text("ZombieSpawnCountDown"));
+            Assert.Equal("Terror", Sent("CreateInstancePlayer").Last().Args[2]);
+            Wait(5.1f);
+            Assert.Null(Text("ZombieSpawnCountDown"));
+        }
+
+        [Fact]
+        public void ALateJoinerGetsThePlayersAndTheScoreboard()
+        {
+            PhotonPlayer bob = StartRound();
+            From(bob, "AddPlayerLeedboard", bob, "2", "Bob", "Terror", false);
+            PhotonPlayer carol = PhotonCloud.AddRemotePlayer("Carol");
+            From(carol, "AskAllPlayersForChooseComand", carol);
+            Assert.Equal(new[] { GameInfo.PlayerName + " Contra True", "Bob Terror True" },
+                Sent("LobbyNameCommand").Where(r => r.ToPlayer == carol).Select(r => r.Args[1] + " " + r.Args[2] + " " + r.Args[3]));
+            From(carol, "AskAbilityNewPlayer", carol);
+            Assert.Equal(new object[] { "TDM", GameInfo.GameMap }, Sent("SpawnNewPlayer").Single().Args.Skip(1).ToArray());
+            Assert.Equal(2, Sent("OptionsLidboardEntry").Count(r => r.ToPlayer == carol));
+        }
+
+        [Fact]
+        public void WithoutTheMastersAnswerTheMatchIsLeft()
+        {
+            PhotonPlayer bob = JoinBob();
+            From(bob, "LobbyNameCommand", "1", "Bob", "Terror", false);
+            Press("ChooseComand.ChooseBlueComand");
+            Wait(17);
+            Assert.Equal(1, Scene);
+            Wait(4);
+            Assert.Equal(0, Scene);
+        }
+
+        [Fact]
+        public void LeavingTheTeamChoiceGoesBackToTheRooms()
+        {
+            EnterMatch();
+            Press("ChooseComand.ExitGame");
+            Wait(3);
+            Assert.Equal(0, Scene);
+            Assert.False(PhotonNetwork.inRoom);
+            Assert.Equal(PLobbyState.LobbyPanel, PLobby.MyLoobyState);
         }
     }
 }

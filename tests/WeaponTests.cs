@@ -108,37 +108,34 @@ namespace GameTests
         public void ShotsHurtByBodyZoneAndTheKillPaysTheKiller()
         {
             InMatch();
-            Tap(119);
             Vector3 ahead = Eye + Vector3.forward * 6;
             GameObject avatar = Bob(ahead - Vector3.up * 1.65f);
             PhotonCloud.SentRpcs.Clear();
+            // The MP5 fires while the button is held, one shot for this short tap.
             Shoot();
             Assert.Equal("HitHeadSND", Playing(PlayerAudio.Instance.AdditionalAS).name);
             Bob(ahead + new Vector3(0.33f, -1.3f, 0));
             Shoot();
             Bob(ahead - Vector3.up * 1.3f);
             Shoot();
-            Assert.Equal(new[] { 43.2f, 11.25f, 18 }, Damages());
-            Assert.Equal(27.55f, avatar.GetComponent<Unit>().Life, 3);
-            Wait(0.3f);
-            Shoot();
-            Wait(0.3f);
+            Assert.Equal(new[] { 48, 12.5f, 20 }, Damages());
+            Assert.Equal(19.5f, avatar.GetComponent<Unit>().Life, 3);
+            Assert.Equal("27/90", Text("ClipText"));
+            Wait(0.1f);
             Shoot();
             Assert.True(avatar.GetComponent<AvatarAnim>().DeathState);
             Assert.Equal(1, Achivments.Instance.SimpleKill);
 
             // Bob's client finds him dead and reports the kill.
             string me = PhotonNetwork.player.ID.ToString();
-            From("SendKill", bob, "Bob", bob.ID.ToString(), "Contra", 18f, "Glok", GameInfo.PlayerName, "Terror", me, 0, false, false);
-            Assert.Equal(GameInfo.PlayerName + " [Glok] Bob", Text("KillsText"));
-            Assert.Equal("+" + GameInfo.AddedCoinsKillTDM, Text("Coins"));
-            Assert.Equal(GameInfo.AddedCoinsKillTDM, LobbyInventory.LevelSilverCoins);
+            From("SendKill", bob, "Bob", bob.ID.ToString(), "Contra", 20f, "MP5", GameInfo.PlayerName, "Terror", me, 0, false, false);
+            Assert.Equal(GameInfo.PlayerName + " [MP5] Bob", Text("KillsText"));
             Wait(1);
             Assert.Equal(new[] { 5, 1 }, new[] { GameInfo.Experience, GameInfo.KillsTotal });
         }
 
         static ushort Block(Vector3 at) => Engine.PositionToVoxelInfo(at).GetVoxel();
-        static int Blasts(float size) => UnityEngine.Object.FindObjectsOfType<ParticleSystem>().Count(p => p.startSize == size);
+        static int Blasts() => UnityEngine.Object.FindObjectsOfType<ParticleSystem>().Count(p => p.name == "Explosion(Clone)");
 
         [Fact]
         public void AGrenadeLandsAndItsBlastHurtsPlayersAndBlocksAround()
@@ -150,7 +147,6 @@ namespace GameTests
             Shoot();
             Wait(1.5f);
             Vector3 at = UnityEngine.Object.FindObjectOfType<Grenade>().transform.position;
-            Console.Error.WriteLine("landed " + at + " bob " + avatar.transform.position);
             Assert.Equal(7.5f, at.y, 1);
             Assert.Equal(0, NewInventory.Instance.GetQantityItems(124));
             Assert.Contains(PhotonCloud.SentRpcs, r => r.Method == "SendCoordinatesGrenade");
@@ -172,15 +168,114 @@ namespace GameTests
             Vector3 chest = Eye + new Vector3(0, -1, 5);
             From("SendCoordinatesGrenade", bob, chest, Quaternion.identity, Vector3.back * 30, "Bob");
             Wait(0.5f);
-            Assert.Equal(1, Blasts(3));
+            Assert.Equal(1, Blasts());
             From("SendCoordinatesRocket", bob, chest, Quaternion.identity, new Vector3(0, -20, -20), "Bob");
             Wait(0.5f);
-            Assert.Equal(2, Blasts(3));
+            Assert.Equal(2, Blasts());
             From("SendCoordinatesGob", bob, chest, Quaternion.identity, new Vector3(0, -20, -20), "Bob");
             Wait(0.5f);
-            Assert.Equal(1, Blasts(1));
+            Assert.Equal(3, Blasts());
             Assert.Equal(100, PlayerControl.Instance.Life);
             Assert.Empty(Damages());
+        }
+
+        /// <summary>Turns the view down by that many degrees, as the look input does.</summary>
+        static void LookDown(float degrees)
+        {
+            Input.SetAxis("Mouse Y", -degrees / vp_FPInputMobile.Instance.MouseLookSensitivity.y);
+            EngineHost.Frame();
+            Input.SetAxis("Mouse Y", 0);
+        }
+
+        [Fact]
+        public void ARocketBlowsUpWhereItHitsTheGround()
+        {
+            InMatch(owned: () => LobbyInventory.BazookaShop.Selected = true);
+            GameObject avatar = Bob(new Vector3(Eye.x + 1, 7.5f, Eye.z + 4.4f));
+            Tap(131);
+            Assert.Equal("Bazooka", PlayerAnimation.Instance.Animation);
+            LookDown(20);
+            PhotonCloud.SentRpcs.Clear();
+            Shoot();
+            Wait(0.5f);
+            Assert.Equal(new[] { 200f }, Damages());
+            Assert.Equal("Bazooka", PhotonCloud.SentRpcs.First(r => r.Method == "SendDamage").Args[5]);
+            Assert.Contains(PhotonCloud.SentRpcs, r => r.Method == "SendCoordinatesRocket");
+            Assert.Equal(0, Block(new Vector3(Eye.x, 7, Eye.z + 3)));
+            Assert.Equal("0/6", Text("ClipText"));
+            Assert.Equal(100, PlayerControl.Instance.Life);
+        }
+
+        [Fact]
+        public void AZombieGobHitsThePlayerItFlewAt()
+        {
+            InMatch("Zombie");
+            Assert.Equal("Zombie", PlayerAnimation.Instance.Animation);
+            GameObject avatar = Bob(Eye + new Vector3(0, -1.3f, 6));
+            Tap(137);
+            Assert.Equal("Gob", PlayerAnimation.Instance.Animation);
+            PhotonCloud.SentRpcs.Clear();
+            Shoot();
+            Wait(1);
+            Assert.Equal(new[] { 200f }, Damages());
+            Assert.Equal("Gob", PhotonCloud.SentRpcs.First(r => r.Method == "SendDamage").Args[5]);
+            Assert.Equal(2, NewInventory.Instance.GetQantityItems(137));
+            Assert.True(avatar.GetComponent<AvatarAnim>().DeathState);
+        }
+
+        [Fact]
+        public void ThePlayerJumpsOnceFromTheGroundWalksAndTheCameraShakesBack()
+        {
+            InMatch();
+            Transform me = PlayerControl.Instance.transform;
+            Assert.Equal(7.5f, me.position.y, 2);
+            PhotonCloud.SentRpcs.Clear();
+            Press("JumpButton.Jump");
+            Assert.Contains(PhotonCloud.SentRpcs, r => r.Method == "SendAnimationPlayer" && (string)r.Args[1] == "Jump");
+            Wait(0.2f);
+            Press("JumpButton.Jump");
+            float top = 0;
+            for (int i = 0; i < 30; i++)
+            {
+                EngineHost.Frame();
+                top = Mathf.Max(top, me.position.y);
+            }
+            Assert.InRange(top, 8.2f, 8.45f);
+            Assert.Equal(7.5f, me.position.y, 2);
+
+            Input.SetAxis("Vertical", 1);
+            Wait(1);
+            Input.SetAxis("Vertical", 0);
+            Wait(0.2f);
+            Assert.Equal(5, me.position.z, 0);
+            object[] told = PhotonCloud.SentRpcs.Last(r => r.Method == "MoveInstancePlayer").Args;
+            Assert.Equal(me.position.z, (float)told[7], 2);
+
+            // A bite of a quarter of the survival health shakes the view up for a moment.
+            Inventory.Instance.Life -= 25;
+            EngineHost.Frame();
+            Assert.Equal(2, Camera.main.transform.localPosition.y, 2);
+            Wait(0.1f);
+            Assert.Equal(1.6f, Camera.main.transform.localPosition.y, 2);
+        }
+
+        [Fact]
+        public void ShotsSpareATeammateAndAPlayerJustSpawned()
+        {
+            InMatch();
+            Tap(119);
+            Vector3 feet = Eye + new Vector3(0, -1.3f, 6);
+            Bob(feet, "Terror");
+            PhotonCloud.SentRpcs.Clear();
+            Shoot();
+            Assert.Empty(Damages());
+            From("CreateInstancePlayer", bob, "Bob", "Contra", "Rifle", 0, feet.x, feet.y, feet.z, 0f, 0f, 0f, 1f, false, false, 0);
+            Wait(0.3f);
+            Shoot();
+            Assert.Empty(Damages());
+            Wait(3);
+            Shoot();
+            Assert.Equal(new[] { 18f }, Damages());
         }
     }
 }

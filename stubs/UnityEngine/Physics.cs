@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics, only as far as the game needs: colliders as shapes, ray/sphere/box queries, Rigidbody state, CharacterController.Move.
+// Stand-in for Unity's physics, only as far as the game needs: colliders as shapes, ray/sphere/box queries, falling and flying bodies, trigger messages, CharacterController.Move.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -44,9 +44,9 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
-        public Bounds bounds
+        public Bounds bounds { get { return WorldBounds(); } }
+        internal virtual Bounds WorldBounds()
         {
-            get
             {
                 Vector3 c, e; LocalBox(out c, out e);
                 Bounds b = new Bounds(transform.TransformPoint(c), Vector3.zero);
@@ -294,29 +294,53 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         // The physics step after FixedUpdate: a body that is not kinematic falls and flies, stopping at the first solid
-        // collider in its way when it has a solid collider of its own; a trigger that starts touching another collider
-        // (one of the two on a body) sends OnTriggerEnter to both objects.
+        // collider in its way when it has a solid collider of its own; a trigger touching another collider (one of the
+        // two on a body: a Rigidbody or a CharacterController) sends OnTriggerEnter to both objects when they start
+        // touching, OnTriggerStay while they touch and OnTriggerExit when they part.
         internal static void Simulate(float dt)
         {
             List<Collider> all = new List<Collider>(Colliders(AllLayers, QueryTriggerInteraction.Collide));
-            List<Rigidbody> bodies = all.ConvertAll(c => c.attachedRigidbody);
-            foreach (Rigidbody body in new HashSet<Rigidbody>(bodies))
+            foreach (Rigidbody body in new HashSet<Rigidbody>(all.ConvertAll(c => c.attachedRigidbody)))
                 if (body != null && !body.isKinematic) Move(body, dt);
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-            List<(Collider, Collider)> entered = new List<(Collider, Collider)>();
+            List<(Collider, Collider)> entered = new List<(Collider, Collider)>(), stayed = new List<(Collider, Collider)>();
+            Bounds?[] boxes = new Bounds?[all.Count];
+            Component[] owners = new Component[all.Count];
+            bool[] known = new bool[all.Count];
+            Func<int, Bounds> box = i => (boxes[i] ?? (boxes[i] = all[i].bounds)).Value;
+            Func<int, Component> owner = i =>
+            {
+                if (!known[i]) { known[i] = true; owners[i] = (Component)all[i].attachedRigidbody ?? all[i].GetComponentInParent<CharacterController>(); }
+                return owners[i];
+            };
             for (int i = 0; i < all.Count; i++)
-                for (int j = i + 1; j < all.Count; j++)
+            {
+                if (!all[i].isTrigger) continue;
+                for (int j = 0; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (!(a.isTrigger || b.isTrigger) || bodies[i] == bodies[j] || !a.Touches(b.bounds) || !b.Touches(a.bounds)) continue;
+                    if (j == i || (b.isTrigger && j < i) || !box(i).Intersects(box(j))) continue;
+                    Component oa = owner(i), ob = owner(j);
+                    if (oa == ob || !a.Touches(box(j)) || !b.Touches(box(i))) continue;
                     now.Add((a, b));
-                    if (!touching.Contains((a, b)) && !touching.Contains((b, a))) entered.Add((a, b));
+                    if (!touching.Contains((a, b)) && !touching.Contains((b, a))) entered.Add((a, b)); else stayed.Add((a, b));
                 }
+            }
+            List<(Collider, Collider)> exited = new List<(Collider, Collider)>();
+            foreach (var (a, b) in touching)
+                if (!now.Contains((a, b)) && !now.Contains((b, a))) exited.Add((a, b));
             touching = now;
-            foreach (var (a, b) in entered)
+            Contacts("OnTriggerEnter", entered);
+            Contacts("OnTriggerStay", stayed);
+            Contacts("OnTriggerExit", exited);
+        }
+
+        static void Contacts(string message, List<(Collider, Collider)> pairs)
+        {
+            foreach (var (a, b) in pairs)
             {
-                if (!a.destroyed && !b.destroyed) a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
-                if (!a.destroyed && !b.destroyed) b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+                if (!a.destroyed && !b.destroyed) a.gameObject.SendMessage(message, b, SendMessageOptions.DontRequireReceiver);
+                if (!a.destroyed && !b.destroyed) b.gameObject.SendMessage(message, a, SendMessageOptions.DontRequireReceiver);
             }
         }
 
