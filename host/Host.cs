@@ -49,7 +49,9 @@ namespace GameHost
                 case "wait": EngineHost.RunSeconds(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
                 case "texts": foreach (string t in Texts(rest.Length > 0 ? rest[0] : null)) Out.WriteLine(t); break;
                 case "panels": Out.WriteLine(string.Join(", ", Panels())); break;
-                case "help": Out.WriteLine("press Component[#n].Method [args] | type Object text | key KeyCode | frames N | wait SECONDS | texts [filter] | panels | quit"); break;
+                case "join": PhotonCloud.AddRemotePlayer(w[1]); EngineHost.Frame(); break;
+                case "rpc": Rpc(w[1], w[2], w.Skip(3).ToArray()); break;
+                case "help": Out.WriteLine("press Component[#n].Method [args] | type Object text | key KeyCode | join NAME | rpc NAME Method [args] | frames N | wait SECONDS | texts [filter] | panels | quit"); break;
                 default: Out.WriteLine("unknown command: " + w[0] + " (help lists them)"); break;
             }
             return true;
@@ -72,6 +74,20 @@ namespace GameHost
             if (result is System.Collections.IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
             EngineHost.Frame();
             return result;
+        }
+
+        /// <summary>
+        /// Another player of the room sends an RPC to the scene's network view (@NAME stands for a
+        /// player; numbers and true/false are typed as such).
+        /// </summary>
+        public static void Rpc(string from, string method, params string[] args)
+        {
+            PhotonPlayer sender = PhotonNetwork.otherPlayers.First(p => p.NickName == from);
+            object[] values = args.Select(a => a.StartsWith("@") ? PhotonNetwork.playerList.First(p => p.NickName == a.Substring(1))
+                : int.TryParse(a, out int i) ? i : float.TryParse(a, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f
+                : bool.TryParse(a, out bool b) ? b : (object)a).ToArray();
+            PhotonCloud.DeliverRpc(Object.FindObjectOfType<PhotonView>(), sender, method, values);
+            EngineHost.Frame();
         }
 
         /// <summary>Types into the input field on the object of that name (or Component.field).</summary>

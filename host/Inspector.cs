@@ -44,6 +44,7 @@ namespace GameHost
                 GameObject go = Child(owner, name);
                 return t == typeof(Transform) ? go.transform : go.GetComponent(t) ?? go.AddComponent(t);
             }
+            if (t == typeof(Material)) return new Material((Shader)null) { name = name };
             if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
             {
                 var asset = (Object)Activator.CreateInstance(t);

@@ -159,6 +159,8 @@ namespace GameHost
                 "GrenadeGO", "EmptyHandGO", "UZIGO", "UZIModGO", "Bazooka", "Katana", "KarambitGO", "ZombieHandsGO", "ZombieGob", "AKSUGO", "SWDGO");
             // The block in hand shows the chosen block's texture (NewInventory.ChangeItem).
             With(hands, new[] { typeof(SkinnedMeshRenderer) }, "BlockRed", "BlockBlue");
+            // The arms wear the player's skin (or the zombie's).
+            hands.AllWillyObjects = new[] { Prefab("Player/Camera/Hands/Arms", null, typeof(SkinnedMeshRenderer)).GetComponent<SkinnedMeshRenderer>() };
             PlayerAudio audio = player.GetComponent<PlayerAudio>();
             audio.Footsteps = Clips(1);
             audio.ZombieSND = Clips(3);

@@ -110,7 +110,7 @@ public class ChooseComand : MonoBehaviour
 		if (GameInfo.Lang == "RU")
 			InfoText.text = MenuLang.WaitStartRoundRU;
 		else if (GameInfo.Lang == "UA")
-			InfoText.text = MenuLang.WaitStartRoundRU;
+			InfoText.text = MenuLang.WaitStartRoundUA;
 
 
 
@@ -170,7 +170,7 @@ public class ChooseComand : MonoBehaviour
 				if (GameInfo.Lang == "RU")
 					InfoText.text = MenuLang.WaitStartRoundRU + "..";
 				else if (GameInfo.Lang == "UA")
-					InfoText.text = MenuLang.WaitStartRoundRU + "..";
+					InfoText.text = MenuLang.WaitStartRoundUA + "..";
 				else
 					InfoText.text = "WAITING FOR MORE PLAYERS..";
 				NumDots++;	
@@ -179,7 +179,7 @@ public class ChooseComand : MonoBehaviour
 				if (GameInfo.Lang == "RU")
 					InfoText.text = MenuLang.WaitStartRoundRU + "...";
 				else if (GameInfo.Lang == "UA")
-					InfoText.text = MenuLang.WaitStartRoundRU + "...";
+					InfoText.text = MenuLang.WaitStartRoundUA + "...";
 				else
 					InfoText.text = "WAITING FOR MORE PLAYERS...";		
 				NumDots++;	
@@ -188,7 +188,7 @@ public class ChooseComand : MonoBehaviour
 				if (GameInfo.Lang == "RU")
 					InfoText.text = MenuLang.WaitStartRoundRU + ".";
 				else if (GameInfo.Lang == "UA")
-					InfoText.text = MenuLang.WaitStartRoundRU + ".";
+					InfoText.text = MenuLang.WaitStartRoundUA + ".";
 				else			
 					InfoText.text = "WAITING FOR MORE PLAYERS.";
 				NumDots = 1;

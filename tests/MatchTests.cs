@@ -110,8 +110,15 @@ namespace GameTests
         public void RemotePlayersAreShownMovedAnimatedAndRemoved()
         {
             PhotonPlayer bob = StartRound();
-            // The local player is shown to the others: made where it spawned, then moved as it lands.
+            // The local player is shown to the others: made where it spawned, moved as it lands, turned as it looks.
             Assert.NotEmpty(Sent("MoveInstancePlayer"));
+            Input.SetAxis("Mouse X", 2);
+            Input.SetAxis("Mouse Y", 1);
+            Wait(0.2f);
+            Input.SetAxis("Mouse X", 0);
+            Input.SetAxis("Mouse Y", 0);
+            Assert.NotEmpty(Sent("RotateInstancePlayer"));
+            Assert.NotEmpty(Sent("RotateCameraPlayer"));
             From(bob, "CreateInstancePlayer", bob, "Bob", "Terror", "Idle", 120, -8f, 8f, 0f, 0f, 0f, 0f, 1f, false, false, 0);
             GameObject avatar = SpawnDirector.Instance.EnemyGO.Single();
             Assert.Equal("Bob", Text("NamePlayerText"));
@@ -270,6 +277,7 @@ namespace GameTests
             Press("ChooseComand.ChooseBlueComand");
             Wait(17);
             Assert.True(PhotonServer.Instance.FindAdminRightsPlayer(Me));
+            Assert.False(Open("TimePanelGO"));
             PhotonPlayer bob = PhotonCloud.AddRemotePlayer("Bob");
             From(bob, "AddPlayerLeedboard", bob, "2", "Bob", "Contra", false);
             Transform cells = OptionsRow("Bob").transform.GetChild(0);
@@ -354,7 +362,7 @@ namespace GameTests
             PhotonPlayer carol = PhotonCloud.AddRemotePlayer("Carol");
             From(carol, "CreateInstancePlayer", carol, "Carol", "Terror", "Zombie", 0, 8f, 7.5f, 10f, 0f, 0f, 0f, 1f, true, false, 0);
             AvatarAnim zombie = SpawnDirector.Instance.EnemyGO.Single().GetComponent<AvatarAnim>();
-            Assert.Equal(zombie.ZombieM, zombie.PlayerMesh.material);
+            Assert.Same(zombie.ZombieM, zombie.PlayerMesh.sharedMaterial);
             Assert.Equal(400, zombie.GetComponent<Unit>().Life);
             // Bob, a survivor, stands in reach of the zombie's hands (the red side spawns at x -8): the hit is a zombie's.
             From(bob, "CreateInstancePlayer", bob, "Bob", "Contra", "Rifle", 0, -8f, 7.5f, 1.5f, 0f, 0f, 0f, 1f, false, false, 0);
@@ -365,6 +373,19 @@ namespace GameTests
             PhotonRpcRecord hit = Sent("SendDamage").First();
             Assert.Equal("2", hit.Args[0]);
             Assert.Equal("Zombie", hit.Args[5]);
+            // Bob's client reports his death by the zombie and asks to come back: he comes back infected,
+            // and with the last survivor down the infected win the round.
+            From(bob, "AddPlayerLeedboard", bob, "2", "Bob", "Contra", false);
+            From(bob, "SendKill", bob, "Bob", "2", "Contra", 240f, "Zombie", GameInfo.PlayerName, "Terror", Me, 0, true, false);
+            From(bob, "AskRebornPlayer", bob, "Terror", false);
+            Assert.Equal(new object[] { "Terror" }, Sent("ReSpawnPlayer").Single().Args);
+            Assert.Contains(OptionsGame.Instance.LeedItemsTerrors, r => r.name == "Bob");
+            Wait(4.1f);
+            Assert.Equal("Infected Wins!", Text("TeamWinText"));
+            // Who joins now finds Bob on the infected side.
+            PhotonPlayer dave = PhotonCloud.AddRemotePlayer("Dave");
+            From(dave, "AskAllPlayersForChooseComand", dave);
+            Assert.Equal("Terror", Sent("LobbyNameCommand").Single(r => r.ToPlayer == dave && (string)r.Args[1] == "Bob").Args[2]);
         }
 
         [Fact]
@@ -449,6 +470,35 @@ namespace GameTests
             Assert.Equal(0, Scene);
             Assert.False(PhotonNetwork.inRoom);
             Assert.Equal(PLobbyState.LobbyPanel, PLobby.MyLoobyState);
+        }
+
+        [Fact]
+        public void ZombieModeInfectedWearTheZombieSkin()
+        {
+            EnterMatch("Zombie");
+            PhotonPlayer bob = PhotonCloud.AddRemotePlayer("Bob");
+            From(bob, "PlayerChooseComand", bob, "Bob", "Contra");
+            Press("ChooseComand.ChooseRedComand");
+            Wait(17);
+            Assert.True(PlayerAnimation.Instance.ZombieHandsGO.activeSelf);
+            Assert.Equal(200, PlayerControl.Instance.Life);
+            Assert.Same(GameInfo.Instance.ZombiePapaSkin, PlayerAnimation.Instance.AllWillyObjects[0].sharedMaterial);
+        }
+
+        [Fact]
+        public void DeathmatchEndsWithTheTopScorer()
+        {
+            PhotonPlayer bob = RoundInBobsRoom("DM");
+            From(bob, "AddPlayerLeedboard", bob, "1", "Bob", "Contra", false);
+            Wait(3);
+            From(bob, "SendDamage", Me, 150f, "Bob", "1", "Contra", "AK47", 0, false);
+            Assert.Empty(Sent("DecrementTeamCountToServer"));
+            From(bob, "SetTime", 0, 1);
+            Wait(3);
+            From(bob, "AllLidboard", new byte[0], new byte[0]);
+            From(bob, "ShapeLidboard");
+            Assert.Equal("Bob Wins!", Text("WinText"));
+            Assert.Equal("+15", Text("Coins"));
         }
     }
 }

@@ -30,6 +30,7 @@ namespace GameTests
             Press("ChooseComand.ChooseRedComand");
             Wait(17);
             player = GameObject.FindGameObjectWithTag("Player");
+            Random.InitState(1);
         }
 
         /// <summary>The earlier fire button: a blow of the weapon in hand, or the block in hand put down.</summary>
@@ -58,6 +59,15 @@ namespace GameTests
         void Again(Component creature, float distance)
         {
             creature.transform.position = player.transform.position + player.transform.forward * distance;
+        }
+
+        /// <summary>Looks down by the angle (a drag on the look pad) with the mouse pointer in the middle of the view.</summary>
+        void LookDown(float degrees)
+        {
+            Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2);
+            Input.SetAxis("Mouse Y", -degrees / player.GetComponent<vp_FPInputMobile>().MouseLookSensitivity.y);
+            EngineHost.Frame();
+            Input.SetAxis("Mouse Y", 0);
         }
 
         static ushort Held(ushort item) => Inventory.Instance.GetQantityItems(item);
@@ -135,15 +145,6 @@ namespace GameTests
             EnterWorld();
             Assert.Equal(10, Held(28));
             Assert.Equal(1, Held(124));
-        }
-
-        /// <summary>Looks down by the angle (a drag on the look pad) with the mouse pointer in the middle of the view.</summary>
-        void LookDown(float degrees)
-        {
-            Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2);
-            Input.SetAxis("Mouse Y", -degrees / player.GetComponent<vp_FPInputMobile>().MouseLookSensitivity.y);
-            EngineHost.Frame();
-            Input.SetAxis("Mouse Y", 0);
         }
 
         [Fact]
