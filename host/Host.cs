@@ -78,15 +78,19 @@ namespace GameHost
 
         /// <summary>
         /// Another player of the room sends an RPC to the scene's network view (@NAME stands for a
-        /// player; numbers and true/false are typed as such).
+        /// player; the other words are typed as the handler's parameters, else numbers and true/false as such).
         /// </summary>
         public static void Rpc(string from, string method, params string[] args)
         {
             PhotonPlayer sender = PhotonNetwork.otherPlayers.First(p => p.NickName == from);
-            object[] values = args.Select(a => a.StartsWith("@") ? PhotonNetwork.playerList.First(p => p.NickName == a.Substring(1))
+            PhotonView view = Object.FindObjectOfType<PhotonView>();
+            ParameterInfo[] ps = view.GetComponents<MonoBehaviour>().SelectMany(c => c.GetType().GetMethods())
+                .FirstOrDefault(m => m.Name == method && m.IsDefined(typeof(PunRPC), true) && m.GetParameters().Length == args.Length)?.GetParameters();
+            object[] values = args.Select((a, n) => a.StartsWith("@") ? PhotonNetwork.playerList.First(p => p.NickName == a.Substring(1))
+                : ps != null ? Convert(a, ps[n].ParameterType)
                 : int.TryParse(a, out int i) ? i : float.TryParse(a, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f
                 : bool.TryParse(a, out bool b) ? b : (object)a).ToArray();
-            PhotonCloud.DeliverRpc(Object.FindObjectOfType<PhotonView>(), sender, method, values);
+            PhotonCloud.DeliverRpc(view, sender, method, values);
             EngineHost.Frame();
         }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -91,6 +93,8 @@ namespace GameHost
             spawns.CameraPoints = new[] { Obj("Spawns/Camera", null).transform };
             spawns.CameraPoints[0].position = new Vector3(0, 20, -12);
             Fill();
+            // The round's win panel shows only when a round is won.
+            Get<TeamWin>().TeamWinPanel.SetActive(false);
             // The look sensitivity slider's range.
             Get<OptionsGame>().OptionsLookSensevitySlider.minValue = 1;
             Get<OptionsGame>().OptionsLookSensevitySlider.maxValue = 30;
@@ -107,7 +111,7 @@ namespace GameHost
                 string[] names = path.Split('/');
                 Transform t = roots.First(r => r.name == names[0]).transform;
                 for (int i = 1; i < names.Length; i++) t = t.Find(names[i]);
-                System.Reflection.FieldInfo f = owner.GetType().GetField(names[names.Length - 1]);
+                FieldInfo f = owner.GetType().GetField(names[names.Length - 1]);
                 f.SetValue(owner, f.FieldType == typeof(GameObject) ? t.gameObject : (object)t.GetComponent(f.FieldType));
             }
         }
@@ -189,6 +193,9 @@ namespace GameHost
             return avatar;
         }
 
+        /// <summary>The prefabs made so far, by name.</summary>
+        static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+
         /// <summary>
         /// A prefab object at a path ("Parent/Child" puts it under the prefab Parent), with the components
         /// and their inspector references filled.
@@ -215,8 +222,6 @@ namespace GameHost
                 if (go.GetComponent(t) is MonoBehaviour b) Inspector.Fill(b, x => null);
             return go;
         }
-
-        static readonly System.Collections.Generic.Dictionary<string, GameObject> prefabs = new System.Collections.Generic.Dictionary<string, GameObject>();
 
         static Transform NewChild(Transform parent, string name)
         {

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -116,7 +115,8 @@ namespace GameHost
         /// <summary>
         /// The earlier lobby (Lobby over Unity's old networking; its server is not in the code) loaded as the menu
         /// scene it was: the panels it finds by name, the "Network" object its RPCs go through, the server list with
-        /// PreLobbyInit on it (it wakes when the list opens). Lobby's own fields are all found in InitLobby.
+        /// PreLobbyInit on it (it wakes when the list opens). Lobby finds all its fields itself (InitLobby), so it comes
+        /// after the inspector's blanks, which would otherwise stand in for its panels under the same names.
         /// </summary>
         public static void EarlierLobby()
         {

@@ -8,8 +8,7 @@ public class ExampleInventory : MonoBehaviour
     public void Update()
     {
         
-        // Keys 0 to 10 are checked, but GetKeyDown("10") names no single key, so in practice only
-        // 0 to 9 can select.
+        // Keys 0 to 9 select a block.
         for (ushort i = 00; i < 10; i++)
         {
             //If we press the keyboard on the block's id and that block exists

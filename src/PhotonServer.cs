@@ -696,7 +696,7 @@ public class PhotonServer : MonoBehaviour {
 			{
 				if (LidPlayersContra[i].IDPlayer == IDPlayer)
 				{
-					LidPlayersTerror.Add(new LeedPlayers(LidPlayersContra[i].PhotonID, LidPlayersContra[i].IDPlayer, LidPlayersContra[i].ID, LidPlayersContra[i].NamePlayer, LidPlayersContra[i].ScoreNum,
+					LidPlayersTerror.Add(new LeedPlayers(LidPlayersContra[i].PhotonID, LidPlayersContra[i].IDPlayer, IDCommand, LidPlayersContra[i].NamePlayer, LidPlayersContra[i].ScoreNum,
 	                    LidPlayersContra[i].NumDeath, LidPlayersContra[i].ScoreNum, AdminRights));
 					LidPlayersContra.RemoveAt(i);
 
@@ -709,7 +709,7 @@ public class PhotonServer : MonoBehaviour {
 			{
 				if (LidPlayersTerror[i].IDPlayer == IDPlayer)
 				{
-					LidPlayersContra.Add(new LeedPlayers(LidPlayersTerror[i].PhotonID, LidPlayersTerror[i].IDPlayer, LidPlayersTerror[i].ID, LidPlayersTerror[i].NamePlayer, LidPlayersTerror[i].ScoreNum,
+					LidPlayersContra.Add(new LeedPlayers(LidPlayersTerror[i].PhotonID, LidPlayersTerror[i].IDPlayer, IDCommand, LidPlayersTerror[i].NamePlayer, LidPlayersTerror[i].ScoreNum,
 						LidPlayersTerror[i].NumDeath, LidPlayersTerror[i].ScoreNum, AdminRights));
 					LidPlayersTerror.RemoveAt(i);
 

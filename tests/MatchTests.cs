@@ -38,13 +38,19 @@ namespace GameTests
             QuickGame();
         }
 
-        /// <summary>A quick game into the room Bob made and is the master of; returns Bob.</summary>
+        /// <summary>A room Bob made and is the master of, with the properties the game's rooms carry; returns Bob.</summary>
+        static PhotonPlayer BobsRoom(string name, string mode)
+        {
+            RoomOptions o = new RoomOptions { MaxPlayers = 10, CustomRoomPropertiesForLobby = new[] { "type", "map", "Pass", "NoRotation", "MasterID" } };
+            o.CustomRoomProperties = new Hashtable { { "type", mode }, { "map", "Oman" }, { "Pass", "" }, { "NoRotation", false }, { "MasterID", "Bob" } };
+            return PhotonCloud.CreateRemoteRoom(name, o, "Bob").Players[0];
+        }
+
+        /// <summary>A quick game into the room Bob made; returns Bob.</summary>
         PhotonPlayer JoinBob(string mode = "TDM")
         {
             SignIn();
-            RoomOptions o = new RoomOptions { MaxPlayers = 10, CustomRoomPropertiesForLobby = new[] { "type", "map", "Pass", "NoRotation", "MasterID" } };
-            o.CustomRoomProperties = new Hashtable { { "type", mode }, { "map", "Oman" }, { "Pass", "" }, { "NoRotation", false }, { "MasterID", "Bob" } };
-            PhotonPlayer bob = PhotonCloud.CreateRemoteRoom("Bob 1", o, "Bob").Players[0];
+            PhotonPlayer bob = BobsRoom("Bob 1", mode);
             GameInfo.GameMode = mode;
             QuickGame();
             return bob;
@@ -132,6 +138,9 @@ namespace GameTests
             Assert.Equal(-30f, avatar.GetComponent<AvatarAnim>().tempRotationChest, 0);
             From(bob, "SendAnimationPlayer", bob, "Rifle");
             Assert.True(avatar.GetComponent<AvatarAnim>().RifleGO.activeSelf);
+            From(bob, "SendAnimationPlayer", bob, "Fire");
+            Wait(0.1f);
+            Assert.Equal("Fire", avatar.GetComponent<AvatarAnim>().PlayerAnimation);
             From(bob, "HideRemotePlayer", bob);
             Assert.False(avatar.activeSelf);
             From(bob, "ShowRemotePlayer", bob);
@@ -177,9 +186,7 @@ namespace GameTests
             Wait(3);
             Assert.False(PhotonNetwork.inRoom);
             // Bob's next room; the board counts down, then the player follows him there.
-            RoomOptions o = new RoomOptions { MaxPlayers = 10, CustomRoomPropertiesForLobby = new[] { "type", "map", "Pass", "NoRotation", "MasterID" } };
-            o.CustomRoomProperties = new Hashtable { { "type", "TDM" }, { "map", "Oman" }, { "Pass", "" }, { "NoRotation", false }, { "MasterID", "Bob" } };
-            PhotonCloud.CreateRemoteRoom("Room555555", o, "Bob");
+            BobsRoom("Room555555", "TDM");
             Wait(14);
             Assert.Equal("Room555555", PhotonNetwork.room.name);
             Assert.Equal(1, Scene);
@@ -210,11 +217,15 @@ namespace GameTests
             // The master takes the match on into a room of his own; leaving it shows what the match brought.
             Wait(12);
             Assert.Equal(1, Scene);
-            Assert.NotEqual(bob, PhotonNetwork.room.Players[0]);
+            Assert.True(PhotonNetwork.isMasterClient);
+            Assert.StartsWith("Room", PhotonNetwork.room.name);
             Press("OptionsGame.QuitGame");
             Wait(3);
             Assert.Equal("YOU'VE EARNED: 30 COINS", Text("CoinsText"));
             Assert.Equal("YOU KILLED: 1", Text("KilledText"));
+            Press("GameProgress.HideGameProgress");
+            Wait(2.1f);
+            Assert.Equal(Vector3.one, RoomsBrowser.Instance.transform.localScale);
         }
 
         [Fact]
@@ -243,8 +254,15 @@ namespace GameTests
         [Fact]
         public void OptionsWindowInTheMatch()
         {
-            StartRound();
-            Assert.Equal(1f, AudioListener.volume);
+            // The profile has the sound off: the match is silent.
+            SignIn();
+            Options.SoundOn = false;
+            QuickGame();
+            Assert.Equal(0f, AudioListener.volume);
+            PhotonPlayer bob = PhotonCloud.AddRemotePlayer("Bob");
+            From(bob, "PlayerChooseComand", bob, "Bob", "Terror");
+            Press("ChooseComand.ChooseBlueComand");
+            Wait(20);
             Press("OptionsGame.ShowOptionsWindow");
             Assert.Equal(Options.MouseSensevity.ToString(), Text("OptionsLookSensevitySliderValue"));
             Wait(0.2f);
@@ -379,7 +397,7 @@ namespace GameTests
             From(bob, "SendKill", bob, "Bob", "2", "Contra", 240f, "Zombie", GameInfo.PlayerName, "Terror", Me, 0, true, false);
             From(bob, "AskRebornPlayer", bob, "Terror", false);
             Assert.Equal(new object[] { "Terror" }, Sent("ReSpawnPlayer").Single().Args);
-            Assert.Contains(OptionsGame.Instance.LeedItemsTerrors, r => r.name == "Bob");
+            Assert.Contains(PhotonServer.Instance.LidPlayersTerror, p => p.NamePlayer == "Bob");
             Wait(4.1f);
             Assert.Equal("Infected Wins!", Text("TeamWinText"));
             // Who joins now finds Bob on the infected side.
