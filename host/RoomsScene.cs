@@ -17,12 +17,7 @@ namespace GameHost
             cell.transform.SetParent(row.transform, false);
             Inspector.Fill(cell.AddComponent<RoomInstance>(), t => null);
             rooms.RoomDescrPrefab = row;
-            GameObject pager = EngineHost.Prefab("SwitchRooms");
-            SwitchRooms switcher = pager.AddComponent<SwitchRooms>();
-            Inspector.Fill(switcher, t => null);
-            switcher.IncreaseButton.AddComponent<Button>();
-            switcher.DecreaseButton.AddComponent<Button>();
-            rooms.SwitchRoomsPrefab = pager;
+            rooms.SwitchRoomsPrefab = Pager<SwitchRooms>("SwitchRooms");
             // The joins' alerts show on the scene's alert panel; the loading text runs on the connecting panel.
             Object.DestroyImmediate(Get<PLobby>().AlertPanelGO);
             Get<PLobby>().AlertPanelGO = Get<AlertPanel>().gameObject;

@@ -78,6 +78,17 @@ namespace GameHost
             return go;
         }
 
+        /// <summary>The prefab of a list's pager (SwitchRooms, SwitchLeaderBoard): its two page buttons.</summary>
+        static GameObject Pager<T>(string name) where T : Component
+        {
+            GameObject pager = EngineHost.Prefab(name);
+            T switcher = pager.AddComponent<T>();
+            Inspector.Fill(switcher, t => null);
+            foreach (string button in new[] { "IncreaseButton", "DecreaseButton" })
+                ((GameObject)typeof(T).GetField(button).GetValue(switcher)).AddComponent<Button>();
+            return pager;
+        }
+
         /// <summary>An array field of T filled with n blank objects carrying the given components.</summary>
         static void Many<T>(string field, int n, params Type[] components) where T : Component
         {

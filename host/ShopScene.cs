@@ -39,12 +39,7 @@ namespace GameHost
             foreach (string cell in new[] { "RowPosition", "RowName", "RowKills" })
                 new GameObject(cell, typeof(Text)).transform.SetParent(cells.transform, false);
             board.LeadBoardPrefab = row;
-            GameObject pager = EngineHost.Prefab("SwitchLB");
-            SwitchLeaderBoard switcher = pager.AddComponent<SwitchLeaderBoard>();
-            Inspector.Fill(switcher, t => null);
-            switcher.IncreaseButton.AddComponent<Button>();
-            switcher.DecreaseButton.AddComponent<Button>();
-            board.SwitchLBPrefab = pager;
+            board.SwitchLBPrefab = Pager<SwitchLeaderBoard>("SwitchLB");
         }
 
         static void Into(GameObject panel, params string[] fields)

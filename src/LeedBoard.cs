@@ -757,9 +757,9 @@ public class LeedBoard : MonoBehaviour {
     {
         if(NamePlayer == GameInfo.PlayerName)
         {
-            // The local player's reward is the table rate plus the silver picked up in the level,
-            // and it is credited to the shop right away. Example: a rate of 25 with 40 level
-            // silver credits 65 and shows "+65".
+            // The local player's reward is the table rate plus the silver picked up in the level.
+            // The rate is credited to the shop right away; the level silver is credited once, when
+            // the countdown ends. Example: a rate of 25 with 40 level silver credits 25 and shows "+65".
             NumGold += LobbyInventory.LevelSilverCoins;
 
             PShop.Instance.AddSilverCoins(NumGold - LobbyInventory.LevelSilverCoins);
