@@ -233,12 +233,7 @@ namespace GameHost
         /// <summary>Adds the components to the objects of the owner's named GameObject fields.</summary>
         static void With(Component owner, Type[] components, params string[] fields)
         {
-            foreach (string field in fields)
-            {
-                GameObject go = (GameObject)owner.GetType().GetField(field).GetValue(owner);
-                foreach (Type t in components)
-                    if (go.GetComponent(t) == null) go.AddComponent(t);
-            }
+            foreach (string field in fields) Part(owner, field, components);
         }
 
         static AudioClip[] Clips(int n)

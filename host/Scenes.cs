@@ -71,8 +71,13 @@ namespace GameHost
         /// <summary>What a referenced object holds: the components on the object of T's field.</summary>
         static GameObject Part<T>(string field, params Type[] components) where T : Component
         {
-            T owner = Get<T>();
-            object v = typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+            return Part(Get<T>(), field, components);
+        }
+
+        /// <summary>The components on the object of the owner's field (a GameObject or a component).</summary>
+        static GameObject Part(Component owner, string field, params Type[] components)
+        {
+            object v = owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
             GameObject go = v as GameObject ?? ((Component)v).gameObject;
             foreach (Type t in components) if (go.GetComponent(t) == null) go.AddComponent(t);
             return go;
