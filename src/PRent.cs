@@ -261,7 +261,7 @@ public class PRent : MonoBehaviour
     /// </summary>
     public void CheckEndRentItem()
     {
-        if ((RentMP5ModDays - ServerDays) < 0 || ((RentMP5ModDays <= ServerDays) && (RentMP5ModHours <= ServerHours) && (RentMP5ModMinutes <= ServerMinutes)))
+        if ((RentMP5ModDays - ServerDays) < 0 || ((RentMP5ModDays <= ServerDays) && (RentMP5ModHours * 60 + RentMP5ModMinutes <= ServerHours * 60 + ServerMinutes)))
         {
             LobbyInventory.MP5ModShop.Byed = false;
             LobbyInventory.MP5ModShop.Selected = false;
@@ -276,7 +276,7 @@ public class PRent : MonoBehaviour
             LobbyInventory.MP5ModShop.Byed = true;
         }
 
-        if ((RentAK47ModDays - ServerDays) < 0 || ((RentAK47ModDays <= ServerDays) && (RentAK47ModHours <= ServerHours) && (RentAK47ModMinutes <= ServerMinutes)))
+        if ((RentAK47ModDays - ServerDays) < 0 || ((RentAK47ModDays <= ServerDays) && (RentAK47ModHours * 60 + RentAK47ModMinutes <= ServerHours * 60 + ServerMinutes)))
         {
             LobbyInventory.AK47ModShop.Byed = false;
             LobbyInventory.AK47ModShop.Selected = false;
@@ -291,7 +291,7 @@ public class PRent : MonoBehaviour
             LobbyInventory.AK47ModShop.Byed = true;
         }
 
-        if ((RentAKSUDays - ServerDays) < 0 || ((RentAKSUDays <= ServerDays) && (RentAKSUHours <= ServerHours) && (RentAKSUMinutes <= ServerMinutes)))
+        if ((RentAKSUDays - ServerDays) < 0 || ((RentAKSUDays <= ServerDays) && (RentAKSUHours * 60 + RentAKSUMinutes <= ServerHours * 60 + ServerMinutes)))
         {
             LobbyInventory.AKSUShop.Byed = false;
             LobbyInventory.AKSUShop.Selected = false;
@@ -306,7 +306,7 @@ public class PRent : MonoBehaviour
             LobbyInventory.AKSUShop.Byed = true;
         }
 
-        if ((RentSWDDays - ServerDays) < 0 || ((RentSWDDays <= ServerDays) && (RentSWDHours <= ServerHours) && (RentSWDMinutes <= ServerMinutes)))
+        if ((RentSWDDays - ServerDays) < 0 || ((RentSWDDays <= ServerDays) && (RentSWDHours * 60 + RentSWDMinutes <= ServerHours * 60 + ServerMinutes)))
         {
             LobbyInventory.SWDShop.Byed = false;
             LobbyInventory.SWDShop.Selected = false;
@@ -321,7 +321,7 @@ public class PRent : MonoBehaviour
             LobbyInventory.SWDShop.Byed = true;
         }
 
-        if ((RentM14ModDays - ServerDays) < 0 || ((RentM14ModDays <= ServerDays) && (RentM14ModHours <= ServerHours) && (RentM14ModMinutes <= ServerMinutes)))
+        if ((RentM14ModDays - ServerDays) < 0 || ((RentM14ModDays <= ServerDays) && (RentM14ModHours * 60 + RentM14ModMinutes <= ServerHours * 60 + ServerMinutes)))
         {
             LobbyInventory.M14ModShop.Byed = false;
             LobbyInventory.M14ModShop.Selected = false;
@@ -336,7 +336,7 @@ public class PRent : MonoBehaviour
             LobbyInventory.M14ModShop.Byed = true;
         }
 
-        if ((RentUZIModDays - ServerDays) < 0 || ((RentUZIModDays <= ServerDays) && (RentUZIModHours <= ServerHours) && (RentUZIModMinutes <= ServerMinutes)))
+        if ((RentUZIModDays - ServerDays) < 0 || ((RentUZIModDays <= ServerDays) && (RentUZIModHours * 60 + RentUZIModMinutes <= ServerHours * 60 + ServerMinutes)))
         {
             LobbyInventory.UZIModShop.Byed = false;
             LobbyInventory.UZIModShop.Selected = false;
