@@ -51,7 +51,11 @@ namespace GameHost
                 case "panels": Out.WriteLine(string.Join(", ", Panels())); break;
                 case "join": PhotonCloud.AddRemotePlayer(w[1]); EngineHost.Frame(); break;
                 case "rpc": Rpc(w[1], w[2], w.Skip(3).ToArray()); break;
-                case "help": Out.WriteLine("press Component[#n].Method [args] | type Object text | key KeyCode | join NAME | rpc NAME Method [args] | frames N | wait SECONDS | texts [filter] | panels | quit"); break;
+                case "leave": PhotonCloud.RemoveRemotePlayer(PhotonNetwork.otherPlayers.First(p => p.NickName == w[1])); EngineHost.Frame(); break;
+                case "room": RemoteRoom(w[1], w[2], w[3], w[4], 10, w.Skip(5).ToArray()); EngineHost.Frame(); break;
+                case "sent": Sent(rest.Length > 0 ? rest[0] : null); break;
+                case "axis": Input.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture)); break;
+                case "help": Out.WriteLine("press Component[#n].Method [args] | type Object text | key KeyCode | axis NAME VALUE | join NAME | leave NAME | rpc NAME Method [args] | room NAME MODE MAP PASSWORD PLAYER... | sent [Method] | frames N | wait SECONDS | texts [filter] | panels | quit"); break;
                 default: Out.WriteLine("unknown command: " + w[0] + " (help lists them)"); break;
             }
             return true;
@@ -94,16 +98,39 @@ namespace GameHost
             EngineHost.Frame();
         }
 
-        /// <summary>Types into the input field on the object of that name (or Component.field).</summary>
+        /// <summary>
+        /// A room other players made (the first is its master), with the properties the game's own rooms carry;
+        /// it shows in the room browser.
+        /// </summary>
+        public static Room RemoteRoom(string name, string mode, string map, string password, byte maxPlayers, params string[] players)
+        {
+            var properties = new ExitGames.Client.Photon.Hashtable { { "type", mode }, { "map", map }, { "Pass", password }, { "NoRotation", false }, { "MasterID", players[0] } };
+            return PhotonCloud.CreateRemoteRoom(name, new RoomOptions { MaxPlayers = maxPlayers, CustomRoomProperties = properties,
+                CustomRoomPropertiesForLobby = new[] { "type", "map", "Pass", "NoRotation", "MasterID" } }, players);
+        }
+
+        /// <summary>Prints the RPCs the other players' clients received from this one since the last time (or those of one method).</summary>
+        static void Sent(string method)
+        {
+            foreach (PhotonRpcRecord r in PhotonCloud.SentRpcs.Where(r => method == null || r.Method == method))
+                Out.WriteLine(r + ": " + string.Join(", ", r.Args.Select(a => a is byte[] bytes ? bytes.Length + " bytes" : a)));
+            PhotonCloud.SentRpcs.Clear();
+        }
+
+        /// <summary>Types into the input field on the object of that name (or Component.field), or drags its slider to the value.</summary>
         public static void Type(string target, string text)
         {
-            InputField field;
+            object control;
             int dot = target.IndexOf('.');
             if (dot > 0)
-                field = (InputField)Find(target.Substring(0, dot)).GetType().GetField(target.Substring(dot + 1)).GetValue(Find(target.Substring(0, dot)));
+                control = Find(target.Substring(0, dot)).GetType().GetField(target.Substring(dot + 1)).GetValue(Find(target.Substring(0, dot)));
             else
-                field = Object.FindObjectsOfType<InputField>().First(f => f.gameObject.name == target);
-            field.text = text;
+                control = (object)Object.FindObjectsOfType<InputField>().FirstOrDefault(f => f.gameObject.name == target)
+                    ?? Object.FindObjectsOfType<Slider>().First(f => f.gameObject.name == target);
+            if (control is Slider slider)
+                slider.value = float.Parse(text, CultureInfo.InvariantCulture);
+            else
+                ((InputField)control).text = text;
         }
 
         /// <summary>Presses a key for one frame.</summary>
@@ -162,6 +189,12 @@ namespace GameHost
         {
             if (t == typeof(string)) return s;
             if (t.IsEnum) return Enum.Parse(t, s, true);
+            // Vectors and rotations are written as their numbers joined by commas.
+            if (t == typeof(Vector3) || t == typeof(Quaternion))
+            {
+                float[] n = s.Split(',').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+                return t == typeof(Vector3) ? (object)new Vector3(n[0], n[1], n[2]) : new Quaternion(n[0], n[1], n[2], n[3]);
+            }
             return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
         }
 

@@ -95,9 +95,11 @@ namespace GameHost
             Fill();
             // The round's win panel shows only when a round is won.
             Get<TeamWin>().TeamWinPanel.SetActive(false);
-            // The look sensitivity slider's range.
-            Get<OptionsGame>().OptionsLookSensevitySlider.minValue = 1;
-            Get<OptionsGame>().OptionsLookSensevitySlider.maxValue = 30;
+            // The look sensitivity slider's range; dragging it calls ChangeSensetive.
+            OptionsGame options = Get<OptionsGame>();
+            options.OptionsLookSensevitySlider.minValue = 1;
+            options.OptionsLookSensevitySlider.maxValue = 30;
+            options.OptionsLookSensevitySlider.onValueChanged.AddListener(value => options.ChangeSensetive());
             WorldParts();
             WeaponParts();
             SurvivalParts();

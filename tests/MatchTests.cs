@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-using Hashtable = ExitGames.Client.Photon.Hashtable;
 
 namespace GameTests
 {
@@ -38,13 +37,8 @@ namespace GameTests
             QuickGame();
         }
 
-        /// <summary>A room Bob made and is the master of, with the properties the game's rooms carry; returns Bob.</summary>
-        static PhotonPlayer BobsRoom(string name, string mode)
-        {
-            RoomOptions o = new RoomOptions { MaxPlayers = 10, CustomRoomPropertiesForLobby = new[] { "type", "map", "Pass", "NoRotation", "MasterID" } };
-            o.CustomRoomProperties = new Hashtable { { "type", mode }, { "map", "Oman" }, { "Pass", "" }, { "NoRotation", false }, { "MasterID", "Bob" } };
-            return PhotonCloud.CreateRemoteRoom(name, o, "Bob").Players[0];
-        }
+        /// <summary>A room Bob made and is the master of; returns Bob.</summary>
+        static PhotonPlayer BobsRoom(string name, string mode) => Host.RemoteRoom(name, mode, "Oman", "", 10, "Bob").Players[0];
 
         /// <summary>A quick game into the room Bob made; returns Bob.</summary>
         PhotonPlayer JoinBob(string mode = "TDM")
@@ -268,8 +262,7 @@ namespace GameTests
             Wait(0.2f);
             Assert.Single(Sent("HideRemotePlayer"));
             // The look sensitivity slider: the player's look follows it, and closing the window saves it.
-            OptionsGame.Instance.OptionsLookSensevitySlider.value = 30;
-            Press("OptionsGame.ChangeSensetive");
+            Host.Type("OptionsGame.OptionsLookSensevitySlider", "30");
             Assert.Equal("30", Text("OptionsLookSensevitySliderValue"));
             Assert.Equal(new Vector2(30, 30), vp_FPInputMobile.Instance.MouseLookSensitivity);
             Press("OptionsGame.HideOptionsWindow");

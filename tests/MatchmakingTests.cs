@@ -20,13 +20,8 @@ namespace GameTests
             Assert.True(Open("ChooseGamePanel"));
         }
 
-        /// <summary>A room other players made, with the properties the game's rooms carry.</summary>
-        static Room RemoteRoom(string name, string mode, string pass, byte max, params string[] players)
-        {
-            RoomOptions o = new RoomOptions { MaxPlayers = max, CustomRoomPropertiesForLobby = new[] { "type", "map", "Pass", "NoRotation", "MasterID" } };
-            o.CustomRoomProperties = new Hashtable { { "type", mode }, { "map", "Oman" }, { "Pass", pass }, { "NoRotation", false }, { "MasterID", players[0] } };
-            return PhotonCloud.CreateRemoteRoom(name, o, players);
-        }
+        /// <summary>A room other players made, on the Oman map.</summary>
+        static Room RemoteRoom(string name, string mode, string pass, byte max, params string[] players) => Host.RemoteRoom(name, mode, "Oman", pass, max, players);
 
         static RoomInstance[] Rows() => RoomsBrowser.Instance.RoomsContainer.GetComponentsInChildren<RoomInstance>();
 

@@ -156,8 +156,7 @@ namespace GameTests
 
             // Next start: the player joins a room another player made; the world comes from its master.
             Restart();
-            var props = new ExitGames.Client.Photon.Hashtable { { "type", "Builder" }, { "map", "Dusty" }, { "Pass", "" }, { "NoRotation", false }, { "MasterID", "Alice" } };
-            PhotonCloud.CreateRemoteRoom("Alice 100", new RoomOptions { MaxPlayers = 10, CustomRoomProperties = props, CustomRoomPropertiesForLobby = new[] { "type", "map", "Pass", "NoRotation", "MasterID" } }, "Alice");
+            Host.RemoteRoom("Alice 100", "Builder", "Dusty", "", 10, "Alice");
             EnterMatch("Builder");
             Assert.False(PhotonNetwork.isMasterClient);
             Assert.Contains(PhotonCloud.SentRpcs, r => r.Method == "SendVoxelData" && r.Target == PhotonTargets.MasterClient && r.Args.Skip(1).SequenceEqual(new object[] { 0, 0, 0 }));
