@@ -23,7 +23,7 @@ public class Options : MonoBehaviour
 
 	void Start()
 	{
-		HideOptionsWindow();
+		transform.localScale = new Vector3(0, 0, 0);
 	}
 
 	/// <summary>The options button.</summary>
@@ -32,9 +32,12 @@ public class Options : MonoBehaviour
 		transform.localScale = new Vector3(1, 1, 1);
 	}
 
+	/// <summary>Closing saves the settings to the profile and the language with the credentials.</summary>
 	public void HideOptionsWindow()
 	{
 		transform.localScale = new Vector3(0, 0, 0);
+		StartCoroutine(LogIn.Instance.SetOptionsData());
+		LogIn.Instance.SaveToDisk();
 	}
 
 	/// <summary>Applies the settings loaded with the profile.</summary>

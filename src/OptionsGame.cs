@@ -267,8 +267,16 @@ public class OptionsGame : MonoBehaviour {
 
 			PushEntryItemInfo (LeedItemsContras[LeedItemsContras.Count  -1], NamePlayer, ScoreNum, NumDeath, IDCommand, admin);
 		}
-		BanSystem ban = (IDCommand == "Terror" ? LeedItemsTerrors [LeedItemsTerrors.Count - 1] : LeedItemsContras [LeedItemsContras.Count - 1]).GetComponentInChildren<BanSystem> ();
-		if (ban) { ban.player = player; ban.PlayerName = NamePlayer; }
+		BanSystem ban;
+		if (IDCommand == "Terror")
+			ban = LeedItemsTerrors [LeedItemsTerrors.Count - 1].GetComponentInChildren<BanSystem> ();
+		else
+			ban = LeedItemsContras [LeedItemsContras.Count - 1].GetComponentInChildren<BanSystem> ();
+		if (ban)
+		{
+			ban.player = player;
+			ban.PlayerName = NamePlayer;
+		}
 	}
 
 

@@ -168,8 +168,10 @@ public class SpawnDirector : MonoBehaviour
 		int rankId, xpStage;
 		GameInfo.Instance.GetRankAndGrade(DeathXPLevKiller, out rank, out rankSprite, out rankId, out xpStage);
 		ui.KillerNameText.text = rank + " " + DeathNameKiller;
-		ui.KilledGunText.text = KillerHeadshoot ? DeathType + " (headshot)" : DeathType;
-		ui.KilledDamageText.text = DeathDamageToPlayer.ToString();
+		bool ru = GameInfo.Lang == "RU", ua = GameInfo.Lang == "UA";
+		ui.KilledGunText.text = !KillerHeadshoot ? (ru ? MenuLang.KilledGunRU : ua ? MenuLang.KilledGunUA : string.Empty) + DeathType
+			: ru ? MenuLang.HeadshotedGunRU + " " + DeathType : ua ? MenuLang.HeadshotedGunUA + DeathType : DeathType + " (headshot)";
+		ui.KilledDamageText.text = (ru ? MenuLang.DamageRu : ua ? MenuLang.DamageUA : string.Empty) + DeathDamageToPlayer;
 
 		// Classic rounds are played to the last one standing; in Infection and Invasion only the
 		// infected come back, in Invasion while their side has respawns left.
@@ -177,7 +179,7 @@ public class SpawnDirector : MonoBehaviour
 			|| ((GameInfo.GameMode == "Infection" || GameInfo.GameMode == "Invasion") && !GameInfo.Zombie)
 			|| (GameInfo.GameMode == "Invasion" && TeamRespawn.Instance && TeamRespawn.Instance.RespawnTerror <= 0);
 		RespawnCount = RespawnDelay;
-		ui.DeadTimer.text = DontRespawnPlayer ? string.Empty : "RESPAWN IN " + RespawnCount + "...";
+		ui.DeadTimer.text = DontRespawnPlayer ? (ru ? MenuLang.WaitEndRoundRU : ua ? MenuLang.WaitEndRoundUA : string.Empty) : (ru ? MenuLang.RespawnRU : ua ? MenuLang.RespawnUA : "RESPAWN IN ") + RespawnCount + "...";
 		if (!DontRespawnPlayer)
 			InvokeRepeating("RespawnCountDown", 1f, 1f);
 	}
@@ -185,7 +187,7 @@ public class SpawnDirector : MonoBehaviour
 	void RespawnCountDown()
 	{
 		RespawnCount--;
-		GameUI.Instance.DeadTimer.text = "RESPAWN IN " + RespawnCount + "...";
+		GameUI.Instance.DeadTimer.text = (GameInfo.Lang == "RU" ? MenuLang.RespawnRU : GameInfo.Lang == "UA" ? MenuLang.RespawnUA : "RESPAWN IN ") + RespawnCount + "...";
 		if (RespawnCount > 0)
 			return;
 		ClearDeathCanvas();

@@ -106,7 +106,9 @@ public class Unit : MonoBehaviour {
         Man,
         Zombie,
         Wolf,
-        Deer, Player, Robber = Player
+        Deer,
+        Player,
+        Robber = Player
     }
 
     public void ReceiveDamage(float damage)

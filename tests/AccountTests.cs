@@ -96,11 +96,14 @@ namespace GameTests
             Press("LogIn.LoginToGame");
             Wait(5);
             string name = GameInfo.PlayerName, password = GameInfo.Password;
+            Press("MenuLang.ChangeLangNext");
+            Press("Options.HideOptionsWindow");
             Restart();
             Wait(3);
             Assert.True(MenuOpen);
             Assert.Equal(name, Text("NamePlayerText"));
             Assert.Equal(password, GameInfo.Password);
+            Assert.Equal("БОЛЬШЕ ЗОЛОТА", Text("MoreGold"));
         }
 
         [Fact]
@@ -153,6 +156,12 @@ namespace GameTests
             Assert.True(Open("FirstLoginPanel"));
             SignIn("alice", "secret1");
             Assert.Equal("Invalid username or password", Text("ErrorPanel"));
+            SignUp("bob", "secret2");
+            Press("LogIn.ShowAccountInfoWindow");
+            Host.Type("AccountInfoPassw", "newpass8");
+            Press("LogIn.ChangePassword");
+            Wait(1);
+            Assert.Equal("newpass8", GameInfo.Password);
         }
 
         [Fact]

@@ -159,13 +159,14 @@ namespace GameTests
             From(bob, "SendDamage", Me, 60f, "Bob", "2", "Terror", "AK47", 0, false);
             Wait(0.5f);
             Assert.Equal("040", Text("HealthText"));
+            GameInfo.Lang = "RU";
             From(bob, "SendDamage", Me, 60f, "Bob", "2", "Terror", "AK47", 0, true);
             Assert.True(Open("DeathPanelGO"));
-            Assert.Equal("Cadet Bob", Text("KillerNameText"));
-            Assert.Equal("AK47 (headshot)", Text("KilledGunText"));
+            Assert.Equal("Кадет Bob", Text("KillerNameText"));
+            Assert.Equal("Убит в голову из своего AK47", Text("KilledGunText"));
             Assert.Equal("Bob [AK47] " + GameInfo.PlayerName, Text("KillsText"));
             Assert.Equal("029", Text("RespawnContraText"));
-            Assert.Equal("RESPAWN IN 5...", Text("DeadTimer"));
+            Assert.Equal("ВОЗРОЖДЕНИЕ ЧЕРЕЗ 5...", Text("DeadTimer"));
             Wait(5.5f);
             Assert.False(Open("DeathPanelGO"));
             Assert.Equal(100, PlayerControl.Instance.Life);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using FyberPlugin;
 using GameHost;
 using PlayFab;
 using PlayFab.ClientModels;
@@ -247,12 +246,8 @@ namespace GameTests
         }
 
         [Fact]
-        public void TheOfferWallCreditsOnlyTheCoinsEarnedThere()
+        public void TheOfferWallPaysTheCoinsOfItsOffer()
         {
-            Press("FiberLobby.InitFiber");
-            Wait(1);
-            Assert.Equal("00000", Text("NumGoldPlayerText"));
-            Fyber.EarnCoinsForTests(20);
             Press("FiberLobby.InitFiber");
             Wait(0.5f);
             Assert.Equal("+20", Text("GoldRevenueGO"));

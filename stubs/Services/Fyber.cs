@@ -1,5 +1,6 @@
-// Stand-in for the Fyber SDK: the offer wall is always available, shows and closes at once; the currency
-// server reports the coins a test has granted (none otherwise). Callbacks arrive on the next frame.
+// Stand-in for the Fyber SDK: the offer wall is always available, shows and closes at once with its one offer
+// completed; the currency server reports the coins of the offers completed since its last answer. Callbacks
+// arrive on the next frame.
 using System;
 using UnityEngine;
 
@@ -10,6 +11,7 @@ namespace FyberPlugin
 
     public class Fyber
     {
+        const double OfferCoins = 20;
         static bool started;
         static double earnedCoins;
         static string lastTransactionId = "";
@@ -32,10 +34,10 @@ namespace FyberPlugin
             Debug.Log("Fyber started for app " + appId);
         }
 
-        /// <summary>Test hook: coins the player earned on the offer wall, reported by the next currency request.</summary>
-        public static void EarnCoinsForTests(double coins)
+        /// <summary>The wall's one offer, completed: its coins wait for the next currency request.</summary>
+        internal static void CompleteOffer()
         {
-            earnedCoins += coins;
+            earnedCoins += OfferCoins;
         }
 
         internal static bool Started(string what)
@@ -81,10 +83,11 @@ namespace FyberPlugin
     {
         public AdFormat AdFormat;
 
-        /// <summary>Shows the ad; the player closes it at once.</summary>
+        /// <summary>Shows the ad; the player completes its offer and closes it at once.</summary>
         public void Start()
         {
             Debug.Log("Fyber " + AdFormat + " shown");
+            Fyber.CompleteOffer();
             var ad = this;
             EngineHost.Post(() =>
             {

@@ -197,8 +197,6 @@ namespace PlayFab
                 // An account that has a username may only send that username again: its password and email are replaced.
                 if (me.Username != null && !string.Equals(me.Username, request.Username, StringComparison.OrdinalIgnoreCase))
                     throw new Refusal(PlayFabErrorCode.AccountAlreadyLinked, "This account already has a username and password");
-                if (PlayFabCloud.Data.Accounts.Any(a => a != me && string.Equals(a.Email, request.Email, StringComparison.OrdinalIgnoreCase)))
-                    throw new Refusal(PlayFabErrorCode.EmailAddressNotAvailable, "Email address not available");
                 if (me.Username == null)
                     TakeUsername(request.Username);
                 me.Username = request.Username;

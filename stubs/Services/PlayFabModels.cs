@@ -13,7 +13,7 @@ namespace PlayFab
     public enum PlayFabErrorCode
     {
         InvalidParams, AccountNotFound, InvalidUsernameOrPassword, UsernameNotAvailable, NameNotAvailable,
-        AccountAlreadyLinked, EmailAddressNotAvailable, NotAuthenticated, InsufficientFunds, InvalidVirtualCurrency, ContentNotFound,
+        AccountAlreadyLinked, NotAuthenticated, InsufficientFunds, InvalidVirtualCurrency, ContentNotFound,
         CloudScriptNotFound, InvalidReceipt
     }
 
