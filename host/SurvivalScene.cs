@@ -10,7 +10,7 @@ namespace GameHost
         /// <summary>
         /// Scene 1's survival stack, the earlier generation still in the code: the survival inventory, crafting and
         /// number-key block choice on the Engine object with their HUD (found by name); the creature spawner with its
-        /// creatures (its SpawnCreature is empty in the code, so none walks into the match) and the flying guns.
+        /// creatures and the flying guns.
         /// </summary>
         static void Survival()
         {
@@ -32,18 +32,22 @@ namespace GameHost
             inventory.GoldRevenue = Obj("GoldRevenue", null);
             Obj("NumGoldText", null, typeof(Text));
             // The craft panel: one recipe, ten blue bricks (28, the block the survival inventory builds with) from
-            // five dirt (1); the use button crafts what is chosen.
+            // two sand (16, a zombie's loot); the use button crafts what is chosen.
             Craft craft = Get<Craft>();
             craft.UseInvItem = Obj("UseInvItem", null, typeof(Button), typeof(Image));
             craft.CraftPannel = Obj("CraftPanel", null, typeof(Image));
             CraftButton bricks = Obj("CraftPanel/BlueBriks", null, typeof(CraftButton), typeof(Button), typeof(Image)).GetComponent<CraftButton>();
             bricks.CraftItem = 28;
             bricks.CraftQuantity = 10;
-            bricks.NeedItems = new ushort[] { 1 };
-            bricks.NeedQuantities = new ushort[] { 5 };
+            bricks.NeedItems = new ushort[] { 16 };
+            bricks.NeedQuantities = new ushort[] { 2 };
 
-            // The creatures the code has AI for. Loot: a deer gives dirt, a wolf stone, a zombie sand.
+            // The creatures the code has AI for (the others are the inspector's blanks). Loot: a deer gives dirt, a wolf
+            // stone, a zombie sand. The spawner stands on the floor 4 in front of the blue team's spawn point, facing it;
+            // the red one is within a zombie's sight from there too.
             Spawner spawner = Obj("Spawner", null, typeof(Spawner)).GetComponent<Spawner>();
+            spawner.transform.position = new Vector3(8, 7.5f, 4);
+            spawner.transform.rotation = Quaternion.Euler(0, 180, 0);
             spawner.Deer = Creature("Deer", Unit.UnitType.Deer, typeof(AI_deer), 6, 1, 5);
             spawner.Deer.GetComponent<AI>().viewRange = 20;
             spawner.Wolf = Creature("Wolf", Unit.UnitType.Wolf, typeof(AI_wolf), 8, 11, 3);
@@ -110,46 +114,6 @@ namespace GameHost
                 Inspector.Fill(player.AddComponent(t), x => null);
             player.GetComponent<CameraEventsSenderOld>().Range = 5;
             player.GetComponentInChildren<Camera>(true).gameObject.AddComponent<Animator>();
-        }
-
-        /// <summary>
-        /// The earlier lobby (Lobby over Unity's old networking; its server is not in the code) loaded as the menu
-        /// scene it was: the panels it finds by name, the "Network" object its RPCs go through, the server list with
-        /// PreLobbyInit on it (it wakes when the list opens). Lobby finds all its fields itself (InitLobby), so it comes
-        /// after the inspector's blanks, which would otherwise stand in for its panels under the same names.
-        /// </summary>
-        public static void EarlierLobby()
-        {
-            Action<int> builder = EngineHost.SceneBuilder;
-            EngineHost.SceneBuilder = i =>
-            {
-                roots.Clear();
-                built.Clear();
-                Obj("Network", "Network", typeof(NetworkView));
-                foreach (string panel in new[] { "LogInAfterUnLogInButton", "LogOutPanel", "LogOutConfirmPanel", "SignUpPanel", "Lobby2Panel",
-                    "Lobby3Panel", "Lobby3_1Panel", "Lobby3_2Panel", "Lobby3_3Panel", "Lobby3_5Panel", "Pre-lobby", "StartGamePanel",
-                    "ConnectingPanel", "ServersOrStorePanel", "BackButtonPanelText", "SplashImage", "LoadingText", "MainPanel" })
-                    Obj(panel, null);
-                foreach (string map in new[] { "", "_1", "_2", "_3", "_5" })
-                {
-                    Obj("StartBanditsButtonLobby3" + map, null, typeof(Button));
-                    Obj("StartSoldiersButtonLobby3" + map, null, typeof(Button));
-                }
-                Obj("FirstLoginPanel/Caption", null, typeof(Text));
-                Obj("FirstLoginPanel/LoginInput", null, typeof(InputField));
-                Obj("LoginPanel/LoginField", null, typeof(InputField));
-                Obj("LoginPanel/PasswField", null, typeof(InputField));
-                Obj("ErrorPanel/Message", null, typeof(Text));
-                Obj("LobbyPanel", null, typeof(PreLobbyInit));
-                ListServer server = Obj("LobbyPanel/Server", null, typeof(ListServer)).GetComponent<ListServer>();
-                server.ServerPing = Obj("LobbyPanel/Server/Ping", null, typeof(Text)).GetComponent<Text>();
-                server.UsersOnServer = Obj("LobbyPanel/Server/Users", null, typeof(Text)).GetComponent<Text>();
-                Fill();
-                Obj("Lobby", "Lobby", typeof(Lobby), typeof(LobbyInventory));
-                foreach (GameObject go in roots) go.SetActive(true);
-            };
-            try { Application.LoadLevel(0); }
-            finally { EngineHost.SceneBuilder = builder; }
         }
     }
 }

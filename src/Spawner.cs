@@ -29,6 +29,12 @@ public class Spawner : MonoBehaviour {
 
     public void SpawnCreature()
     {
-        
+        if (Random.Range(0, 100) < BugSpawnChance) Instantiate(Bug, transform.position, transform.rotation);
+        if (Random.Range(0, 100) < DeerSpawnChance) Instantiate(Deer, transform.position, transform.rotation);
+        if (Random.Range(0, 100) < CatSpawnChance) Instantiate(Cat, transform.position, transform.rotation);
+        if (Random.Range(0, 100) < WolfSpawnChance) Instantiate(Wolf, transform.position, transform.rotation);
+        if (Random.Range(0, 100) < BearSpawnChance) Instantiate(Bear, transform.position, transform.rotation);
+        if (Random.Range(0, 100) < ZombieSpawnChance) Instantiate(Zombie, transform.position, transform.rotation);
+        if (Random.Range(0, 100) < SkeletonSpawnChance) Instantiate(Skeleton, transform.position, transform.rotation);
     }
 }

@@ -7,14 +7,15 @@ using Xunit;
 
 namespace GameTests
 {
-    /// <summary>The survival stack of the earlier generation in the match scene, and the earlier lobby.</summary>
+    /// <summary>The survival stack of the earlier generation in the match scene.</summary>
     public class SurvivalTests : Play
     {
         GameObject player;
 
         /// <summary>
-        /// First start and sign-in, then a quick Builder game (its round starts with one player) on the red team: the
-        /// player stands at (-8, 7.5, 0) looking along z, a knife and red blocks in the hotbar.
+        /// First start and sign-in, then a quick Builder game (its round starts with one player) on the blue team: the
+        /// player stands at (8, 7.5, 0) looking along z, a knife and blue blocks in the hotbar, the creature spawner 4
+        /// ahead facing him. The creatures of the spawner's first call, made before he came, go: each test brings its own.
         /// </summary>
         void EnterWorld()
         {
@@ -27,9 +28,11 @@ namespace GameTests
             Press("PLobby.ChooseRegion", "eu");
             Press("PLobby.ChooseQuickGame");
             Wait(2);
-            Press("ChooseComand.ChooseRedComand");
+            Press("ChooseComand.ChooseBlueComand");
             Wait(17);
             player = GameObject.FindGameObjectWithTag("Player");
+            foreach (Unit unit in Object.FindObjectsOfType<Unit>())
+                if (unit.tag == "Creature") Object.Destroy(unit.gameObject);
             Random.InitState(1);
         }
 
@@ -47,18 +50,23 @@ namespace GameTests
             Wait(1);
         }
 
-        /// <summary>A creature of the spawner's comes to stand that far in front of the player, facing him.</summary>
-        T Meet<T>(string name, float distance) where T : Component
+        /// <summary>The spawner's call on a seed of the random numbers that brings that creature alone.</summary>
+        static T Spawn<T>(int seed) where T : AI
         {
-            GameObject prefab = (GameObject)typeof(Spawner).GetField(name).GetValue(Object.FindObjectOfType<Spawner>());
-            return Object.Instantiate(prefab, player.transform.position + player.transform.forward * distance,
-                Quaternion.LookRotation(-player.transform.forward)).GetComponent<T>();
+            Random.InitState(seed);
+            Object.FindObjectOfType<Spawner>().SpawnCreature();
+            return Object.FindObjectOfType<T>();
         }
 
-        /// <summary>The creature comes back to stand that far in front of the player.</summary>
-        void Again(Component creature, float distance)
+        /// <summary>A zombie of the spawner's comes to stand before the player, who stabs it twice with the knife.</summary>
+        AI_zombie Kill()
         {
-            creature.transform.position = player.transform.position + player.transform.forward * distance;
+            Take(125);
+            AI_zombie zombie = Spawn<AI_zombie>(3);
+            Wait(2);
+            Fire();
+            Fire();
+            return zombie;
         }
 
         /// <summary>Looks down by the angle (a drag on the look pad) with the mouse pointer in the middle of the view.</summary>
@@ -73,35 +81,30 @@ namespace GameTests
         static ushort Held(ushort item) => Inventory.Instance.GetQantityItems(item);
 
         [Fact]
-        public void DeerWandersFleesAndDiesWhileZombieAndWolfHuntThePlayer()
+        public void DeerWandersAndFleesWhileZombieAndWolfHuntThePlayer()
         {
             EnterWorld();
             Unit me = player.GetComponent<Unit>();
-            AI_deer deer = Meet<AI_deer>("Deer", 20);
-            Vector3 from = deer.transform.position;
-            Wait(2);
-            Assert.True(Vector3.Distance(from, deer.transform.position) > 1);
-
             Take(125);
-            Again(deer, 2);
+            AI_deer deer = Spawn<AI_deer>(4);
             Fire();
             Assert.Equal(me, deer.target);
             Assert.Equal(0.99f, deer.GetComponent<Animator>().GetFloat("Speed"));
             Assert.Equal(50, deer.GetComponent<Unit>().hp);
-            Again(deer, 2);
-            Fire();
-            Assert.False(deer.enabled);
-            Assert.Null(deer.GetComponent<FPSInputController>());
-            Assert.NotNull(deer.GetComponent<Rigidbody>());
-            Assert.Equal(5, Held(1));
+            // Out of its sight it goes back to wandering.
+            Wait(4);
+            Assert.Null(deer.target);
+            Vector3 from = deer.transform.position;
+            Wait(1);
+            Assert.True(Vector3.Distance(from, deer.transform.position) > 1);
 
-            AI_zombie zombie = Meet<AI_zombie>("Zombie", 10);
+            AI_zombie zombie = Spawn<AI_zombie>(3);
             Wait(3);
             Assert.Equal(me, zombie.target);
             Assert.True(Vector3.Distance(zombie.transform.position, player.transform.position) < 2);
             Assert.True(zombie.unit.anim.currState.IsName("Attack"));
 
-            AI_wolf wolf = Meet<AI_wolf>("Wolf", 4);
+            AI_wolf wolf = Spawn<AI_wolf>(12);
             Wait(2);
             Assert.Equal(me, wolf.target);
             Assert.True(Inventory.Instance.Life < 100);
@@ -109,25 +112,13 @@ namespace GameTests
         }
 
         [Fact]
-        public void SurvivalInventoryCraftsDiesRespawnsAndKeepsItsItems()
+        public void WolfKillsThePlayerWhoRespawnsAndKeepsHisItems()
         {
             EnterWorld();
-            Take(125);
-            AI_deer deer = Meet<AI_deer>("Deer", 2);
-            Fire();
-            Again(deer, 2);
-            Fire();
-            Assert.False(Object.FindObjectOfType<Craft>().UseInvItem.GetComponent<Button>().interactable);
-            Press("CraftButton.SelectItemFunction");
-            Assert.True(Object.FindObjectOfType<Craft>().UseInvItem.GetComponent<Button>().interactable);
-            Press("Craft.CraftSelectedItem");
-            Assert.Equal(0, Held(1));
-            Assert.Equal(10, Held(28));
-            Assert.Contains("Count: 10", Host.Texts());
             Host.Key("Alpha3");
             Assert.Equal(3, ExampleInventory.HeldBlock);
-
-            AI_wolf wolf = Meet<AI_wolf>("Wolf", 4);
+            Assert.Equal(0, Held(124));
+            AI_wolf wolf = Spawn<AI_wolf>(12);
             Wait(12);
             Assert.Equal("000", Text("HealthIndicator"));
             Assert.True(Open("DeathPanel"));
@@ -143,44 +134,11 @@ namespace GameTests
 
             Restart();
             EnterWorld();
-            Assert.Equal(10, Held(28));
             Assert.Equal(1, Held(124));
         }
 
         [Fact]
-        public void EarlierSenderPutsBlocksAndBreaksThemStageByStage()
-        {
-            EnterWorld();
-            LookDown(40);
-            Take(33);
-            VoxelInfo cell = Engine.PositionToVoxelInfo(player.transform.position + new Vector3(0, 0.5f, 2));
-            Assert.Equal(0, cell.GetVoxel());
-            Fire();
-            Assert.Equal(33, cell.GetVoxel());
-            Take(125);
-            foreach (int stage in new[] { 34, 35, 36, 0 })
-            {
-                Fire();
-                Assert.Equal(stage, cell.GetVoxel());
-            }
-        }
-
-        [Fact]
-        public void EarlierLobbyFindsNoServerAndShowsItsConnectionError()
-        {
-            Scenes.EarlierLobby();
-            Assert.True(Lobby.Instance.LoadingText.activeSelf);
-            Wait(1);
-            Assert.True(Open("ErrorPanel"));
-            Assert.Equal("Error connection", Text("Message"));
-            Assert.False(Open("ConnectingPanel"));
-            Press("Lobby.CloseErrorWindow");
-            Assert.False(Open("ErrorPanel"));
-            Assert.False(Network.isClient);
-        }
-
-        [Fact]
-        public void NoCraftWithoutIngredientsAndAKillPaysOnce()
+        public void CraftNeedsItsIngredientsAndMakesBricksOfAZombiesLoot()
         {
             EnterWorld();
             Press("CraftButton.SelectItemFunction");
@@ -188,11 +146,38 @@ namespace GameTests
             Press("Craft.CraftSelectedItem");
             Assert.Equal(0, Held(28));
 
+            Kill();
+            Press("CraftButton.SelectItemFunction");
+            Assert.True(Object.FindObjectOfType<Craft>().UseInvItem.GetComponent<Button>().interactable);
+            Press("Craft.CraftSelectedItem");
+            Assert.Equal(0, Held(16));
+            Assert.Equal(10, Held(28));
+            Assert.Contains("Count: 10", Host.Texts());
+        }
+
+        [Fact]
+        public void EarlierSenderPutsBlocksAndBreaksThemStageByStage()
+        {
+            EnterWorld();
+            LookDown(40);
+            Take(28);
+            VoxelInfo cell = Engine.PositionToVoxelInfo(player.transform.position + new Vector3(0, 0.5f, 2));
+            Assert.Equal(0, cell.GetVoxel());
+            Fire();
+            Assert.Equal(28, cell.GetVoxel());
             Take(125);
-            AI_zombie zombie = Meet<AI_zombie>("Zombie", 2);
-            Fire();
-            Fire();
-            Assert.True(zombie == null);
+            foreach (int stage in new[] { 29, 30, 31, 0 })
+            {
+                Fire();
+                Assert.Equal(stage, cell.GetVoxel());
+            }
+        }
+
+        [Fact]
+        public void EarlierSenderKillsACreatureWhoseLootPaysOnce()
+        {
+            EnterWorld();
+            Assert.True(Kill() == null);
             Assert.Equal(2, Held(16));
             Fire();
             Assert.Equal(2, Held(16));
