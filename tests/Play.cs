@@ -21,6 +21,8 @@ namespace GameTests
         {
             Host.Out = TextWriter.Null;
             Host.Start(Data);
+            // The random numbers start alike in every run, so the creatures the spawner brings come the same way.
+            UnityEngine.Random.InitState(0);
         }
 
         /// <summary>Starts the game again on the same data, as the next launch does.</summary>
