@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Firebase.Messaging;
 #if UNITY_ADS
 using UnityEngine.Advertisements;     
 #endif

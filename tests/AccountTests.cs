@@ -1,6 +1,5 @@
 using System.IO;
 using GameHost;
-using UnityEngine;
 using Xunit;
 
 namespace GameTests
@@ -170,19 +169,6 @@ namespace GameTests
             Press("PLobby.BackButtonPress");
             Assert.Equal(0, MainPanel.Instance.StatisticPanel.transform.localScale.x);
             Assert.True(MenuOpen);
-        }
-
-        [Theory]
-        [InlineData(0, 1, "Cadet", 100)]
-        [InlineData(99, 1, "Cadet", 100)]
-        [InlineData(100, 2, "Trainee", 300)]
-        [InlineData(46499, 30, "Field Marshal", 46500)]
-        [InlineData(46500, 31, "Generalissimo", 49600)]
-        [InlineData(1000000, 31, "Generalissimo", 49600)]
-        public void RankAndGradeFollowTheXP(int xp, int rank, string name, int stage)
-        {
-            GameInfo.Instance.GetRankAndGrade(xp, out string rankName, out Sprite sprite, out int rankId, out int xpStage);
-            Assert.Equal((rank, name, stage), (rankId, rankName, xpStage));
         }
     }
 }

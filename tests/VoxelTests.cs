@@ -195,8 +195,9 @@ namespace GameTests
                 GameObject chunk = EngineHost.Prefab("Chunk");
                 chunk.AddComponent<Chunk>();
                 chunk.AddComponent(generator);
-                Engine.Instance.lChunkObject = chunk;
-                Engine.Instance.WipeWorld();
+                // An engine with that chunk prefab, as the world scene has it, spawns its world when it starts.
+                new GameObject("Engine").AddComponent<Engine>().lChunkObject = chunk;
+                EngineHost.Frame();
                 Assert.Equal(ground, Block(0, -10, 0));
             }
         }

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine.Advertisements
 {
-    public enum ShowResult { Failed, Skipped, Finished }
+    public enum ShowResult { Finished }
 
     public class ShowOptions
     {
@@ -21,12 +21,9 @@ namespace UnityEngine.Advertisements
         }
 
         // Nothing has to be loaded here, so an ad is always ready.
-        public static bool IsReady() { return true; }
         public static bool IsReady(string placementId) { return true; }
 
-        public static void Show() { Show(null, null); }
         public static void Show(string placementId) { Show(placementId, null); }
-        public static void Show(ShowOptions options) { Show(null, options); }
 
         // Like the SDK, the result arrives later (next frame), when the ad has been watched to the end.
         public static void Show(string placementId, ShowOptions options)

@@ -9,12 +9,9 @@ namespace UnityEngine
     public static class EngineHost
     {
         public static Action<int> SceneBuilder;                 // builds scene `index` after the old scene's objects are gone
-        public static Action<string, GameObject> PrefabBuilder; // fills a prefab Resources.Load makes (path, prefab)
         public static Func<string, Object[]> FolderBuilder;     // the assets of a Resources folder, in load order (Resources.LoadAll)
         public static string[] SceneNames = { "Menu", "Game" };
         public static string DataPath = ReadDataPath();
-        public static event Action OnFrame;
-        public static bool QuitRequested;
         public const float FrameTime = 1f / 30f;
 
         static readonly List<GameObject> objects = new List<GameObject>();
@@ -47,7 +44,6 @@ namespace UnityEngine
                 Action[] actions;
                 lock (posted) { actions = posted.ToArray(); posted.Clear(); }
                 foreach (Action a in actions) Guard(a);
-                if (OnFrame != null) Guard(OnFrame);
                 RunStarts();
                 while (Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f)
                 {
@@ -70,8 +66,8 @@ namespace UnityEngine
         public static void RunFrames(int n) { for (int i = 0; i < n; i++) Frame(); }
         public static void RunSeconds(float s)
         {
-            float end = Time.unscaledTime + s - 1e-4f;
-            do Frame(); while (Time.unscaledTime < end);
+            float end = Time.time + s - 1e-4f;
+            do Frame(); while (Time.time < end);
         }
 
         public static void Reset()
@@ -84,14 +80,11 @@ namespace UnityEngine
             startQueue.Clear(); running.Clear(); coroutines.Clear(); invokes.Clear();
             destroyQueue.Clear(); delayedDestroys.Clear();
             pendingScene = -1; pendingOp = null; deferred = 0;
-            QuitRequested = false;
             Time.ResetClock();
             Input.ResetState();
             SceneManagement.SceneManager.loadedIndex = 0;
             DataPath = ReadDataPath();
-            PlayerPrefs.Reload();
             Resources.ClearCache();
-            SystemInfo.ResetId();
         }
 
         // Makes a prefab: a GameObject kept out of the scene (no messages, not found); Instantiate copies it into the scene.
@@ -114,12 +107,6 @@ namespace UnityEngine
             if (inFrame || loading) { pendingScene = index; pendingOp = op; }
             else { DoLoadScene(index); op.done = true; }
             return op;
-        }
-        internal static int SceneIndex(string name)
-        {
-            for (int i = 0; i < SceneNames.Length; i++)
-                if (string.Equals(SceneNames[i], name, StringComparison.OrdinalIgnoreCase)) return i;
-            return -1;
         }
         static void DoLoadScene(int index)
         {
@@ -247,11 +234,6 @@ namespace UnityEngine
         {
             foreach (InvokeEntry e in invokes) if (e.b == (object)b && (method == null || e.method == method)) e.cancelled = true;
             invokes.RemoveAll(e => e.cancelled);
-        }
-        internal static bool IsInvoking(MonoBehaviour b, string method)
-        {
-            foreach (InvokeEntry e in invokes) if (!e.cancelled && e.b == (object)b && (method == null || e.method == method)) return true;
-            return false;
         }
         static void RunInvokes()
         {

@@ -79,8 +79,7 @@ namespace UnityEngine
             if (type == typeof(RectTransform)) { UseRectTransform(); return transform0; }
             if (type.IsAbstract) { Debug.LogError("Cannot add component of abstract type " + type.Name); return null; }
             foreach (RequireComponent rc in type.GetCustomAttributes<RequireComponent>(true))
-                foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && GetComponent(req) == null && req != type) AddComponent(req);
+                if (GetComponent(rc.m_Type0) == null && rc.m_Type0 != type) AddComponent(rc.m_Type0);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject0 = this;
             components.Add(c);
@@ -97,12 +96,6 @@ namespace UnityEngine
                 if (!c.destroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-            return null;
-        }
         public T[] GetComponents<T>() { return Cast<T>(GetComponents(typeof(T))); }
         public Component[] GetComponents(Type type)
         {
@@ -112,7 +105,6 @@ namespace UnityEngine
         }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             List<Component> list = new List<Component>();
@@ -121,7 +113,6 @@ namespace UnityEngine
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Cast<T>(GetComponentsInChildren(typeof(T), includeInactive)); }
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             List<Component> list = new List<Component>();
@@ -158,36 +149,11 @@ namespace UnityEngine
         }
 
         // ---- Messages ----
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool any = false;
-            for (Transform t = transform0; t != null; t = t.parent0) any |= t.gameObject0.Deliver(methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            if (!Broadcast(this, methodName, parameter) && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-        static bool Broadcast(GameObject go, string m, object p)
-        {
-            bool any = go.Deliver(m, p);
-            foreach (Transform t in go.transform0.children.ToArray()) any |= Broadcast(t.gameObject0, m, p);
-            return any;
         }
         internal bool Deliver(string methodName, object value)
         {
@@ -265,31 +231,10 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return gameObject0.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject0.GetComponent(type); }
-        public Component GetComponent(string type) { return gameObject0.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObject0.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return gameObject0.GetComponents(type); }
         public T GetComponentInChildren<T>() { return gameObject0.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return gameObject0.GetComponentInChildren<T>(includeInactive); }
-        public Component GetComponentInChildren(Type type) { return gameObject0.GetComponentInChildren(type); }
         public T[] GetComponentsInChildren<T>() { return gameObject0.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject0.GetComponentsInChildren<T>(includeInactive); }
-        public Component[] GetComponentsInChildren(Type type) { return gameObject0.GetComponentsInChildren(type); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return gameObject0.GetComponentsInChildren(type, includeInactive); }
         public T GetComponentInParent<T>() { return gameObject0.GetComponentInParent<T>(); }
-        public Component GetComponentInParent(Type type) { return gameObject0.GetComponentInParent(type); }
-
-        public void SendMessage(string methodName) { gameObject0.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { gameObject0.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { gameObject0.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject0.SendMessage(methodName, value, options); }
-        public void SendMessageUpwards(string methodName) { gameObject0.SendMessageUpwards(methodName); }
-        public void SendMessageUpwards(string methodName, object value) { gameObject0.SendMessageUpwards(methodName, value); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { gameObject0.SendMessageUpwards(methodName, options); }
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { gameObject0.SendMessageUpwards(methodName, value, options); }
-        public void BroadcastMessage(string methodName) { gameObject0.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object parameter) { gameObject0.BroadcastMessage(methodName, parameter); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObject0.BroadcastMessage(methodName, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { gameObject0.BroadcastMessage(methodName, parameter, options); }
 
         internal override void DestroyNow()
         {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input: keys, buttons, axes, mouse and touches as state that the host sets between frames.
+// Stand-in for Unity's Input: keys, axes and the mouse as state that the host sets between frames.
 using System;
 using System.Collections.Generic;
 
@@ -23,23 +23,10 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6
     }
 
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-
-    public struct Touch
-    {
-        public int fingerId;
-        public Vector2 position, deltaPosition;
-        public int tapCount;
-        public TouchPhase phase;
-    }
-
     public static class Input
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> releaseAfterFrame = new HashSet<KeyCode>();
-        static readonly HashSet<string> buttonsHeld = new HashSet<string>(), buttonsDown = new HashSet<string>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        static readonly List<Touch> touchList = new List<Touch>();
 
         public static Vector3 mousePosition;
 
@@ -49,45 +36,24 @@ namespace UnityEngine
             if (pressed) { if (held.Add(key)) down.Add(key); }
             else if (held.Remove(key)) up.Add(key);
         }
-        // Presses the key for the next frame and releases it after that frame.
-        public static void TapKey(KeyCode key) { SetKey(key, true); releaseAfterFrame.Add(key); }
-        public static void SetMouseButton(int button, bool pressed) { SetKey(KeyCode.Mouse0 + button, pressed); }
-        public static void SetButton(string buttonName, bool pressed)
-        {
-            if (pressed) { if (buttonsHeld.Add(buttonName)) buttonsDown.Add(buttonName); }
-            else buttonsHeld.Remove(buttonName);
-        }
         public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
-        public static void SetTouches(params Touch[] touches) { touchList.Clear(); touchList.AddRange(touches); }
 
         internal static void EndFrame()
         {
-            down.Clear(); up.Clear(); buttonsDown.Clear();
-            foreach (KeyCode k in releaseAfterFrame) SetKey(k, false);
-            releaseAfterFrame.Clear();
+            down.Clear(); up.Clear();
         }
         internal static void ResetState()
         {
-            held.Clear(); down.Clear(); up.Clear(); releaseAfterFrame.Clear();
-            buttonsHeld.Clear(); buttonsDown.Clear(); axes.Clear(); touchList.Clear();
+            held.Clear(); down.Clear(); up.Clear(); axes.Clear();
             mousePosition = Vector3.zero;
         }
 
         // ---- Unity API ----
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetKey(string name) { return held.Contains(KeyOf(name)); }
         public static bool GetKeyDown(string name) { return down.Contains(KeyOf(name)); }
-        public static bool GetKeyUp(string name) { return up.Contains(KeyOf(name)); }
         public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
-        public static bool GetButton(string buttonName) { return buttonsHeld.Contains(buttonName); }
-        public static bool GetButtonDown(string buttonName) { return buttonsDown.Contains(buttonName); }
         public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-        public static int touchCount { get { return touchList.Count; } }
-        public static Touch GetTouch(int index) { return touchList[index]; }
 
         static readonly Dictionary<string, KeyCode> names = new Dictionary<string, KeyCode>
         {

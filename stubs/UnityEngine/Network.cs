@@ -1,13 +1,13 @@
 // Stand-in for Unity's legacy networking (Network, NetworkView, NetworkPlayer): there is no server here, so every connection attempt fails.
 namespace UnityEngine
 {
-    public enum NetworkConnectionError { NoError = 0, ConnectionFailed = 15 }
+    public enum NetworkConnectionError { ConnectionFailed = 15 }
 
-    public enum NetworkDisconnection { LostConnection = 20, Disconnected = 19 }
+    public enum NetworkDisconnection { }
 
     public enum NetworkPeerType { Disconnected, Server, Client, Connecting }
 
-    public enum RPCMode { Server = 0, Others = 1, OthersBuffered = 5, All = 2, AllBuffered = 6 }
+    public enum RPCMode { Server = 0 }
 
     public struct NetworkPlayer
     {
@@ -60,10 +60,4 @@ namespace UnityEngine
             Debug.LogError("Can't send RPC function '" + name + "' since no connection was started.");
         }
     }
-}
-
-namespace UnityEngine.Networking.NetworkSystem
-{
-    // The game only imports this namespace (CameraEventsSenderOld.cs); this message type keeps it present.
-    public class EmptyMessage { }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics, only as far as the game needs: colliders as shapes, ray/sphere/box queries, falling and flying bodies, trigger messages, CharacterController.Move.
+// Stand-in for Unity's physics, only as far as the game needs: colliders as shapes, ray/sphere/box queries, falling and flying bodies, trigger messages.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -10,14 +10,9 @@ namespace UnityEngine
 {
     public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
     public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
-    [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
     public struct LayerMask
     {
         static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
-        int mask;
-        public int value { get { return mask; } set { mask = value; } }
-        public static implicit operator int(LayerMask m) { return m.mask; }
-        public static implicit operator LayerMask(int i) { return new LayerMask { mask = i }; }
         // The project's user layers are settings, not code: a name gets the next free user layer on first use.
         public static int NameToLayer(string layerName)
         {
@@ -36,7 +31,6 @@ namespace UnityEngine
         public float distance;
         public Collider collider { get { return hitCollider; } }
         public Transform transform { get { return hitCollider != null ? hitCollider.transform : null; } }
-        public Rigidbody rigidbody { get { return hitCollider != null ? hitCollider.attachedRigidbody : null; } }
     }
 
     public class Collider : Component
@@ -134,26 +128,11 @@ namespace UnityEngine
         internal override bool Overlaps(Vector3 p, float radius) { return Vector3.Distance(transform.TransformPoint(center), p) <= WorldRadius + radius; }
     }
 
-    // A capsule is treated as its bounding box.
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f, height = 2f;
-        public int direction = 1;
-        internal override void LocalBox(out Vector3 c, out Vector3 e)
-        {
-            c = center; e = Vector3.one * radius;
-            e[direction] = Math.Max(radius, height * 0.5f);
-        }
-    }
-
     public class Rigidbody : Component
     {
         public Vector3 velocity;
         public float mass = 1f;
         public bool useGravity = true, isKinematic;
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;
@@ -167,45 +146,12 @@ namespace UnityEngine
         }
     }
 
-    // Moves by the asked motion; a downward move stops on the first collider below (that is the ground).
+    // Only the shape is kept (its bounding box), for trigger contacts.
     public class CharacterController : Collider
     {
         public Vector3 center;
-        public float radius = 0.5f, height = 2f, skinWidth = 0.08f;
-        public bool isGrounded { get; private set; }
-        public CollisionFlags collisionFlags { get; private set; }
+        public float radius = 0.5f, height = 2f;
         internal override void LocalBox(out Vector3 c, out Vector3 e) { c = center; e = new Vector3(radius, Math.Max(radius, height * 0.5f), radius); }
-
-        public CollisionFlags Move(Vector3 motion)
-        {
-            Transform t = transform;
-            Vector3 start = t.position;
-            CollisionFlags flags = CollisionFlags.None;
-            Vector3 horizontal = new Vector3(motion.x, 0, motion.z);
-            t.position = start + horizontal;
-            if (motion.y <= 0)
-            {
-                float half = Math.Max(radius, height * 0.5f) * Math.Abs(t.lossyScale.y);
-                Vector3 c = t.TransformPoint(center);
-                RaycastHit hit;
-                if (Physics.CastOne(new Ray(c, Vector3.down), half + skinWidth - motion.y, Physics.DefaultRaycastLayers, QueryTriggerInteraction.Ignore, this, 0, out hit))
-                {
-                    float y = Math.Max(c.y - hit.distance + half, c.y + motion.y) - (c.y - t.position.y);
-                    t.position = new Vector3(t.position.x, y, t.position.z);
-                    flags |= CollisionFlags.Below;
-                }
-                else t.position += new Vector3(0, motion.y, 0);
-            }
-            else t.position += new Vector3(0, motion.y, 0);
-            isGrounded = (flags & CollisionFlags.Below) != 0;
-            collisionFlags = flags;
-            return flags;
-        }
-        public bool SimpleMove(Vector3 speed)
-        {
-            Move(speed * Time.deltaTime + Physics.gravity * Time.deltaTime);
-            return isGrounded;
-        }
     }
 
     public static class Physics
@@ -214,7 +160,6 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public const int AllLayers = -1;
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-        public static bool queriesHitTriggers = true;
 
         static IEnumerable<Collider> Colliders(int mask, QueryTriggerInteraction q)
         {
@@ -224,7 +169,7 @@ namespace UnityEngine
                 foreach (Component c in go.components)
                     if (c is Collider col && col.enabled && !col.destroyed)
                     {
-                        if (col.isTrigger && (q == QueryTriggerInteraction.Ignore || q == QueryTriggerInteraction.UseGlobal && !queriesHitTriggers)) continue;
+                        if (col.isTrigger && q == QueryTriggerInteraction.Ignore) continue;
                         yield return col;
                     }
             }
@@ -255,10 +200,6 @@ namespace UnityEngine
         {
             return CastOne(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction, null, 0, out hitInfo);
         }
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            RaycastHit h; return CastOne(ray, maxDistance, layerMask, queryTriggerInteraction, null, 0, out h);
-        }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             return CastOne(ray, maxDistance, layerMask, queryTriggerInteraction, null, 0, out hitInfo);
@@ -267,10 +208,6 @@ namespace UnityEngine
         public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             return CastOne(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction, null, radius, out hitInfo);
-        }
-        public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return CastOne(ray, maxDistance, layerMask, queryTriggerInteraction, null, radius, out hitInfo);
         }
         public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 direction, out RaycastHit hitInfo, Quaternion orientation, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {

@@ -2,20 +2,17 @@
 using System;
 using System.IO;
 using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient client = new HttpClient();
         readonly Task<byte[]> task;
-        public readonly string url;
 
         public WWW(string url)
         {
-            this.url = url;
             Uri uri;
             if (Uri.TryCreate(url, UriKind.Absolute, out uri) && (uri.Scheme == "http" || uri.Scheme == "https")) task = client.GetByteArrayAsync(uri);
             else
@@ -26,8 +23,6 @@ namespace UnityEngine
             }
         }
         public override bool keepWaiting { get { return !task.IsCompleted; } }
-        public bool isDone { get { return task.IsCompleted; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
         public string error
         {
             get
@@ -38,7 +33,5 @@ namespace UnityEngine
             }
         }
         public byte[] bytes { get { return task.Status == TaskStatus.RanToCompletion ? task.Result : new byte[0]; } }
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
-        public void Dispose() { }
     }
 }
