@@ -19,7 +19,7 @@ namespace GameHost
     {
         public static TextWriter Out = Console.Out;
 
-        /// <summary>Starts the game with its data (PlayerPrefs, saves, the services' files) in dataDir.</summary>
+        /// <summary>Starts the game with its data (saves, the services' files) in dataDir.</summary>
         public static void Start(string dataDir)
         {
             Directory.CreateDirectory(dataDir);
