@@ -5,7 +5,6 @@ using UnityEngine;
 using Random = UnityEngine.Random;
 using FyberPlugin;
 using UnityEngine.UI;
-using Photon;
 public class CameraEventsSenderOld : MonoBehaviour
 {
     public GameObject NewDust;

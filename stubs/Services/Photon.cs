@@ -20,19 +20,9 @@ namespace ExitGames.Client.Photon
     }
 }
 
-namespace Photon
-{
-    /// <summary>PUN's script base with the photonView accessor. (No Photon.MonoBehaviour: src's `using Photon;`
-    /// next to `using UnityEngine;` would make MonoBehaviour ambiguous.)</summary>
-    public class PunBehaviour : UnityEngine.MonoBehaviour
-    {
-        public PhotonView photonView { get { return PhotonView.Get(this); } }
-    }
-}
+public enum PhotonTargets { All, Others, MasterClient, OthersBuffered, AllViaServer, AllBufferedViaServer }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
-
-public enum ConnectionState { Disconnected, Connecting, Connected, Disconnecting, InitializingApplication }
+public enum ConnectionState { Disconnected, Connecting, Connected, Disconnecting }
 
 public enum ClientState { PeerCreated, ConnectingToMasterserver, ConnectedToMaster, JoinedLobby, Joining, Joined, Leaving, Disconnecting, Disconnected }
 
@@ -83,8 +73,6 @@ public class RoomInfo
     public string name { get { return nameField; } }
     public virtual int playerCount { get { return playerCountField; } }
     public byte maxPlayers { get { return maxPlayersField; } }
-    public bool open { get { return openField; } }
-    public bool visible { get { return visibleField; } }
     public Hashtable customProperties { get { return customPropertiesField; } }
 
     public override string ToString() { return string.Format("Room: '{0}' {1}/{2} players", nameField, playerCount, maxPlayersField); }
@@ -110,8 +98,8 @@ public class Room : RoomInfo
     }
 
     public override int playerCount { get { return Players.Count; } }
-    public new bool open { get { return openField; } set { openField = value; PhotonCloud.RoomListChanged(); } }
-    public new bool visible { get { return visibleField; } set { visibleField = value; PhotonCloud.RoomListChanged(); } }
+    public bool open { get { return openField; } set { openField = value; PhotonCloud.RoomListChanged(); } }
+    public bool visible { get { return visibleField; } set { visibleField = value; PhotonCloud.RoomListChanged(); } }
 
     internal bool IsFull { get { return maxPlayersField > 0 && Players.Count >= maxPlayersField; } }
 
@@ -157,8 +145,6 @@ public class PhotonView : UnityEngine.MonoBehaviour
     {
         if (viewID == 0) viewID = ++lastSceneViewId;
     }
-
-    public static PhotonView Get(Component component) { return component.GetComponent<PhotonView>(); }
 
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
@@ -446,9 +432,6 @@ public static class PhotonCloud
 
     /// <summary>Test hook: every RPC the local client sent to other players, in order.</summary>
     public static readonly List<PhotonRpcRecord> SentRpcs = new List<PhotonRpcRecord>();
-
-    /// <summary>Test hook: all rooms of the cloud, visible or not.</summary>
-    public static IList<Room> Rooms { get { return rooms.AsReadOnly(); } }
 
     /// <summary>Test hook: clears the cloud (rooms, RPC log) and disconnects the local client silently.</summary>
     public static void Reset()
