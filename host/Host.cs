@@ -106,7 +106,7 @@ namespace GameHost
         {
             var properties = new ExitGames.Client.Photon.Hashtable { { "type", mode }, { "map", map }, { "Pass", password }, { "NoRotation", false }, { "MasterID", players[0] } };
             return PhotonCloud.CreateRemoteRoom(name, new RoomOptions { MaxPlayers = maxPlayers, CustomRoomProperties = properties,
-                CustomRoomPropertiesForLobby = new[] { "type", "map", "Pass", "NoRotation", "MasterID" } }, players);
+                CustomRoomPropertiesForLobby = GameInfo.RoomKeys }, players);
         }
 
         /// <summary>Prints the RPCs the other players' clients received from this one since the last time (or those of one method).</summary>
@@ -123,7 +123,10 @@ namespace GameHost
             object control;
             int dot = target.IndexOf('.');
             if (dot > 0)
-                control = Find(target.Substring(0, dot)).GetType().GetField(target.Substring(dot + 1)).GetValue(Find(target.Substring(0, dot)));
+            {
+                Component owner = Find(target.Substring(0, dot));
+                control = owner.GetType().GetField(target.Substring(dot + 1)).GetValue(owner);
+            }
             else
                 control = (object)Object.FindObjectsOfType<InputField>().FirstOrDefault(f => f.gameObject.name == target)
                     ?? Object.FindObjectsOfType<Slider>().First(f => f.gameObject.name == target);

@@ -74,7 +74,8 @@ public class GameInfo : MonoBehaviour
 	public Sprite[] RankSprites = new Sprite[0];
 
 	const byte MaxPlayersInRoom = 10;
-	static readonly string[] RoomKeys = { "type", "map", "Pass", "NoRotation", "MasterID" };
+	/// <summary>The room properties the lobby lists (every room carries them: its own and other players').</summary>
+	public static readonly string[] RoomKeys = { "type", "map", "Pass", "NoRotation", "MasterID" };
 
 	static readonly string[] RanksEN = { "Cadet", "Trainee", "Private", "Corporal", "Staff Sergeant", "Sergeant", "First Sergeant",
 		"Sergeant Major", "Third Lieutenant", "Lieutenant", "First Lieutenant", "Captain", "Captain 1st Grade", "Captain 2nd Grade",

@@ -169,8 +169,10 @@ public class SpawnDirector : MonoBehaviour
 		GameInfo.Instance.GetRankAndGrade(DeathXPLevKiller, out rank, out rankSprite, out rankId, out xpStage);
 		ui.KillerNameText.text = rank + " " + DeathNameKiller;
 		bool ru = GameInfo.Lang == "RU", ua = GameInfo.Lang == "UA";
-		ui.KilledGunText.text = !KillerHeadshoot ? (ru ? MenuLang.KilledGunRU : ua ? MenuLang.KilledGunUA : string.Empty) + DeathType
-			: ru ? MenuLang.HeadshotedGunRU + " " + DeathType : ua ? MenuLang.HeadshotedGunUA + DeathType : DeathType + " (headshot)";
+		if (KillerHeadshoot)
+			ui.KilledGunText.text = ru ? MenuLang.HeadshotedGunRU + " " + DeathType : ua ? MenuLang.HeadshotedGunUA + DeathType : DeathType + " (headshot)";
+		else
+			ui.KilledGunText.text = (ru ? MenuLang.KilledGunRU : ua ? MenuLang.KilledGunUA : string.Empty) + DeathType;
 		ui.KilledDamageText.text = (ru ? MenuLang.DamageRu : ua ? MenuLang.DamageUA : string.Empty) + DeathDamageToPlayer;
 
 		// Classic rounds are played to the last one standing; in Infection and Invasion only the
@@ -179,15 +181,21 @@ public class SpawnDirector : MonoBehaviour
 			|| ((GameInfo.GameMode == "Infection" || GameInfo.GameMode == "Invasion") && !GameInfo.Zombie)
 			|| (GameInfo.GameMode == "Invasion" && TeamRespawn.Instance && TeamRespawn.Instance.RespawnTerror <= 0);
 		RespawnCount = RespawnDelay;
-		ui.DeadTimer.text = DontRespawnPlayer ? (ru ? MenuLang.WaitEndRoundRU : ua ? MenuLang.WaitEndRoundUA : string.Empty) : (ru ? MenuLang.RespawnRU : ua ? MenuLang.RespawnUA : "RESPAWN IN ") + RespawnCount + "...";
+		ui.DeadTimer.text = DontRespawnPlayer ? (ru ? MenuLang.WaitEndRoundRU : ua ? MenuLang.WaitEndRoundUA : string.Empty) : RespawnText();
 		if (!DontRespawnPlayer)
 			InvokeRepeating("RespawnCountDown", 1f, 1f);
+	}
+
+	/// <summary>The death screen's countdown, in the player's language.</summary>
+	string RespawnText()
+	{
+		return (GameInfo.Lang == "RU" ? MenuLang.RespawnRU : GameInfo.Lang == "UA" ? MenuLang.RespawnUA : "RESPAWN IN ") + RespawnCount + "...";
 	}
 
 	void RespawnCountDown()
 	{
 		RespawnCount--;
-		GameUI.Instance.DeadTimer.text = (GameInfo.Lang == "RU" ? MenuLang.RespawnRU : GameInfo.Lang == "UA" ? MenuLang.RespawnUA : "RESPAWN IN ") + RespawnCount + "...";
+		GameUI.Instance.DeadTimer.text = RespawnText();
 		if (RespawnCount > 0)
 			return;
 		ClearDeathCanvas();

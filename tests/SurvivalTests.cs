@@ -33,7 +33,6 @@ namespace GameTests
             player = GameObject.FindGameObjectWithTag("Player");
             foreach (Unit unit in Object.FindObjectsOfType<Unit>())
                 if (unit.tag == "Creature") Object.Destroy(unit.gameObject);
-            Random.InitState(1);
         }
 
         /// <summary>The earlier fire button: a blow of the weapon in hand, or the block in hand put down.</summary>
