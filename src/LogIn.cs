@@ -1289,10 +1289,12 @@ public class LogIn : MonoBehaviour {
         else if (NumWeapoon == 2)
         {
             LobbyInventory.BerettaShop.Selected = true;
+            LobbyInventory.GlokShop.Selected = false;
         }
         else if (NumWeapoon == 3)
         {
             LobbyInventory.DesertEagleShop.Selected = true;
+            LobbyInventory.GlokShop.Selected = false;
         }
         else
         {
@@ -1309,6 +1311,7 @@ public class LogIn : MonoBehaviour {
         else if (NumWeapoon == 2)
         {
             LobbyInventory.BazookaShop.Selected = true;
+            LobbyInventory.GrenadeShop.Selected = false;
         }
         else
         {

@@ -30,6 +30,7 @@ public class PlayerControl : MonoBehaviour
 	private float SentPitch;
 	private int ShownLife = -1;
 	private bool InOptions;
+	private Vector3 LastPosition;
 
 	void Awake()
 	{
@@ -48,6 +49,7 @@ public class PlayerControl : MonoBehaviour
 	{
 		// PlayerAnimation has put the weapon's accuracy in by now; the spread starts from it.
 		Accuracy = MaxAccuracy;
+		LastPosition = transform.position;
 	}
 
 	/// <summary>The first zombie of a round (who chose the infected side) is the stronger one.</summary>
@@ -74,6 +76,11 @@ public class PlayerControl : MonoBehaviour
 			else
 				PhotonServer.Instance.ShowPlayer();
 		}
+
+		// The weapon in hand is animated at the player's speed.
+		if (PlayerAnimation.Instance && Time.deltaTime > 0)
+			PlayerAnimation.Instance.Walk((transform.position - LastPosition).magnitude / Time.deltaTime);
+		LastPosition = transform.position;
 
 		if (Time.time >= NextSend)
 		{

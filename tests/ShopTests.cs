@@ -127,7 +127,7 @@ namespace GameTests
         [Fact]
         public void TheEquippedWeaponIsSavedForTheNextStart()
         {
-            Earn(1000, 1500, 0);
+            Earn(10000, 4100, 0);
             Primary("NextItemShop", 1);
             Press("LobbyShop.ByItem");
             Wait(1);
@@ -136,9 +136,19 @@ namespace GameTests
             Press("LobbyShop.SelectItem");
             Wait(1);
             Assert.Equal("SELECTED", Text("ShopSelected"));
+            // A bought secondary and explosive weapon are chosen in place of the starter ones.
+            Press("LobbyShop.ShowSecondary");
+            Press("LobbyShop.NextItemShop");
+            Press("LobbyShop.ByItem");
+            Press("LobbyShop.ShowExplosion");
+            Press("LobbyShop.NextItemShop");
+            Press("LobbyShop.ByItem");
+            Wait(1);
             Restart();
             Wait(20);
             Assert.True(LobbyInventory.MP5Shop.Selected && LobbyInventory.AK47Shop.Byed && !LobbyInventory.AK47Shop.Selected);
+            Assert.True(LobbyInventory.BerettaShop.Selected && !LobbyInventory.GlokShop.Selected);
+            Assert.True(LobbyInventory.BazookaShop.Selected && !LobbyInventory.GrenadeShop.Selected);
         }
 
         [Fact]

@@ -245,9 +245,12 @@ namespace GameTests
 
             Input.SetAxis("Vertical", 1);
             Wait(1);
+            Animator hand = PlayerAnimation.Instance.GetComponentsInChildren<Animator>().Single(a => a.gameObject.activeSelf);
+            Assert.Equal(5, hand.GetFloat("Speed"), 1);
             Input.SetAxis("Vertical", 0);
             Wait(0.2f);
             Assert.Equal(5, me.position.z, 0);
+            Assert.Equal(0, hand.GetFloat("Speed"));
             object[] told = PhotonCloud.SentRpcs.Last(r => r.Method == "MoveInstancePlayer").Args;
             Assert.Equal(me.position.z, (float)told[7], 2);
 
