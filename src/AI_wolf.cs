@@ -199,6 +199,8 @@ public class AI_wolf : AI
 		Destroy(GetComponent<FPSInputController>());
 		Destroy(GetComponent<CharacterMotor>());
 		Destroy(GetComponent<CharacterController>());
+		// A dead wolf no longer turns, runs or bites.
+		enabled = false;
 	}
 	
 	/// <summary>

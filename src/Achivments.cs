@@ -89,10 +89,12 @@ public class Achivments : MonoBehaviour
 	
 	/// <summary>
 	/// Waits in 0.3 s polls while another pop-up is up. The counter is read when the pop-up finally
-	/// shows, not when it was requested, so a queued pop-up shows the current count.
+	/// shows, not when it was requested, so a queued pop-up shows the current count; the grenade
+	/// count, which ClearGrenadeKill resets at once, is taken when the pop-up is requested.
 	/// </summary>
 	public IEnumerator ShowAchiv (AchivmentType Achiv) 
 	{
+		int GrenadeKillRequested = GrenadeKill;
         while (Busy)
             yield return new WaitForSeconds(0.3f);
 		
@@ -205,7 +207,7 @@ public class Achivments : MonoBehaviour
 		// Counts below 2 match no branch; the previous sprite and clip are replayed without text.
 		if(Achiv == AchivmentType.GrenadeKill)
 		{
-			if(GrenadeKill == 2)
+			if(GrenadeKillRequested == 2)
 			{
 				AchivmentImage.sprite = GrenadeKill2Image;
 				if(GameInfo.Lang == "RU")
@@ -216,7 +218,7 @@ public class Achivments : MonoBehaviour
 				AchivText.text = GameLang.GrenadeKill1EN;
 				AchivAS.clip = AC1;
 			}
-			else if(GrenadeKill == 3)
+			else if(GrenadeKillRequested == 3)
 			{
 				AchivmentImage.sprite = GrenadeKill3Image;
 				if(GameInfo.Lang == "RU")
@@ -227,7 +229,7 @@ public class Achivments : MonoBehaviour
 				AchivText.text = GameLang.GrenadeKill2EN;
 				AchivAS.clip = AC2;
 			}
-			else if(GrenadeKill == 4)
+			else if(GrenadeKillRequested == 4)
 			{
 				AchivmentImage.sprite = GrenadeKill1Image;
 				if(GameInfo.Lang == "RU")
@@ -238,7 +240,7 @@ public class Achivments : MonoBehaviour
 				AchivText.text = GameLang.GrenadeKill3EN;
 				AchivAS.clip = AC3;
 			}
-			else if(GrenadeKill >= 5)
+			else if(GrenadeKillRequested >= 5)
 			{
 				AchivmentImage.sprite = GrenadeKill4Image;
 				if(GameInfo.Lang == "RU")

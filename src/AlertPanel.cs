@@ -31,7 +31,7 @@ public class AlertPanel : MonoBehaviour
 			// Alpha drops 0.03 per frame, about 33 frames from opaque to clear, so the fade speed
 			// follows the frame rate.
 			AlertWindow.color = new Color (1,1,1, AlertWindow.color.a - 0.03f);
-			Message.color = new Color (1,1,1, AlertWindow.color.a - 0.03f);
+			Message.color = new Color (1,1,1, Message.color.a - 0.03f);
 		}
 	}
 	

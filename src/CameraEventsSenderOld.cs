@@ -204,15 +204,15 @@ public class CameraEventsSenderOld : MonoBehaviour
     /// <summary>
     /// Life is also reduced here on the shooter's side, so the ragdoll can start without waiting
     /// for the network. Once Life reaches 0 or below, the unit is marked dead and the hit part gets
-    /// an impulse. The impulse is the part's world position times Damage/5, so 50 damage pushes
-    /// with ten times that position vector.
+    /// an impulse along the shot, the camera's forward times Damage/5, so 50 damage pushes with
+    /// 10.
     /// </summary>
     void CheckDamageAndActivateRagdoll(GameObject MyObject, RaycastHit hit, float Damage){
         MyObject.GetComponent<Unit>().Life -= Damage;
         if (MyObject.GetComponent<Unit>().Life <= 0){
             MyObject.GetComponent<AvatarAnim>().DeathState = true; 
             MyObject.GetComponent<AvatarAnim>().ActivateRagdoll();
-            hit.transform.gameObject.GetComponent<Rigidbody>().AddForce(hit.transform.position * Damage/5, ForceMode.Impulse);
+            hit.transform.gameObject.GetComponent<Rigidbody>().AddForce(Camera.main.transform.forward * Damage/5, ForceMode.Impulse);
         }
     }
     /// <summary>
@@ -229,10 +229,9 @@ public class CameraEventsSenderOld : MonoBehaviour
             myObject.GetComponent<AI_deer>().target = gameObject.GetComponent<Unit>();
         }
         myUnit.ReceiveDamage(Damage);
-        // Resources are granted only when this hit brings Life to 0 or below. The Creature branch
-        // in Shoot skips units that are already dead, which avoids rewarding the same kill twice
-        // through that path.
-        if(myObject.GetComponent<Unit>().Life <= 0){
+        // Resources are granted only when this hit brings Life to 0 or below, so a unit that was
+        // already dead gives nothing again.
+        if(myObject.GetComponent<Unit>().Life <= 0 && myObject.GetComponent<Unit>().Life + Damage > 0){
             PlayerInventory.AddInventoryItem(myUnit.ResourceAdd, myUnit.ResourceAddQuant);
         }
     }

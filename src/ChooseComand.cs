@@ -365,7 +365,10 @@ public class ChooseComand : MonoBehaviour
 	public void CheckToStartTimer()
 	{
 		// The countdown needs at least two listed players, or one in Builder, and it only starts
-		// once this client has picked a team.
+		// once this client has picked a team. Once it has run out the round is on, and it does not
+		// start again.
+		if (TimerCountDown <= 0)
+			return;
 		if (PlayerRed.Count + PlayerBlue.Count > 1 && !TimerStartRound && IChooseComand && GameInfo.GameMode != "Builder") {
 			TimerStartRound = true;
 		} else if (PlayerRed.Count + PlayerBlue.Count > 0 && !TimerStartRound && IChooseComand && GameInfo.GameMode == "Builder") {

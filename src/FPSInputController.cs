@@ -25,12 +25,13 @@ public class FPSInputController : MonoBehaviour
             if (isGrounded) {
 
                 motor.inputJump = true;
-                InitJump = true;
                 motor.grounded = true;
                 // The jump input is held for 0.4 seconds, and then Update clears it.
                 nextJumpOff = Time.time + 0.4f;
 
+                // Only a camera animator has a jump to end in Update.
                 if (Camera.main.GetComponent<Animator>()) {
+                    InitJump = true;
                     Camera.main.GetComponent<Animator>().SetTrigger("JumpStart");
                 }
             }

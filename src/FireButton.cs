@@ -395,12 +395,13 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler 
 					// and 25.
 					CheckDamageAndActivateRagdoll (hit.transform.gameObject.GetComponentInParent<Unit> ().gameObject, hit, PlayerControl.Instance.Damage*2.4f, Weapoon, headshoot:true);
 
-					// With the "Zombie" weapon, a headshot sends two damage messages, one at base
-					// Damage and one at 2.4x. A limb hit sends base Damage instead of Damage/1.6.
+					// With the "Zombie" weapon, a headshot sends base Damage instead of 2.4x, as a limb
+					// hit sends base Damage instead of Damage/1.6.
 					if (Weapoon == "Zombie") {
 						PhotonServer.Instance.SendDamageToEnemy(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.name.ToString(), hit.transform.gameObject.GetComponentInParent<AvatarAnim>().NamePlayerText.text, PlayerControl.Instance.Damage , Weapoon);
+					} else {
+						PhotonServer.Instance.SendDamageToEnemy(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.name.ToString(), hit.transform.gameObject.GetComponentInParent<AvatarAnim>().NamePlayerText.text, PlayerControl.Instance.Damage*2.4f, Weapoon, Headshoot: true);
 					}
-					PhotonServer.Instance.SendDamageToEnemy(hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.name.ToString(), hit.transform.gameObject.GetComponentInParent<AvatarAnim>().NamePlayerText.text, PlayerControl.Instance.Damage*2.4f, Weapoon, Headshoot: true);
 					// GetDamage is called on the local avatar copy after the network message.
 					hit.transform.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().GetDamage(string.Empty);
 
@@ -476,13 +477,12 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler 
             // Damage 120 gives a factor of 4.8, while Damage 100 gives 20.
             if (Damage > 100)
             {
-                // The force direction comes from the hit bone's world position plus forward, not
-                // from the ray. It relies on the hit bone having a Rigidbody.
-                hit.transform.gameObject.GetComponent<Rigidbody>().AddForce((hit.transform.position + Vector3.forward) * Damage / 25, ForceMode.Impulse);
+                // The force goes along the shot. It relies on the hit bone having a Rigidbody.
+                hit.transform.gameObject.GetComponent<Rigidbody>().AddForce(Camera.main.transform.forward * Damage / 25, ForceMode.Impulse);
             }
             else
             {
-                hit.transform.gameObject.GetComponent<Rigidbody>().AddForce((hit.transform.position + Vector3.forward) * Damage / 5, ForceMode.Impulse);
+                hit.transform.gameObject.GetComponent<Rigidbody>().AddForce(Camera.main.transform.forward * Damage / 5, ForceMode.Impulse);
             }
 			
 			if (headshoot && PShop.Instance) {

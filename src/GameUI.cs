@@ -191,8 +191,8 @@ public class GameUI : MonoBehaviour {
     {
         ZombieSpawnCountDown.gameObject.SetActive(true);
         ZombieSpawnCountDown.text = MessageInfo;
-        // Earlier pending hides are not cancelled, so rapid messages can be hidden sooner than 5
-        // seconds after the last one.
+        // An earlier pending hide is cancelled, so each message stays its full 5 seconds.
+        CancelInvoke("HideServiceInfo");
         Invoke("HideServiceInfo", 5);
     }
     public void HideServiceInfo()
@@ -347,8 +347,8 @@ public class GameUI : MonoBehaviour {
             NameEnemyText.transform.localScale = new Vector3(1, 1, 1);
         }
 
-        // Earlier pending hides are not cancelled, so a new name can be cleared less than 1.5
-        // seconds after it appears.
+        // An earlier pending hide is cancelled, so a new name stays its full 1.5 seconds.
+        CancelInvoke("HideRankNameEnemy");
         Invoke("HideRankNameEnemy", 1.5f);
     }
 

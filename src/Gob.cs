@@ -17,6 +17,11 @@ public class Gob : MonoBehaviour {
 	
     private void Explosion()
     {
+        // Bang keeps a second contact in the same step from exploding it again before it is
+        // destroyed.
+        if (Bang)
+            return;
+        Bang = true;
         GameObject Exploded = Instantiate(ExplosionParticles, transform.position, transform.rotation) as GameObject;
 
         Exploded.GetComponent<ParticleSystem>().startSize = 1f;
@@ -84,9 +89,9 @@ public class Gob : MonoBehaviour {
                         {
                             other.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().DeathState = true;
                             other.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().ActivateRagdoll();
-                            // The impulse is the body's world position times 5, not a direction
-                            // away from the blast.
-                            other.gameObject.GetComponentInChildren<Rigidbody>().AddForce((other.gameObject.GetComponentInChildren<Rigidbody>().gameObject.transform.position * 5), ForceMode.Impulse);
+                            // The impulse pushes the body away from the blast, five times its
+                            // offset from the charge.
+                            other.gameObject.GetComponentInChildren<Rigidbody>().AddForce(((other.gameObject.GetComponentInChildren<Rigidbody>().gameObject.transform.position - transform.position) * 5), ForceMode.Impulse);
                             other.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().GetDamage("");
                             // Team counts are only kept in modes other than DM and Builder.
                             if (GameInfo.GameMode != "DM" && GameInfo.GameMode != "Builder")

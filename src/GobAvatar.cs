@@ -35,8 +35,7 @@ public class GobAvatar : MonoBehaviour {
 
             Explosion();
         }
-        // A player contact explodes it without checking Bang.
-        if (other.tag == "Player")
+        if (!Bang && other.tag == "Player")
         {
             Explosion();
 

@@ -105,14 +105,13 @@ public class Grenade : MonoBehaviour {
                     {
 
                         Debug.Log("Attack enemy");
-                        // The grenade-kill achievement is added on any qualifying hit, even when
-                        // the target survives.
-                        Achivments.Instance.AddGrenadeKill();
                         if (other.gameObject.GetComponentInParent<Unit>().Life <= 200)
                         {
+                            // Only a kill counts for the grenade-kill achievement.
+                            Achivments.Instance.AddGrenadeKill();
                             other.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().DeathState = true;
                             other.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().ActivateRagdoll();
-                            other.gameObject.GetComponentInChildren<Rigidbody>().AddForce((other.gameObject.GetComponentInChildren<Rigidbody>().gameObject.transform.position * 5), ForceMode.Impulse);
+                            other.gameObject.GetComponentInChildren<Rigidbody>().AddForce(((other.gameObject.GetComponentInChildren<Rigidbody>().gameObject.transform.position - transform.position) * 5), ForceMode.Impulse);
                             other.gameObject.GetComponentInParent<Unit>().gameObject.GetComponent<AvatarAnim>().GetDamage("");
                             if (GameInfo.GameMode != "DM" && GameInfo.GameMode != "Builder")
                             {

@@ -844,11 +844,11 @@ public class Inventory : MonoBehaviour {
 		}else{			
 			if(ht.ContainsKey("Bytes")){
 				NumItem = GetList((byte[])ht ["Bytes"]);
-				Debug.Log(NumItem[0]);
+				if (NumItem.Count > 0) Debug.Log(NumItem[0]);
 			}
 			if(ht.ContainsKey("Bytes2")){
 				QuantityOfItems = GetList((byte[])ht ["Bytes2"]);
-				Debug.Log(QuantityOfItems[0]);
+				if (QuantityOfItems.Count > 0) Debug.Log(QuantityOfItems[0]);
 			}
 		}
 	}

@@ -69,7 +69,7 @@ public class LeaderBoard : MonoBehaviour {
 		iGO.transform.SetParent(LeadBoardContainer.transform, false);
 
 		//Убираем кнопку отмотки назад если мы на первом экране
-		if (showLBFrom < 20) 
+		if (showLBFrom <= 0) 
 			iGO.GetComponent<SwitchLeaderBoard>().DecreaseButton.GetComponent<Button>().interactable = false;
 		
 		//Убираем кнопку отмотки вперед если мы в конце листа
@@ -156,6 +156,8 @@ public class LeaderBoard : MonoBehaviour {
 			if (result.Leaderboard.Count == 0)
 				Debug.LogError("No leedboard available");
 			else {
+				// A page asked for before this reply may have been filled in meanwhile.
+				ClearLeaderBoard();
 				//Добавляем переключатель страниц
 				InstantiateRoomSwitch();
 

@@ -48,7 +48,7 @@ public class LeedBoard : MonoBehaviour {
 
        
         // Labels come from the language tables for RU and UA; any other language gets the English
-        // text. PlayersText is set only for RU and UA.
+        // text.
         if (GameInfo.Lang == "RU")
             {
             RedTeamWin = MenuLang.RedTeamWinRU;
@@ -78,6 +78,7 @@ public class LeedBoard : MonoBehaviour {
             InfectionWin = "Infected";
             SurvWin = "Survivors";
             ComandWin = " Wins!";
+            PlayersText = " players";
         }
 
 
@@ -306,12 +307,12 @@ public class LeedBoard : MonoBehaviour {
                 else
                     TimerCountDownText.text = "New game started in  " + CountDown.ToString();
 
-                // The round-winning master jumps from 11 to 7, so its countdown runs about four
-                // seconds shorter and it reaches the room-creation branch before the other
-                // clients, which join afterwards.
-                if (CountDown == 11 && GameInfo.WasMaster)
+                // The round-winning master jumps from 10, once its sound has started, to 6, so its
+                // countdown runs about four seconds shorter and it reaches the room-creation
+                // branch before the other clients, which join afterwards.
+                if (CountDown == 10 && GameInfo.WasMaster)
                 {
-                    CountDown = 7;
+                    CountDown = 6;
                 }
 
             }

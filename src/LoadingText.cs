@@ -49,7 +49,8 @@ public class LoadingText : MonoBehaviour
             // closes or a reconnect is tried.
             if (NumSecondsToHide <= 0)
             {
-                Advertiser.Instance.CasheNonSkipableADS();
+                if (Advertiser.Instance)
+                    Advertiser.Instance.CasheNonSkipableADS();
 
 
 

@@ -322,8 +322,8 @@ public class Lobby : MonoBehaviour
         {
             ConnectingPanel.SetActive(false);
             ErrorPanel.SetActive(true);
-            // The error text is stored in LobbyStatus, not AutorizationStatus, so
-            // CloseErrorWindow's reconnect check on AutorizationStatus does not match it.
+            // The error text is stored in LobbyStatus, where CloseErrorWindow looks for it to
+            // reconnect.
             LobbyStatus = "ERROR Internet connection";
             ErrorPanel.GetComponentInChildren<Text>().text = LobbyStatus;
         }
@@ -426,9 +426,10 @@ public class Lobby : MonoBehaviour
 
     /// <summary>
     /// Callback from legacy Networking when a connection succeeds. What happens next depends on the
-    /// AutorizationStatus set before Network.Connect was called. Each branch also requires scene 0,
-    /// so a connection made after loading the match scene changes no lobby panels. The branches are
-    /// independent ifs, but the status holds a single value, so at most one runs.
+    /// AutorizationStatus set before Network.Connect was called. Each branch but the cloud save also
+    /// requires scene 0, so a connection made after loading the match scene changes no lobby
+    /// panels. The branches are independent ifs, but the status holds a single value, so at most
+    /// one runs.
     /// </summary>
     public void OnConnectedToServer()
     {
@@ -592,6 +593,12 @@ public class Lobby : MonoBehaviour
         {
             Resources.UnloadUnusedAssets();
             Application.LoadLevelAsync(1);
+        }
+
+        // SaveToCloudImmedit's save goes out once its cloud connection is made.
+        if (AutorizationStatus == "CloudSave")
+        {
+            SaveToCloud();
         }
     }
 
@@ -1187,9 +1194,9 @@ public class Lobby : MonoBehaviour
 
     /// <summary>
     /// Saves to the cloud as soon as possible. If already connected to the cloud address it sends
-    /// at once. Otherwise it drops the current connection, reconnects to the cloud, and sends after
-    /// 0.3 s. The prior status is kept in OldAutorizationStatus so the flow that was interrupted
-    /// can be told apart.
+    /// at once. Otherwise it drops the current connection, reconnects to the cloud, and sends once
+    /// OnConnectedToServer reports the connection. The prior status is kept in
+    /// OldAutorizationStatus so the flow that was interrupted can be told apart.
     /// </summary>
     public void SaveToCloudImmedit()
     {
@@ -1207,11 +1214,10 @@ public class Lobby : MonoBehaviour
         }
 
         OldAutorizationStatus = AutorizationStatus;
-        // "CloudSave" matches none of the statuses OnConnectedToServer handles, so the reconnect
-        // triggers no panel changes.
+        // On "CloudSave" OnConnectedToServer only sends the save; the reconnect triggers no panel
+        // changes.
         AutorizationStatus = "CloudSave";
         Network.Connect(CloudUserIP, CloudUserPort, ServerPassword);
-        Invoke("SaveToCloud", 0.3f);
     }
 
     /// <summary>
@@ -1466,12 +1472,12 @@ public class Lobby : MonoBehaviour
     }
 
     /// <summary>
-    /// Reconnects to the cloud only when the status holds the connection error text. Otherwise it
+    /// Reconnects to the cloud only when LobbyStatus holds the connection error text. Otherwise it
     /// just closes the panel.
     /// </summary>
     public void CloseErrorWindow()
     {
-        if (AutorizationStatus == "ERROR Internet connection")
+        if (LobbyStatus == "ERROR Internet connection")
         {
             Network.Connect(CloudUserIP, CloudUserPort, ServerPassword);
         }
@@ -1580,10 +1586,9 @@ public class Lobby : MonoBehaviour
                 else
                     if (Lobby2Panel.activeSelf)
                     {
-                        // This Lobby2Panel branch matches first, so the later Lobby2Panel test
-                        // that calls CloseLobby2Window is never reached.
-                        LobbyPanel.SetActive(true);
-                        Lobby2Panel.SetActive(false);
+                        // This Lobby2Panel branch matches first, so the later Lobby2Panel test is
+                        // never reached.
+                        CloseLobby2Window();
                     }
 
                     else

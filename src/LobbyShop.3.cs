@@ -627,8 +627,9 @@ public partial class LobbyShop : MonoBehaviour
                 {
                     AddDamageText.text = "+" + Mathf.Ceil((float)num4 * 0.025f).ToString();
                 }
-                // The accuracy gain is always +1, whatever the weapon or level.
-                AddAccuracyText.text = "+" + Mathf.Ceil(1f).ToString();
+                // The accuracy gain is the accuracy times 0.01 plus 0.01 for each level reached,
+                // rounded up, as ApplyUpgradeSelectedWeapoon adds it.
+                AddAccuracyText.text = "+" + Mathf.Ceil((float)num6 * (0.01f + num3 / 100f)).ToString();
                 // num5 * 0.02 * 100 is num5 * 2. A fire rate of 0.1 gives num5 10 and a shown gain
                 // of +20.
                 AddSpeedText.text = "+" + Mathf.Ceil((float)num5 * 0.02f * 100f).ToString();

@@ -40,10 +40,10 @@ public partial class LobbyShop : MonoBehaviour
                 // five steps the value is 0.98^5, about 90.4% of the start, and it never reaches
                 // zero.
                 LobbyInventory.MP5Shop.FireRate -= LobbyInventory.MP5Shop.FireRate * 0.02f;
-                // The factor is at least 0.01, and Ceil rounds the bonus up, so a positive
-                // accuracy gains at least 1 per step. For example, 50 × 0.01 = 0.5, which rounds
-                // up to 1, giving 51.
-                LobbyInventory.MP5Shop.Accuracy += Mathf.Ceil(LobbyInventory.MP5Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                // The factor is 0.01 plus 0.01 for each level above the first, and Ceil rounds
+                // the bonus up, so a positive accuracy gains at least 1 per step. For example, the
+                // step to level 2 gives 50 × 0.02 = 1, giving 51.
+                LobbyInventory.MP5Shop.Accuracy += Mathf.Ceil(LobbyInventory.MP5Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.MP5Shop.Level == 2)
             {
@@ -52,7 +52,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.MP5Shop.Level++;
                 LobbyInventory.MP5Shop.Damage += Mathf.Ceil(LobbyInventory.MP5Shop.Damage * 0.025f);
                 LobbyInventory.MP5Shop.FireRate -= LobbyInventory.MP5Shop.FireRate * 0.02f;
-                LobbyInventory.MP5Shop.Accuracy += Mathf.Ceil(LobbyInventory.MP5Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100)); 
+                LobbyInventory.MP5Shop.Accuracy += Mathf.Ceil(LobbyInventory.MP5Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f)); 
             }
             else if (LobbyInventory.MP5Shop.Level == 3)
             {
@@ -61,7 +61,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.MP5Shop.Level++;
                 LobbyInventory.MP5Shop.Damage += Mathf.Ceil(LobbyInventory.MP5Shop.Damage * 0.025f);
                 LobbyInventory.MP5Shop.FireRate -= LobbyInventory.MP5Shop.FireRate * 0.02f;
-                LobbyInventory.MP5Shop.Accuracy += Mathf.Ceil(LobbyInventory.MP5Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.MP5Shop.Accuracy += Mathf.Ceil(LobbyInventory.MP5Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.MP5Shop.Level == 4)
             {
@@ -70,7 +70,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.MP5Shop.Level++;
                 LobbyInventory.MP5Shop.Damage += Mathf.Ceil(LobbyInventory.MP5Shop.Damage * 0.025f);
                 LobbyInventory.MP5Shop.FireRate -= LobbyInventory.MP5Shop.FireRate * 0.02f;
-                LobbyInventory.MP5Shop.Accuracy += Mathf.Ceil(LobbyInventory.MP5Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.MP5Shop.Accuracy += Mathf.Ceil(LobbyInventory.MP5Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.MP5Shop.Level == 5)
             {
@@ -79,7 +79,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.MP5Shop.Level++;
                 LobbyInventory.MP5Shop.Damage += Mathf.Ceil(LobbyInventory.MP5Shop.Damage * 0.025f);
                 LobbyInventory.MP5Shop.FireRate -= LobbyInventory.MP5Shop.FireRate * 0.02f;
-                LobbyInventory.MP5Shop.Accuracy += Mathf.Ceil(LobbyInventory.MP5Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.MP5Shop.Accuracy += Mathf.Ceil(LobbyInventory.MP5Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
         }
         else if (Item == ShopItem.AK47 && UpgradeNum > LobbyInventory.AK47Shop.Level)
@@ -93,7 +93,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.AK47Shop.Level++;
                 LobbyInventory.AK47Shop.Damage += Mathf.Ceil(LobbyInventory.AK47Shop.Damage * 0.025f);
                 LobbyInventory.AK47Shop.FireRate -= LobbyInventory.AK47Shop.FireRate * 0.02f;
-                LobbyInventory.AK47Shop.Accuracy += Mathf.Ceil(LobbyInventory.AK47Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.AK47Shop.Accuracy += Mathf.Ceil(LobbyInventory.AK47Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if(LobbyInventory.AK47Shop.Level == 2)
             {
@@ -102,7 +102,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.AK47Shop.Level++;
                 LobbyInventory.AK47Shop.Damage += Mathf.Ceil(LobbyInventory.AK47Shop.Damage * 0.025f);
                 LobbyInventory.AK47Shop.FireRate -= LobbyInventory.AK47Shop.FireRate * 0.02f;
-                LobbyInventory.AK47Shop.Accuracy += Mathf.Ceil(LobbyInventory.AK47Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.AK47Shop.Accuracy += Mathf.Ceil(LobbyInventory.AK47Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.AK47Shop.Level == 3)
             {
@@ -111,7 +111,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.AK47Shop.Level++;
                 LobbyInventory.AK47Shop.Damage += Mathf.Ceil(LobbyInventory.AK47Shop.Damage * 0.025f);
                 LobbyInventory.AK47Shop.FireRate -= LobbyInventory.AK47Shop.FireRate * 0.02f;
-                LobbyInventory.AK47Shop.Accuracy += Mathf.Ceil(LobbyInventory.AK47Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.AK47Shop.Accuracy += Mathf.Ceil(LobbyInventory.AK47Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.AK47Shop.Level == 4)
             {
@@ -120,7 +120,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.AK47Shop.Level++;
                 LobbyInventory.AK47Shop.Damage += Mathf.Ceil(LobbyInventory.AK47Shop.Damage * 0.025f);
                 LobbyInventory.AK47Shop.FireRate -= LobbyInventory.AK47Shop.FireRate * 0.02f;
-                LobbyInventory.AK47Shop.Accuracy += Mathf.Ceil(LobbyInventory.AK47Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.AK47Shop.Accuracy += Mathf.Ceil(LobbyInventory.AK47Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.AK47Shop.Level == 5)
             {
@@ -129,7 +129,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.AK47Shop.Level++;
                 LobbyInventory.AK47Shop.Damage += Mathf.Ceil(LobbyInventory.AK47Shop.Damage * 0.025f);
                 LobbyInventory.AK47Shop.FireRate -= LobbyInventory.AK47Shop.FireRate * 0.02f;
-                LobbyInventory.AK47Shop.Accuracy += Mathf.Ceil(LobbyInventory.AK47Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.AK47Shop.Accuracy += Mathf.Ceil(LobbyInventory.AK47Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
         }
         else if (Item == ShopItem.M14 && UpgradeNum > LobbyInventory.M14Shop.Level)
@@ -143,7 +143,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.M14Shop.Level++;
                 LobbyInventory.M14Shop.Damage += Mathf.Ceil(LobbyInventory.M14Shop.Damage * 0.025f);
                 LobbyInventory.M14Shop.FireRate -= LobbyInventory.M14Shop.FireRate * 0.02f;
-                LobbyInventory.M14Shop.Accuracy += Mathf.Ceil(LobbyInventory.M14Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.M14Shop.Accuracy += Mathf.Ceil(LobbyInventory.M14Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.M14Shop.Level == 2)
             {
@@ -152,7 +152,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.M14Shop.Level++;
                 LobbyInventory.M14Shop.Damage += Mathf.Ceil(LobbyInventory.M14Shop.Damage * 0.025f);
                 LobbyInventory.M14Shop.FireRate -= LobbyInventory.M14Shop.FireRate * 0.02f;
-                LobbyInventory.M14Shop.Accuracy += Mathf.Ceil(LobbyInventory.M14Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.M14Shop.Accuracy += Mathf.Ceil(LobbyInventory.M14Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.M14Shop.Level == 3)
             {
@@ -161,7 +161,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.M14Shop.Level++;
                 LobbyInventory.M14Shop.Damage += Mathf.Ceil(LobbyInventory.M14Shop.Damage * 0.025f);
                 LobbyInventory.M14Shop.FireRate -= LobbyInventory.M14Shop.FireRate * 0.02f;
-                LobbyInventory.M14Shop.Accuracy += Mathf.Ceil(LobbyInventory.M14Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.M14Shop.Accuracy += Mathf.Ceil(LobbyInventory.M14Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.M14Shop.Level == 4)
             {
@@ -170,7 +170,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.M14Shop.Level++;
                 LobbyInventory.M14Shop.Damage += Mathf.Ceil(LobbyInventory.M14Shop.Damage * 0.025f);
                 LobbyInventory.M14Shop.FireRate -= LobbyInventory.M14Shop.FireRate * 0.02f;
-                LobbyInventory.M14Shop.Accuracy += Mathf.Ceil(LobbyInventory.M14Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.M14Shop.Accuracy += Mathf.Ceil(LobbyInventory.M14Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.M14Shop.Level == 5)
             {
@@ -179,7 +179,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.M14Shop.Level++;
                 LobbyInventory.M14Shop.Damage += Mathf.Ceil(LobbyInventory.M14Shop.Damage * 0.025f);
                 LobbyInventory.M14Shop.FireRate -= LobbyInventory.M14Shop.FireRate * 0.02f;
-                LobbyInventory.M14Shop.Accuracy += Mathf.Ceil(LobbyInventory.M14Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.M14Shop.Accuracy += Mathf.Ceil(LobbyInventory.M14Shop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
         }
         else if (Item == ShopItem.UZI && UpgradeNum > LobbyInventory.UZIShop.Level)
@@ -195,7 +195,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.UZIShop.Level++;
                 LobbyInventory.UZIShop.Damage += Mathf.Ceil(LobbyInventory.UZIShop.Damage * 0.025f);
                 LobbyInventory.UZIShop.FireRate -= LobbyInventory.UZIShop.FireRate * 0.02f;
-                LobbyInventory.UZIShop.Accuracy += Mathf.Ceil(LobbyInventory.UZIShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.UZIShop.Accuracy += Mathf.Ceil(LobbyInventory.UZIShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.UZIShop.Level == 2)
             {
@@ -204,7 +204,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.UZIShop.Level++;
                 LobbyInventory.UZIShop.Damage += Mathf.Ceil(LobbyInventory.UZIShop.Damage * 0.025f);
                 LobbyInventory.UZIShop.FireRate -= LobbyInventory.UZIShop.FireRate * 0.02f;
-                LobbyInventory.UZIShop.Accuracy += Mathf.Ceil(LobbyInventory.UZIShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.UZIShop.Accuracy += Mathf.Ceil(LobbyInventory.UZIShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.UZIShop.Level == 3)
             {
@@ -213,7 +213,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.UZIShop.Level++;
                 LobbyInventory.UZIShop.Damage += Mathf.Ceil(LobbyInventory.UZIShop.Damage * 0.025f);
                 LobbyInventory.UZIShop.FireRate -= LobbyInventory.UZIShop.FireRate * 0.02f;
-                LobbyInventory.UZIShop.Accuracy += Mathf.Ceil(LobbyInventory.UZIShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.UZIShop.Accuracy += Mathf.Ceil(LobbyInventory.UZIShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.UZIShop.Level == 4)
             {
@@ -222,7 +222,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.UZIShop.Level++;
                 LobbyInventory.UZIShop.Damage += Mathf.Ceil(LobbyInventory.UZIShop.Damage * 0.025f);
                 LobbyInventory.UZIShop.FireRate -= LobbyInventory.UZIShop.FireRate * 0.02f;
-                LobbyInventory.UZIShop.Accuracy += Mathf.Ceil(LobbyInventory.UZIShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.UZIShop.Accuracy += Mathf.Ceil(LobbyInventory.UZIShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.UZIShop.Level == 5)
             {
@@ -231,7 +231,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.UZIShop.Level++;
                 LobbyInventory.UZIShop.Damage += Mathf.Ceil(LobbyInventory.UZIShop.Damage * 0.025f);
                 LobbyInventory.UZIShop.FireRate -= LobbyInventory.UZIShop.FireRate * 0.02f;
-                LobbyInventory.UZIShop.Accuracy += Mathf.Ceil(LobbyInventory.UZIShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.UZIShop.Accuracy += Mathf.Ceil(LobbyInventory.UZIShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
         }
         else if (Item == ShopItem.Sniper && UpgradeNum > LobbyInventory.SniperShop.Level)
@@ -249,7 +249,7 @@ public partial class LobbyShop : MonoBehaviour
                 // 2.5%). Because of Ceil, a damage of 100 still gains ceil(1.25) = 2, not 1.
                 LobbyInventory.SniperShop.Damage += Mathf.Ceil(LobbyInventory.SniperShop.Damage * 0.0125f);
                 LobbyInventory.SniperShop.FireRate -= LobbyInventory.SniperShop.FireRate * 0.02f;
-                LobbyInventory.SniperShop.Accuracy += Mathf.Ceil(LobbyInventory.SniperShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.SniperShop.Accuracy += Mathf.Ceil(LobbyInventory.SniperShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.SniperShop.Level == 2)
             {
@@ -258,7 +258,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.SniperShop.Level++;
                 LobbyInventory.SniperShop.Damage += Mathf.Ceil(LobbyInventory.SniperShop.Damage * 0.0125f);
                 LobbyInventory.SniperShop.FireRate -= LobbyInventory.SniperShop.FireRate * 0.02f;
-                LobbyInventory.SniperShop.Accuracy += Mathf.Ceil(LobbyInventory.SniperShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.SniperShop.Accuracy += Mathf.Ceil(LobbyInventory.SniperShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.SniperShop.Level == 3)
             {
@@ -267,7 +267,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.SniperShop.Level++;
                 LobbyInventory.SniperShop.Damage += Mathf.Ceil(LobbyInventory.SniperShop.Damage * 0.0125f);
                 LobbyInventory.SniperShop.FireRate -= LobbyInventory.SniperShop.FireRate * 0.02f;
-                LobbyInventory.SniperShop.Accuracy += Mathf.Ceil(LobbyInventory.SniperShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.SniperShop.Accuracy += Mathf.Ceil(LobbyInventory.SniperShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.SniperShop.Level == 4)
             {
@@ -276,7 +276,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.SniperShop.Level++;
                 LobbyInventory.SniperShop.Damage += Mathf.Ceil(LobbyInventory.SniperShop.Damage * 0.0125f);
                 LobbyInventory.SniperShop.FireRate -= LobbyInventory.SniperShop.FireRate * 0.02f;
-                LobbyInventory.SniperShop.Accuracy += Mathf.Ceil(LobbyInventory.SniperShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.SniperShop.Accuracy += Mathf.Ceil(LobbyInventory.SniperShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.SniperShop.Level == 5)
             {
@@ -285,7 +285,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.SniperShop.Level++;
                 LobbyInventory.SniperShop.Damage += Mathf.Ceil(LobbyInventory.SniperShop.Damage * 0.0125f);
                 LobbyInventory.SniperShop.FireRate -= LobbyInventory.SniperShop.FireRate * 0.02f;
-                LobbyInventory.SniperShop.Accuracy += Mathf.Ceil(LobbyInventory.SniperShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.SniperShop.Accuracy += Mathf.Ceil(LobbyInventory.SniperShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
         }
         else if (Item == ShopItem.Shotgun && UpgradeNum > LobbyInventory.ShotgunShop.Level)
@@ -302,7 +302,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.ShotgunShop.Level++;
                 LobbyInventory.ShotgunShop.Damage += Mathf.Ceil(LobbyInventory.ShotgunShop.Damage * 0.025f);
                 LobbyInventory.ShotgunShop.FireRate -= LobbyInventory.ShotgunShop.FireRate * 0.02f;
-                LobbyInventory.ShotgunShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.ShotgunShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.ShotgunShop.Level == 2)
             {
@@ -311,7 +311,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.ShotgunShop.Level++;
                 LobbyInventory.ShotgunShop.Damage += Mathf.Ceil(LobbyInventory.ShotgunShop.Damage * 0.025f);
                 LobbyInventory.ShotgunShop.FireRate -= LobbyInventory.ShotgunShop.FireRate * 0.02f;
-                LobbyInventory.ShotgunShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.ShotgunShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.ShotgunShop.Level == 3)
             {
@@ -320,7 +320,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.ShotgunShop.Level++;
                 LobbyInventory.ShotgunShop.Damage += Mathf.Ceil(LobbyInventory.ShotgunShop.Damage * 0.025f);
                 LobbyInventory.ShotgunShop.FireRate -= LobbyInventory.ShotgunShop.FireRate * 0.02f;
-                LobbyInventory.ShotgunShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.ShotgunShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.ShotgunShop.Level == 4)
             {
@@ -329,7 +329,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.ShotgunShop.Level++;
                 LobbyInventory.ShotgunShop.Damage += Mathf.Ceil(LobbyInventory.ShotgunShop.Damage * 0.025f);
                 LobbyInventory.ShotgunShop.FireRate -= LobbyInventory.ShotgunShop.FireRate * 0.02f;
-                LobbyInventory.ShotgunShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.ShotgunShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.ShotgunShop.Level == 5)
             {
@@ -338,7 +338,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.ShotgunShop.Level++;
                 LobbyInventory.ShotgunShop.Damage += Mathf.Ceil(LobbyInventory.ShotgunShop.Damage * 0.025f);
                 LobbyInventory.ShotgunShop.FireRate -= LobbyInventory.ShotgunShop.FireRate * 0.02f;
-                LobbyInventory.ShotgunShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.ShotgunShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
         }
         else if (Item == ShopItem.ShotgunBloky && UpgradeNum > LobbyInventory.ShotgunBlokyShop.Level)
@@ -355,7 +355,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.ShotgunBlokyShop.Level++;
                 LobbyInventory.ShotgunBlokyShop.Damage += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Damage * 0.025f);
                 LobbyInventory.ShotgunBlokyShop.FireRate -= LobbyInventory.ShotgunBlokyShop.FireRate * 0.02f;
-                LobbyInventory.ShotgunBlokyShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.ShotgunBlokyShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.ShotgunBlokyShop.Level == 2)
             {
@@ -364,7 +364,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.ShotgunBlokyShop.Level++;
                 LobbyInventory.ShotgunBlokyShop.Damage += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Damage * 0.025f);
                 LobbyInventory.ShotgunBlokyShop.FireRate -= LobbyInventory.ShotgunBlokyShop.FireRate * 0.02f;
-                LobbyInventory.ShotgunBlokyShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.ShotgunBlokyShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.ShotgunBlokyShop.Level == 3)
             {
@@ -373,7 +373,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.ShotgunBlokyShop.Level++;
                 LobbyInventory.ShotgunBlokyShop.Damage += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Damage * 0.025f);
                 LobbyInventory.ShotgunBlokyShop.FireRate -= LobbyInventory.ShotgunBlokyShop.FireRate * 0.02f;
-                LobbyInventory.ShotgunBlokyShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.ShotgunBlokyShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.ShotgunBlokyShop.Level == 4)
             {
@@ -382,7 +382,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.ShotgunBlokyShop.Level++;
                 LobbyInventory.ShotgunBlokyShop.Damage += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Damage * 0.025f);
                 LobbyInventory.ShotgunBlokyShop.FireRate -= LobbyInventory.ShotgunBlokyShop.FireRate * 0.02f;
-                LobbyInventory.ShotgunBlokyShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.ShotgunBlokyShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.ShotgunBlokyShop.Level == 5)
             {
@@ -391,7 +391,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.ShotgunBlokyShop.Level++;
                 LobbyInventory.ShotgunBlokyShop.Damage += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Damage * 0.025f);
                 LobbyInventory.ShotgunBlokyShop.FireRate -= LobbyInventory.ShotgunBlokyShop.FireRate * 0.02f;
-                LobbyInventory.ShotgunBlokyShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.ShotgunBlokyShop.Accuracy += Mathf.Ceil(LobbyInventory.ShotgunBlokyShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
         }
         else if (Item == ShopItem.DesertEagle && UpgradeNum > LobbyInventory.DesertEagleShop.Level)
@@ -410,7 +410,7 @@ public partial class LobbyShop : MonoBehaviour
                 // 1, giving 21.
                 LobbyInventory.DesertEagleShop.Damage += Mathf.Ceil(LobbyInventory.DesertEagleShop.Damage * 0.0125f);
                 LobbyInventory.DesertEagleShop.FireRate -= LobbyInventory.DesertEagleShop.FireRate * 0.02f;
-                LobbyInventory.DesertEagleShop.Accuracy += Mathf.Ceil(LobbyInventory.DesertEagleShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.DesertEagleShop.Accuracy += Mathf.Ceil(LobbyInventory.DesertEagleShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.DesertEagleShop.Level == 2)
             {
@@ -419,7 +419,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.DesertEagleShop.Level++;
                 LobbyInventory.DesertEagleShop.Damage += Mathf.Ceil(LobbyInventory.DesertEagleShop.Damage * 0.0125f);
                 LobbyInventory.DesertEagleShop.FireRate -= LobbyInventory.DesertEagleShop.FireRate * 0.02f;
-                LobbyInventory.DesertEagleShop.Accuracy += Mathf.Ceil(LobbyInventory.DesertEagleShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.DesertEagleShop.Accuracy += Mathf.Ceil(LobbyInventory.DesertEagleShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.DesertEagleShop.Level == 3)
             {
@@ -428,7 +428,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.DesertEagleShop.Level++;
                 LobbyInventory.DesertEagleShop.Damage += Mathf.Ceil(LobbyInventory.DesertEagleShop.Damage * 0.0125f);
                 LobbyInventory.DesertEagleShop.FireRate -= LobbyInventory.DesertEagleShop.FireRate * 0.02f;
-                LobbyInventory.DesertEagleShop.Accuracy += Mathf.Ceil(LobbyInventory.DesertEagleShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.DesertEagleShop.Accuracy += Mathf.Ceil(LobbyInventory.DesertEagleShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.DesertEagleShop.Level == 4)
             {
@@ -437,7 +437,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.DesertEagleShop.Level++;
                 LobbyInventory.DesertEagleShop.Damage += Mathf.Ceil(LobbyInventory.DesertEagleShop.Damage * 0.0125f);
                 LobbyInventory.DesertEagleShop.FireRate -= LobbyInventory.DesertEagleShop.FireRate * 0.02f;
-                LobbyInventory.DesertEagleShop.Accuracy += Mathf.Ceil(LobbyInventory.DesertEagleShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.DesertEagleShop.Accuracy += Mathf.Ceil(LobbyInventory.DesertEagleShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
             else if (LobbyInventory.DesertEagleShop.Level == 5)
             {
@@ -446,7 +446,7 @@ public partial class LobbyShop : MonoBehaviour
                 LobbyInventory.DesertEagleShop.Level++;
                 LobbyInventory.DesertEagleShop.Damage += Mathf.Ceil(LobbyInventory.DesertEagleShop.Damage * 0.0125f);
                 LobbyInventory.DesertEagleShop.FireRate -= LobbyInventory.DesertEagleShop.FireRate * 0.02f;
-                LobbyInventory.DesertEagleShop.Accuracy += Mathf.Ceil(LobbyInventory.DesertEagleShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100));
+                LobbyInventory.DesertEagleShop.Accuracy += Mathf.Ceil(LobbyInventory.DesertEagleShop.Accuracy * (0.01f + (UpgradeNum - 1) / 100f));
             }
         }
 

@@ -210,7 +210,8 @@ public class LogIn : MonoBehaviour {
     {
         var regRequest = new AddUsernamePasswordRequest
         {
-            Email = "zallerex@gmail.com",
+            // Each account needs an address of its own: the player's name tags the one mailbox.
+            Email = "zallerex+" + GameInfo.PlayerName + "@gmail.com",
             Username = GameInfo.PlayerName,
             Password = AccountInfoPassw.text
         };
@@ -393,7 +394,7 @@ public class LogIn : MonoBehaviour {
             {
                 Busy = false;
                 Debug.Log("Got user data:");
-                if (result.Data.Count > 0)
+                if (result.Data.ContainsKey("Maps"))
                 {
                     string Value = result.Data["Maps"];
                     string[] NamesOfMaps = Value.Split(new char[] { ',' });
@@ -955,7 +956,7 @@ public class LogIn : MonoBehaviour {
                     result.UserStatistics.TryGetValue("DeathTotal", out GameInfo.DeathTotal);
                     result.UserStatistics.TryGetValue("TotalRounds", out GameInfo.TotalRounds);
                     result.UserStatistics.TryGetValue("TotalXP", out GameInfo.Experience);
-                    result.UserStatistics.TryGetValue("SelectedSens", out SelectedSens);
+                    if (result.UserStatistics.ContainsKey("SelectedSens")) SelectedSens = result.UserStatistics["SelectedSens"];
                     result.UserStatistics.TryGetValue("SelectTexture", out Options.SelectedTexture);
                     result.UserStatistics.TryGetValue("AK47Shop", out AK47Shop);
                     result.UserStatistics.TryGetValue("M14Shop", out M14Shop);
@@ -990,7 +991,7 @@ public class LogIn : MonoBehaviour {
                     result.UserStatistics.TryGetValue("KarambitShop", out LobbyInventory.KarambitShop.Level);
                     result.UserStatistics.TryGetValue("HatchetShop", out LobbyInventory.HatchetShop.Level);
                     result.UserStatistics.TryGetValue("KatanaShop", out LobbyInventory.KatanaShop.Level);
-                    result.UserStatistics.TryGetValue("Sound", out SelectedSoundMusic);
+                    if (result.UserStatistics.ContainsKey("Sound")) SelectedSoundMusic = result.UserStatistics["Sound"];
                     result.UserStatistics.TryGetValue("Shadows", out Shadows);
                     result.UserStatistics.TryGetValue("Clouds", out Clouds);
                     result.UserStatistics.TryGetValue("GoldSpend", out GameInfo.GoldSpend);

@@ -48,7 +48,7 @@ public class MenuLang : MonoBehaviour {
 	public static string EndRentUA= "КІНЕЦЬ ОРЕНДИ: ";
 
 	public static string UpgradeToLevelRU = "Апгрейд до уровня: ";
-	public static string UpgradeToLevelUA = "Апгрейд до рівня";
+	public static string UpgradeToLevelUA = "Апгрейд до рівня: ";
 	public static string MaximalUpgradeRU = "Максимальный апгрейд";
 	public static string MaximalUpgradeUA = "Максимальний апгрейд";
 
@@ -82,7 +82,7 @@ public class MenuLang : MonoBehaviour {
 	public static string KilledGunRU = "Убил тебя из своего ";
 	public static string KilledGunUA = "Вбив тебе зі свого ";
 
-	public static string HeadshotedGunRU = "Убит в голову из своего";
+	public static string HeadshotedGunRU = "Убит в голову из своего ";
 	public static string HeadshotedGunUA = "Вбитий у голову зі свого ";
 
 	public static string DamageRu = "Урон: ";

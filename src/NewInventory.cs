@@ -904,8 +904,7 @@ public class NewInventory : MonoBehaviour
                 }
 
                 // Delayed by 0.8 seconds while the weapon is saved and hidden. The block appears
-                // only after this, so the texture step below applies to a block that is already
-                // shown.
+                // only after this; the texture step below has already textured it.
                 Invoke("GetBlockInHand", 0.8f);
                 // Ammo is saved before the weapon is hidden.
                 ReloadButton.Instance.SaveAmmo();
@@ -1132,8 +1131,9 @@ public class NewInventory : MonoBehaviour
 		
         // The texture offset comes from the block's atlas coordinates. With x = 3, y = 5 and the
         // red block, the offset is (3 * TextureUnit, 6 * TextureUnit). The red block adds 1 to y
-        // and the blue one adds 2.
-        if (PlayerAnimation.Instance.BlockRed.activeSelf == true)
+        // and the blue one adds 2. The team's block is the one shown (GetBlockInHand), so it gets
+        // the texture even while the switch has not shown it yet.
+        if (GameInfo.PlayerID == "Terror")
         {
 											// Ids of 100 and above read VTexture[2]; lower ids
 											// read VTexture[0].
@@ -1153,7 +1153,6 @@ public class NewInventory : MonoBehaviour
 											}
         }
         else
-            if (PlayerAnimation.Instance.BlockBlue.activeSelf == true)
             {
 												// The blue block uses the same rule as the red one
 												// but with y + 2. For example, y = 5 gives 7 *

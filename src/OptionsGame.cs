@@ -72,6 +72,7 @@ public class OptionsGame : MonoBehaviour {
 			InfectionWin = "Infected";
 			SurvWin = "Survivors";
 			ComandWin = "Wins!";
+			PlayersText = " players";
 		}
 			
 		// The edit column caption is shown only in Builder, matching the toggles on each row.
@@ -209,8 +210,8 @@ public class OptionsGame : MonoBehaviour {
 
 	/// <summary>
 	/// Rows are keyed by GameObject name, which is set to the player name, so two players with the
-	/// same name share one row. An existing row is found in either list first, so a player who
-	/// switched team keeps their old row and list.
+	/// same name share one row. An existing row is found in either list first; a player who
+	/// switched team has his row moved to the new team's list.
 	/// </summary>
 	public void AddNewEntry( string NamePlayer, int ScoreNum, int NumDeath, string IDCommand, bool admin = false, PhotonPlayer player = null)
 	{
@@ -221,7 +222,13 @@ public class OptionsGame : MonoBehaviour {
 			// colour branch, while new rows and Contra-list rows use PushEntryItemInfo.
 			if (LeedItemsTerrors[i].name == NamePlayer)
 			{
-				
+				if (IDCommand != "Terror")
+				{
+					LeedItemsContras.Add (LeedItemsTerrors [i]);
+					LeedItemsTerrors.RemoveAt (i);
+					AddNewEntry (NamePlayer, ScoreNum, NumDeath, IDCommand, admin, player);
+					return;
+				}
 
 					LeedItemsTerrors[i].transform.SetSiblingIndex (PhotonServer.Instance.LidPlayersTerror.FindIndex (name => name.NamePlayer == NamePlayer) + 1);
 
@@ -235,7 +242,13 @@ public class OptionsGame : MonoBehaviour {
 		{
 			if (LeedItemsContras[i].name == NamePlayer)
 			{
-
+				if (IDCommand == "Terror")
+				{
+					LeedItemsTerrors.Add (LeedItemsContras [i]);
+					LeedItemsContras.RemoveAt (i);
+					AddNewEntry (NamePlayer, ScoreNum, NumDeath, IDCommand, admin, player);
+					return;
+				}
 					// Contra rows follow their header: list index + 1, plus the Terror rows, plus
 					// the Terror header. Example: with 4 Terror players, Contra index 0 lands at 0
 					// + 1 + 4 + 1 = 6.
@@ -346,7 +359,7 @@ public class OptionsGame : MonoBehaviour {
 				Item.transform.GetChild (0).gameObject.transform.GetChild (1).GetComponent<Text> ().color = Color.red;
 				Item.transform.GetChild (0).gameObject.transform.GetChild (2).GetComponent<Text> ().color = Color.red;	
 			} 
-			else if (GameInfo.GameMode != "DM" && IDCommand == "Contra")
+			else if (GameInfo.GameMode != "DM" && GameInfo.GameMode != "Builder" && IDCommand == "Contra")
 			{
 				Item.transform.GetChild (0).gameObject.transform.GetChild (0).GetComponent<Text> ().color = Color.blue;
 				Item.transform.GetChild (0).gameObject.transform.GetChild (1).GetComponent<Text> ().color = Color.blue;
@@ -417,7 +430,7 @@ public class OptionsGame : MonoBehaviour {
 				Item.transform.GetChild (0).gameObject.transform.GetChild (1).GetComponent<Text> ().color = Color.red;
 				Item.transform.GetChild (0).gameObject.transform.GetChild (2).GetComponent<Text> ().color = Color.red;	
 			} 
-			else if (GameInfo.GameMode != "DM" && IDCommand == "Contra")
+			else if (GameInfo.GameMode != "DM" && GameInfo.GameMode != "Builder" && IDCommand == "Contra")
 			{
 				Item.transform.GetChild (0).gameObject.transform.GetChild (0).GetComponent<Text> ().color = Color.blue;
 				Item.transform.GetChild (0).gameObject.transform.GetChild (1).GetComponent<Text> ().color = Color.blue;

@@ -736,6 +736,10 @@ public class PShop : MonoBehaviour
 		                                             (error) => {
 			Debug.Log("Got error substract currency");
 			Debug.Log(error.ErrorDetails);
+			if(PLobby.Instance)
+			{
+				PLobby.Instance.ShowErrorWindow(error.ErrorMessage);
+			}
 		});
 	}
 	

@@ -15,8 +15,11 @@ public class PhotonClient : MonoBehaviour
     }
 
     [PunRPC]
-    public void SendBan()
+    public void SendBan(PhotonMessageInfo info)
     {
+        // Only the master client may ban.
+        if (!info.sender.isMasterClient)
+            return;
         GameInfo.ErrorMessage = "You banned";
         GameInfo.Instance.CriticalQuitGame();
     }

@@ -113,8 +113,11 @@ public class PhotonServer : MonoBehaviour {
 	}
 
 	[PunRPC]
-	public void ChangeRights(string PlayerName, bool AdminRights)
+	public void ChangeRights(string PlayerName, bool AdminRights, PhotonMessageInfo info)
 	{
+		// Only the master client gives or takes edit rights.
+		if (!info.sender.isMasterClient)
+			return;
 		ChangeAdminRights(PlayerName, AdminRights);
 	}
 
@@ -412,7 +415,7 @@ public class PhotonServer : MonoBehaviour {
 		{
 			KillerPanel.Instance.NewKill ("Suicided", TeamIDKilled, Killer, TeamIDKiller, Weapoon);
 		} 
-		else if (Weapoon != "Suicided") 
+		else if (KillerPanel.Instance && Weapoon != "Suicided") 
 		{
 			KillerPanel.Instance.NewKill (KilledPlayer, TeamIDKilled, Killer, TeamIDKiller, Weapoon);
 		}

@@ -943,7 +943,7 @@ public class PlayerAnimation : MonoBehaviour
 			// plays.
 			if ((bool)EndUZIGO)
 			{
-				GameObject original = UnityEngine.Object.Instantiate(Bullet, EndUZIGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original = UnityEngine.Object.Instantiate(Bullet, EndUZIGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndUZIGO.transform.position));
 				UnityEngine.Object.Destroy(original, 0.2f);
 				if ((bool)Flashes[0])
 				{
@@ -964,7 +964,7 @@ public class PlayerAnimation : MonoBehaviour
 			UZIModGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndUZIModGO)
 			{
-				GameObject original2 = UnityEngine.Object.Instantiate(Bullet, EndUZIModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original2 = UnityEngine.Object.Instantiate(Bullet, EndUZIModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndUZIModGO.transform.position));
 				UnityEngine.Object.Destroy(original2, 0.2f);
 				if ((bool)Flashes[0])
 				{
@@ -980,7 +980,7 @@ public class PlayerAnimation : MonoBehaviour
 			MP5GO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndMP5GO)
 			{
-				GameObject original3 = UnityEngine.Object.Instantiate(Bullet, EndMP5GO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original3 = UnityEngine.Object.Instantiate(Bullet, EndMP5GO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndMP5GO.transform.position));
 				UnityEngine.Object.Destroy(original3, 0.2f);
 				if ((bool)Flashes[0])
 				{
@@ -996,7 +996,7 @@ public class PlayerAnimation : MonoBehaviour
 			MP5ModGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndMP5ModGO)
 			{
-				GameObject original4 = UnityEngine.Object.Instantiate(Bullet, EndMP5ModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original4 = UnityEngine.Object.Instantiate(Bullet, EndMP5ModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndMP5ModGO.transform.position));
 				UnityEngine.Object.Destroy(original4, 0.2f);
 			}
 		}
@@ -1005,7 +1005,7 @@ public class PlayerAnimation : MonoBehaviour
 			M14GO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndM14GO)
 			{
-				GameObject original5 = UnityEngine.Object.Instantiate(Bullet, EndM14GO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original5 = UnityEngine.Object.Instantiate(Bullet, EndM14GO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndM14GO.transform.position));
 				UnityEngine.Object.Destroy(original5, 0.2f);
 				if ((bool)Flashes[0])
 				{
@@ -1021,7 +1021,7 @@ public class PlayerAnimation : MonoBehaviour
 			M14ModGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndM14ModGO)
 			{
-				GameObject original6 = UnityEngine.Object.Instantiate(Bullet, EndM14ModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original6 = UnityEngine.Object.Instantiate(Bullet, EndM14ModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndM14ModGO.transform.position));
 				UnityEngine.Object.Destroy(original6, 0.2f);
 			}
 		}
@@ -1030,7 +1030,7 @@ public class PlayerAnimation : MonoBehaviour
 			RifleGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndRifleGO)
 			{
-				GameObject original7 = UnityEngine.Object.Instantiate(Bullet, EndRifleGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original7 = UnityEngine.Object.Instantiate(Bullet, EndRifleGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndRifleGO.transform.position));
 				UnityEngine.Object.Destroy(original7, 0.2f);
 				if ((bool)Flashes[0])
 				{
@@ -1046,7 +1046,7 @@ public class PlayerAnimation : MonoBehaviour
 			AKSUGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndAKSUGO)
 			{
-				GameObject original8 = UnityEngine.Object.Instantiate(Bullet, EndAKSUGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original8 = UnityEngine.Object.Instantiate(Bullet, EndAKSUGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndAKSUGO.transform.position));
 				UnityEngine.Object.Destroy(original8, 0.2f);
 				if ((bool)Flashes[0])
 				{
@@ -1062,7 +1062,7 @@ public class PlayerAnimation : MonoBehaviour
 			RifleModGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndRifleModGO)
 			{
-				GameObject original9 = UnityEngine.Object.Instantiate(Bullet, EndRifleModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original9 = UnityEngine.Object.Instantiate(Bullet, EndRifleModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndRifleModGO.transform.position));
 				UnityEngine.Object.Destroy(original9, 0.2f);
 			}
 		}
@@ -1087,7 +1087,7 @@ public class PlayerAnimation : MonoBehaviour
 			PistolGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndPistolGO)
 			{
-				GameObject original10 = UnityEngine.Object.Instantiate(Bullet, EndPistolGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original10 = UnityEngine.Object.Instantiate(Bullet, EndPistolGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndPistolGO.transform.position));
 				UnityEngine.Object.Destroy(original10, 0.2f);
 				if ((bool)Flashes[0])
 				{
@@ -1103,7 +1103,7 @@ public class PlayerAnimation : MonoBehaviour
 			PistolGlokGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndPistolGlokGO)
 			{
-				GameObject original11 = UnityEngine.Object.Instantiate(Bullet, EndPistolGlokGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original11 = UnityEngine.Object.Instantiate(Bullet, EndPistolGlokGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndPistolGlokGO.transform.position));
 				UnityEngine.Object.Destroy(original11, 0.2f);
 				if ((bool)Flashes[0])
 				{
@@ -1119,7 +1119,7 @@ public class PlayerAnimation : MonoBehaviour
 			PistolDEGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndPistolDEGO)
 			{
-				GameObject original12 = UnityEngine.Object.Instantiate(Bullet, EndPistolDEGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original12 = UnityEngine.Object.Instantiate(Bullet, EndPistolDEGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndPistolDEGO.transform.position));
 				UnityEngine.Object.Destroy(original12, 0.2f);
 				if ((bool)Flashes[0])
 				{
@@ -1135,7 +1135,7 @@ public class PlayerAnimation : MonoBehaviour
 			SniperGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndSniperGO)
 			{
-				GameObject original13 = UnityEngine.Object.Instantiate(Bullet, EndSniperGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original13 = UnityEngine.Object.Instantiate(Bullet, EndSniperGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndSniperGO.transform.position));
 				UnityEngine.Object.Destroy(original13, 0.2f);
 				if ((bool)Flashes[0])
 				{
@@ -1151,7 +1151,7 @@ public class PlayerAnimation : MonoBehaviour
 			SWDGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndSWD)
 			{
-				GameObject original14 = UnityEngine.Object.Instantiate(Bullet, EndSWD.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original14 = UnityEngine.Object.Instantiate(Bullet, EndSWD.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndSWD.transform.position));
 				UnityEngine.Object.Destroy(original14, 0.2f);
 				if ((bool)Flashes[0])
 				{
@@ -1167,7 +1167,7 @@ public class PlayerAnimation : MonoBehaviour
 			ShotgunGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndShotgunGO)
 			{
-				GameObject original15 = UnityEngine.Object.Instantiate(Bullet, EndShotgunGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original15 = UnityEngine.Object.Instantiate(Bullet, EndShotgunGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndShotgunGO.transform.position));
 				UnityEngine.Object.Destroy(original15, 0.2f);
 				if ((bool)Flashes[0])
 				{
@@ -1183,7 +1183,7 @@ public class PlayerAnimation : MonoBehaviour
 			ShotgunBlokyGO.GetComponent<Animator>().SetTrigger("Fire");
 			if ((bool)EndShotgunBlokyGO)
 			{
-				GameObject original16 = UnityEngine.Object.Instantiate(Bullet, EndShotgunBlokyGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f)));
+				GameObject original16 = UnityEngine.Object.Instantiate(Bullet, EndShotgunBlokyGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndShotgunBlokyGO.transform.position));
 				UnityEngine.Object.Destroy(original16, 0.2f);
 				if ((bool)Flashes[0])
 				{

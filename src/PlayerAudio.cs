@@ -129,7 +129,7 @@ public class PlayerAudio : MonoBehaviour
 		{
 		 	ReloadAS.clip = M4Reload;ReloadAS.Play();
 		}
-		else if  (PlayerAnimation.Instance.M14ModGO.activeSelf && M4Reload)	
+		else if  (PlayerAnimation.Instance.M14ModGO.activeSelf && M4ModReload)	
 		{
 		 	ReloadAS.clip = M4ModReload;ReloadAS.Play();
 		}

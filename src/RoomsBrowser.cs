@@ -124,13 +124,13 @@ public class RoomsBrowser : MonoBehaviour
 
     public void IncreaseRoomCount()
     {
-        ShowRoomsFrom += 29;
+        ShowRoomsFrom += 30;
         Refresh();
     }
 
     public void DecreaseRoomCount()
     {
-        ShowRoomsFrom -= 29;
+        ShowRoomsFrom -= 30;
         if (ShowRoomsFrom < 0)
         {
             ShowRoomsFrom = 0;

@@ -170,7 +170,7 @@ public class SpawnDirector : MonoBehaviour
 		ui.KillerNameText.text = rank + " " + DeathNameKiller;
 		bool ru = GameInfo.Lang == "RU", ua = GameInfo.Lang == "UA";
 		if (KillerHeadshoot)
-			ui.KilledGunText.text = ru ? MenuLang.HeadshotedGunRU + " " + DeathType : ua ? MenuLang.HeadshotedGunUA + DeathType : DeathType + " (headshot)";
+			ui.KilledGunText.text = ru ? MenuLang.HeadshotedGunRU + DeathType : ua ? MenuLang.HeadshotedGunUA + DeathType : DeathType + " (headshot)";
 		else
 			ui.KilledGunText.text = (ru ? MenuLang.KilledGunRU : ua ? MenuLang.KilledGunUA : string.Empty) + DeathType;
 		ui.KilledDamageText.text = (ru ? MenuLang.DamageRu : ua ? MenuLang.DamageUA : string.Empty) + DeathDamageToPlayer;

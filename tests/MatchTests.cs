@@ -292,6 +292,9 @@ namespace GameTests
             Assert.False(Open("TimePanelGO"));
             PhotonPlayer bob = PhotonCloud.AddRemotePlayer("Bob");
             From(bob, "AddPlayerLeedboard", bob, "2", "Bob", "Contra", false);
+            // Only the master gives rights.
+            From(bob, "ChangeRights", "Bob", true);
+            Assert.False(PhotonServer.Instance.FindAdminRightsPlayer("2"));
             Transform cells = OptionsRow("Bob").transform.GetChild(0);
             Assert.True(cells.Find("Allow").gameObject.activeSelf);
             cells.Find("Allow").GetComponent<AdminRightsButton>().AllowEdit();
@@ -334,6 +337,10 @@ namespace GameTests
         public void AKickedPlayerIsBackInTheLobbyToldWhy()
         {
             PhotonPlayer bob = JoinBob();
+            // Only the master bans.
+            From(PhotonCloud.AddRemotePlayer("Carol"), "SendBan");
+            Wait(1);
+            Assert.Equal(1, Scene);
             From(bob, "SendBan");
             Wait(1);
             Assert.Equal(0, Scene);
@@ -382,7 +389,7 @@ namespace GameTests
             FireButton.Instance.OnPointerDown(null);
             Wait(0.1f);
             FireButton.Instance.OnPointerUp(null);
-            PhotonRpcRecord hit = Sent("SendDamage").First();
+            PhotonRpcRecord hit = Sent("SendDamage").Single();
             Assert.Equal("2", hit.Args[0]);
             Assert.Equal("Zombie", hit.Args[5]);
             // Bob's client reports his death by the zombie and asks to come back: he comes back infected,
@@ -392,6 +399,7 @@ namespace GameTests
             From(bob, "AskRebornPlayer", bob, "Terror", false);
             Assert.Equal(new object[] { "Terror" }, Sent("ReSpawnPlayer").Single().Args);
             Assert.Contains(PhotonServer.Instance.LidPlayersTerror, p => p.NamePlayer == "Bob");
+            Assert.Contains(OptionsRow("Bob"), OptionsGame.Instance.LeedItemsTerrors);
             Wait(4.1f);
             Assert.Equal("Infected Wins!", Text("TeamWinText"));
             // Who joins now finds Bob on the infected side.
@@ -469,7 +477,11 @@ namespace GameTests
             Press("ChooseComand.ChooseBlueComand");
             Wait(17);
             Assert.Equal(1, Scene);
-            Wait(4);
+            // A player listed after the countdown does not start the round a second time.
+            From(bob, "LobbyNameCommand", "3", "Carol", "Terror", false);
+            Wait(1);
+            Assert.Single(Sent("AskAbilityNewPlayer"));
+            Wait(3);
             Assert.Equal(0, Scene);
         }
 

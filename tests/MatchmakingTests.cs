@@ -81,8 +81,8 @@ namespace GameTests
             Assert.Equal("1 - 30", Text("NumRooms"));
             Assert.Equal(32, AllRandomRooms.Instance.AllRooms.Count);
             Press("SwitchRooms.SwitchRoomIncrease");
-            Assert.Equal(3, Rows().Length);
-            Assert.Equal("30 - 32", Text("NumRooms"));
+            Assert.Equal(2, Rows().Length);
+            Assert.Equal("31 - 32", Text("NumRooms"));
             Press("SwitchRooms.SwitchRoomDecrease");
             Assert.Equal(30, Rows().Length);
             Tap(Rows()[0]);

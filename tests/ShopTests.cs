@@ -117,10 +117,11 @@ namespace GameTests
             Assert.Equal(new[] { "Upgrade to level: 01", "500", "43" }, new[] { Text("UpgradeText"), Text("UpgradeSoftButton"), Text("UpgradeHardButton") });
             Press("LobbyShop.ByUpgrade", "Soft");
             Wait(1);
-            Assert.Equal(new[] { "Upgrade to level: 02", "31", "32/96", "00100" }, new[] { Text("UpgradeText"), Text("DamageText"), Text("MagazineCapacityText"), Text("NumSilverPlayerText") });
+            // Each step's accuracy gain grows with the level: 72 + ceil(72 * 0.02), then 74 + ceil(74 * 0.03).
+            Assert.Equal(new[] { "Upgrade to level: 02", "31", "32/96", "00100", "74", "+3" }, new[] { Text("UpgradeText"), Text("DamageText"), Text("MagazineCapacityText"), Text("NumSilverPlayerText"), Text("AccuracyText"), Text("AddAccuracyText") });
             Press("LobbyShop.ByUpgrade", "Hard");
             Wait(1);
-            Assert.Equal(new[] { "Upgrade to level: 03", "32", "00047" }, new[] { Text("UpgradeText"), Text("DamageText"), Text("NumGoldPlayerText") });
+            Assert.Equal(new[] { "Upgrade to level: 03", "32", "00047", "77" }, new[] { Text("UpgradeText"), Text("DamageText"), Text("NumGoldPlayerText"), Text("AccuracyText") });
             Assert.Equal(3, LobbyInventory.AK47Shop.Level);
         }
 

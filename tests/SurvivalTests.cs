@@ -108,6 +108,16 @@ namespace GameTests
             Assert.Equal(me, wolf.target);
             Assert.True(Inventory.Instance.Life < 100);
             Assert.Equal(((int)Inventory.Instance.Life).ToString("000"), Text("HealthIndicator"));
+
+            // Stabbed to death, the wolf bites no more (the other creatures, the spawner's next call among them, go).
+            foreach (Unit unit in Object.FindObjectsOfType<Unit>())
+                if (unit.tag == "Creature" && unit.gameObject != wolf.gameObject) Object.Destroy(unit.gameObject);
+            for (int i = 0; i < 5 && !wolf.GetComponent<Unit>().isDead; i++) Fire();
+            Assert.True(wolf.GetComponent<Unit>().isDead);
+            Wait(0.5f);
+            float life = Inventory.Instance.Life;
+            Wait(2);
+            Assert.Equal(life, Inventory.Instance.Life);
         }
 
         [Fact]

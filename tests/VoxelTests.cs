@@ -76,6 +76,9 @@ namespace GameTests
             Wait(1);
             Look(0, 45);
             Assert.Equal(28, NewInventory.Instance.SelectedItem);
+            // The blue block in hand wears block 28's tile of the atlas (its row + 2).
+            Vector2 tile = Engine.Instance.lBlocks[28].GetComponent<Voxel>().VTexture[0];
+            Assert.Equal(new Vector2(tile.x * Engine.TextureUnit, (tile.y + 2) * Engine.TextureUnit), PlayerAnimation.Instance.BlockBlue.GetComponent<SkinnedMeshRenderer>().material.GetTextureOffset("_MainTex"));
             Assert.Equal(new Vector3(8, 7, 2), SelectedBlockInst.Instance.transform.position);
 
             Tap();

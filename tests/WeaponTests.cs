@@ -53,6 +53,18 @@ namespace GameTests
             Press("FireButton.OnPointerUp");
         }
 
+        /// <summary>Runs frames until Bob's avatar falls dead (three seconds at most).</summary>
+        static void UntilDead(GameObject avatar)
+        {
+            for (float end = Time.time + 3; !avatar.GetComponent<AvatarAnim>().DeathState && Time.time < end;) EngineHost.Frame();
+        }
+
+        /// <summary>The ragdoll part that took the killing push: the fastest one.</summary>
+        static Rigidbody Pushed(GameObject avatar) => avatar.GetComponentsInChildren<Rigidbody>().OrderByDescending(r => r.velocity.magnitude).First();
+
+        /// <summary>The angle between two directions seen from above.</summary>
+        static float Flat(Vector3 a, Vector3 b) => Vector3.Angle(new Vector3(a.x, 0, a.z), new Vector3(b.x, 0, b.z));
+
         static float[] Damages() => PhotonCloud.SentRpcs.Where(r => r.Method == "SendDamage").Select(r => (float)r.Args[1]).ToArray();
         static AudioClip Playing(AudioSource s) => s.isPlaying ? s.clip : null;
 
@@ -124,6 +136,8 @@ namespace GameTests
             Wait(0.1f);
             Shoot();
             Assert.True(avatar.GetComponent<AvatarAnim>().DeathState);
+            // The body falls along the shot.
+            Assert.True(Flat(Pushed(avatar).velocity, Vector3.forward) < 10);
             Assert.Equal(1, Achivments.Instance.SimpleKill);
 
             // Bob's client finds him dead and reports the kill.
@@ -142,6 +156,9 @@ namespace GameTests
         {
             InMatch();
             GameObject avatar = Bob(new Vector3(Eye.x + 1.5f, 7.5f, Eye.z + 17));
+            // A double kill's pop-up is showing when the grenade goes off.
+            Press("Achivments.AddKill");
+            Press("Achivments.AddKill");
             Tap(124);
             PhotonCloud.SentRpcs.Clear();
             Shoot();
@@ -151,13 +168,20 @@ namespace GameTests
             Assert.Equal(0, NewInventory.Instance.GetQantityItems(124));
             Assert.Contains(PhotonCloud.SentRpcs, r => r.Method == "SendCoordinatesGrenade");
             Assert.NotEqual(0, Block(at + Vector3.down * 0.5f));
-            Wait(2.5f);
+            UntilDead(avatar);
+            // The blast throws him away from it; a second player falls to the same blast.
+            Assert.True(Flat(Pushed(avatar).velocity, Pushed(avatar).transform.position - at) < 10);
+            Press("Achivments.AddGrenadeKill");
+            Wait(1);
             Assert.Equal(new[] { 200f }, Damages());
             Assert.Equal("Grenade", PhotonCloud.SentRpcs.First(r => r.Method == "SendDamage").Args[5]);
             Assert.True(avatar.GetComponent<AvatarAnim>().DeathState);
             Assert.Equal(0, Block(at + Vector3.down * 0.5f));
             Assert.NotEqual(0, Block(at + new Vector3(3, -0.5f, 0)));
             Assert.Equal(100, PlayerControl.Instance.Life);
+            // Once the double kill's pop-up is gone, the two grenade kills get theirs.
+            Wait(2);
+            Assert.Equal(GameLang.GrenadeKill1EN, Achivments.Instance.AchivText.text);
         }
 
         [Fact]
@@ -216,6 +240,9 @@ namespace GameTests
             Assert.Equal("Gob", PlayerAnimation.Instance.Animation);
             PhotonCloud.SentRpcs.Clear();
             Shoot();
+            UntilDead(avatar);
+            // The blast throws him away from it, the way the gob flew.
+            Assert.True(Flat(Pushed(avatar).velocity, Vector3.forward) < 10);
             Wait(1);
             Assert.Equal(new[] { 200f }, Damages());
             Assert.Equal("Gob", PhotonCloud.SentRpcs.First(r => r.Method == "SendDamage").Args[5]);

@@ -199,6 +199,8 @@ namespace PlayFab
                     throw new Refusal(PlayFabErrorCode.AccountAlreadyLinked, "This account already has a username and password");
                 if (me.Username == null)
                     TakeUsername(request.Username);
+                if (PlayFabCloud.Data.Accounts.Any(a => a != me && string.Equals(a.Email, request.Email, StringComparison.OrdinalIgnoreCase)))
+                    throw new Refusal(PlayFabErrorCode.EmailAddressNotAvailable, "EmailAddressNotAvailable", "Email", "Email address already exists.");
                 me.Username = request.Username;
                 me.Password = request.Password;
                 me.Email = request.Email;

@@ -14,7 +14,7 @@ namespace PlayFab
     {
         InvalidParams, AccountNotFound, InvalidUsernameOrPassword, UsernameNotAvailable, NameNotAvailable,
         AccountAlreadyLinked, NotAuthenticated, InsufficientFunds, InvalidVirtualCurrency, ContentNotFound,
-        CloudScriptNotFound, InvalidReceipt
+        CloudScriptNotFound, InvalidReceipt, EmailAddressNotAvailable
     }
 
     public class PlayFabError

@@ -90,6 +90,7 @@ namespace UnityEngine
         public void SetColor(string name, Color value) { props[name] = value; }
         public Color GetColor(string name) { return Get(name, Color.white); }
         public void SetTextureOffset(string name, Vector2 value) { props[name + "_Offset"] = value; }
+        public Vector2 GetTextureOffset(string name) { return Get(name + "_Offset", new Vector2(0, 0)); }
     }
 
     public class Texture : Object
