@@ -210,11 +210,19 @@ public class OptionsGame : MonoBehaviour {
 
 	/// <summary>
 	/// Rows are keyed by GameObject name, which is set to the player name, so two players with the
-	/// same name share one row. An existing row is found in either list first; a player who
-	/// switched team has his row moved to the new team's list.
+	/// same name share one row. A player who switched team first has his row moved to the new
+	/// team's list; an existing row is then found there and refilled.
 	/// </summary>
 	public void AddNewEntry( string NamePlayer, int ScoreNum, int NumDeath, string IDCommand, bool admin = false, PhotonPlayer player = null)
 	{
+		List <GameObject> Team = IDCommand == "Terror" ? LeedItemsTerrors : LeedItemsContras;
+		List <GameObject> OtherTeam = IDCommand == "Terror" ? LeedItemsContras : LeedItemsTerrors;
+		int Moved = OtherTeam.FindIndex (row => row.name == NamePlayer);
+		if (Moved >= 0)
+		{
+			Team.Add (OtherTeam [Moved]);
+			OtherTeam.RemoveAt (Moved);
+		}
 		for (int i = 0; i <= LeedItemsTerrors.Count - 1; i++)
 		{
 
@@ -222,13 +230,7 @@ public class OptionsGame : MonoBehaviour {
 			// colour branch, while new rows and Contra-list rows use PushEntryItemInfo.
 			if (LeedItemsTerrors[i].name == NamePlayer)
 			{
-				if (IDCommand != "Terror")
-				{
-					LeedItemsContras.Add (LeedItemsTerrors [i]);
-					LeedItemsTerrors.RemoveAt (i);
-					AddNewEntry (NamePlayer, ScoreNum, NumDeath, IDCommand, admin, player);
-					return;
-				}
+				
 
 					LeedItemsTerrors[i].transform.SetSiblingIndex (PhotonServer.Instance.LidPlayersTerror.FindIndex (name => name.NamePlayer == NamePlayer) + 1);
 
@@ -242,13 +244,7 @@ public class OptionsGame : MonoBehaviour {
 		{
 			if (LeedItemsContras[i].name == NamePlayer)
 			{
-				if (IDCommand == "Terror")
-				{
-					LeedItemsTerrors.Add (LeedItemsContras [i]);
-					LeedItemsContras.RemoveAt (i);
-					AddNewEntry (NamePlayer, ScoreNum, NumDeath, IDCommand, admin, player);
-					return;
-				}
+
 					// Contra rows follow their header: list index + 1, plus the Terror rows, plus
 					// the Terror header. Example: with 4 Terror players, Contra index 0 lands at 0
 					// + 1 + 4 + 1 = 6.
@@ -280,11 +276,7 @@ public class OptionsGame : MonoBehaviour {
 
 			PushEntryItemInfo (LeedItemsContras[LeedItemsContras.Count  -1], NamePlayer, ScoreNum, NumDeath, IDCommand, admin);
 		}
-		BanSystem ban;
-		if (IDCommand == "Terror")
-			ban = LeedItemsTerrors [LeedItemsTerrors.Count - 1].GetComponentInChildren<BanSystem> ();
-		else
-			ban = LeedItemsContras [LeedItemsContras.Count - 1].GetComponentInChildren<BanSystem> ();
+		BanSystem ban = Team [Team.Count - 1].GetComponentInChildren<BanSystem> ();
 		if (ban)
 		{
 			ban.player = player;

@@ -170,7 +170,8 @@ namespace GameTests
             Assert.NotEqual(0, Block(at + Vector3.down * 0.5f));
             UntilDead(avatar);
             // The blast throws him away from it; a second player falls to the same blast.
-            Assert.True(Flat(Pushed(avatar).velocity, Pushed(avatar).transform.position - at) < 10);
+            Rigidbody part = Pushed(avatar);
+            Assert.True(Flat(part.velocity, part.transform.position - at) < 10);
             Press("Achivments.AddGrenadeKill");
             Wait(1);
             Assert.Equal(new[] { 200f }, Damages());
