@@ -146,22 +146,20 @@ public class PlayerAnimation : MonoBehaviour
 		// sharedMaterial, which changes the asset for every renderer that uses it.
 		if (GameInfo.GameMode == "Zombie" || GameInfo.GameMode == "Invasion")
 		{
-			SkinnedMeshRenderer[] allWillyObjects = AllWillyObjects;
-			foreach (SkinnedMeshRenderer skinnedMeshRenderer in allWillyObjects)
+			foreach (SkinnedMeshRenderer skinnedMeshRenderer in AllWillyObjects)
 			{
 				// The array slots may be null or may hold destroyed renderers, so each one is
 				// skipped unless Unity's bool conversion says it is still alive.
-				if ((bool)skinnedMeshRenderer)
+				if (skinnedMeshRenderer)
 				{
 					// GameInfo.Zombie is passed for both flags, so in these modes both flags are
 					// always equal.
 					skinnedMeshRenderer.material = GameInfo.Instance.GetPlayerSkinMaterial(GameInfo.PlayerID, GameInfo.MySkin, GameInfo.Zombie, GameInfo.Zombie);
 				}
 			}
-			MeshRenderer[] otherWillyObjects = OtherWillyObjects;
-			foreach (MeshRenderer meshRenderer in otherWillyObjects)
+			foreach (MeshRenderer meshRenderer in OtherWillyObjects)
 			{
-				if ((bool)meshRenderer)
+				if (meshRenderer)
 				{
 					meshRenderer.material = GameInfo.Instance.GetPlayerSkinMaterial(GameInfo.PlayerID, GameInfo.MySkin, GameInfo.Zombie, GameInfo.Zombie);
 				}
@@ -169,52 +167,50 @@ public class PlayerAnimation : MonoBehaviour
 		}
 		else
 		{
-			SkinnedMeshRenderer[] allWillyObjects2 = AllWillyObjects;
-			foreach (SkinnedMeshRenderer skinnedMeshRenderer2 in allWillyObjects2)
+			foreach (SkinnedMeshRenderer skinnedMeshRenderer in AllWillyObjects)
 			{
-				if ((bool)skinnedMeshRenderer2)
+				if (skinnedMeshRenderer)
 				{
 					// Outside the zombie modes both flags are always false.
-					skinnedMeshRenderer2.sharedMaterial = GameInfo.Instance.GetPlayerSkinMaterial(GameInfo.PlayerID, GameInfo.MySkin, false, false);
+					skinnedMeshRenderer.sharedMaterial = GameInfo.Instance.GetPlayerSkinMaterial(GameInfo.PlayerID, GameInfo.MySkin, false, false);
 				}
 			}
-			MeshRenderer[] otherWillyObjects2 = OtherWillyObjects;
-			foreach (MeshRenderer meshRenderer2 in otherWillyObjects2)
+			foreach (MeshRenderer meshRenderer in OtherWillyObjects)
 			{
-				if ((bool)meshRenderer2)
+				if (meshRenderer)
 				{
-					meshRenderer2.sharedMaterial = GameInfo.Instance.GetPlayerSkinMaterial(GameInfo.PlayerID, GameInfo.MySkin, false, false);
+					meshRenderer.sharedMaterial = GameInfo.Instance.GetPlayerSkinMaterial(GameInfo.PlayerID, GameInfo.MySkin, false, false);
 				}
 			}
 		}
 		// Every weapon model is turned off before ShowPrimaryWeapoon runs. The activeSelf checks
 		// in ApplyParametersForSelectedWeapoon would otherwise also match models left active in
 		// the scene.
-		PistolGO.SetActive(value: false);
-		PistolGlokGO.SetActive(value: false);
-		PistolDEGO.SetActive(value: false);
-		RifleGO.SetActive(value: false);
-		RifleModGO.SetActive(value: false);
-		M14GO.SetActive(value: false);
-		M14ModGO.SetActive(value: false);
-		ShotgunGO.SetActive(value: false);
-		ShotgunBlokyGO.SetActive(value: false);
-		SniperGO.SetActive(value: false);
-		MP5GO.SetActive(value: false);
-		MP5ModGO.SetActive(value: false);
-		HatchetGO.SetActive(value: false);
-		NewHatchetGO.SetActive(value: false);
-		GrenadeGO.SetActive(value: false);
-		EmptyHandGO.SetActive(value: false);
-		UZIGO.SetActive(value: false);
-		UZIModGO.SetActive(value: false);
-		Bazooka.SetActive(value: false);
-		Katana.SetActive(value: false);
-		ZombieHandsGO.SetActive(value: false);
-		ZombieGob.SetActive(value: false);
-		AKSUGO.SetActive(value: false);
-		SWDGO.SetActive(value: false);
-		KarambitGO.SetActive(value: false);
+		PistolGO.SetActive(false);
+		PistolGlokGO.SetActive(false);
+		PistolDEGO.SetActive(false);
+		RifleGO.SetActive(false);
+		RifleModGO.SetActive(false);
+		M14GO.SetActive(false);
+		M14ModGO.SetActive(false);
+		ShotgunGO.SetActive(false);
+		ShotgunBlokyGO.SetActive(false);
+		SniperGO.SetActive(false);
+		MP5GO.SetActive(false);
+		MP5ModGO.SetActive(false);
+		HatchetGO.SetActive(false);
+		NewHatchetGO.SetActive(false);
+		GrenadeGO.SetActive(false);
+		EmptyHandGO.SetActive(false);
+		UZIGO.SetActive(false);
+		UZIModGO.SetActive(false);
+		Bazooka.SetActive(false);
+		Katana.SetActive(false);
+		ZombieHandsGO.SetActive(false);
+		ZombieGob.SetActive(false);
+		AKSUGO.SetActive(false);
+		SWDGO.SetActive(false);
+		KarambitGO.SetActive(false);
 		// The order matters here: this must run after the models are disabled, so that the primary
 		// weapon is the only active model.
 		ShowPrimaryWeapoon();
@@ -333,15 +329,15 @@ public class PlayerAnimation : MonoBehaviour
 		PhotonServer.Instance.SendAnimationToAllEnemies(Animation);
 		// ZoomButton.Instance may not exist yet, so each call is guarded. Zoom is ended before the
 		// sniper cross is cleared and the button hidden, so that no scope view is left behind.
-		if ((bool)ZoomButton.Instance)
+		if (ZoomButton.Instance)
 		{
 			ZoomButton.Instance.ZoomOut();
 		}
-		if ((bool)ZoomButton.Instance)
+		if (ZoomButton.Instance)
 		{
 			ZoomButton.Instance.ClearSniperCross();
 		}
-		if ((bool)ZoomButton.Instance)
+		if (ZoomButton.Instance)
 		{
 			ZoomButton.Instance.HideZoomButton();
 		}
@@ -360,113 +356,113 @@ public class PlayerAnimation : MonoBehaviour
 		ReloadButton.Instance.SaveAmmo();
 		if (RifleGO.gameObject.activeSelf)
 		{
-			RifleGO.gameObject.SetActive(value: false);
+			RifleGO.gameObject.SetActive(false);
 		}
 		if (M14GO.gameObject.activeSelf)
 		{
-			M14GO.gameObject.SetActive(value: false);
+			M14GO.gameObject.SetActive(false);
 		}
 		if (MP5GO.gameObject.activeSelf)
 		{
-			MP5GO.gameObject.SetActive(value: false);
+			MP5GO.gameObject.SetActive(false);
 		}
 		if (UZIGO.gameObject.activeSelf)
 		{
-			UZIGO.gameObject.SetActive(value: false);
+			UZIGO.gameObject.SetActive(false);
 		}
 		if (RifleModGO.gameObject.activeSelf)
 		{
-			RifleModGO.gameObject.SetActive(value: false);
+			RifleModGO.gameObject.SetActive(false);
 		}
 		if (M14ModGO.gameObject.activeSelf)
 		{
-			M14ModGO.gameObject.SetActive(value: false);
+			M14ModGO.gameObject.SetActive(false);
 		}
 		if (MP5ModGO.gameObject.activeSelf)
 		{
-			MP5ModGO.gameObject.SetActive(value: false);
+			MP5ModGO.gameObject.SetActive(false);
 		}
 		if (UZIModGO.gameObject.activeSelf)
 		{
-			UZIModGO.gameObject.SetActive(value: false);
+			UZIModGO.gameObject.SetActive(false);
 		}
 		if (PistolGO.gameObject.activeSelf)
 		{
-			PistolGO.gameObject.SetActive(value: false);
+			PistolGO.gameObject.SetActive(false);
 		}
 		if (PistolDEGO.gameObject.activeSelf)
 		{
-			PistolDEGO.gameObject.SetActive(value: false);
+			PistolDEGO.gameObject.SetActive(false);
 		}
 		if (PistolGlokGO.gameObject.activeSelf)
 		{
-			PistolGlokGO.gameObject.SetActive(value: false);
+			PistolGlokGO.gameObject.SetActive(false);
 		}
 		if (ShotgunGO.gameObject.activeSelf)
 		{
-			ShotgunGO.gameObject.SetActive(value: false);
+			ShotgunGO.gameObject.SetActive(false);
 		}
 		if (ShotgunBlokyGO.gameObject.activeSelf)
 		{
-			ShotgunBlokyGO.gameObject.SetActive(value: false);
+			ShotgunBlokyGO.gameObject.SetActive(false);
 		}
 		if (SniperGO.gameObject.activeSelf)
 		{
-			SniperGO.gameObject.SetActive(value: false);
+			SniperGO.gameObject.SetActive(false);
 		}
 		if (HatchetGO.gameObject.activeSelf)
 		{
-			HatchetGO.gameObject.SetActive(value: false);
+			HatchetGO.gameObject.SetActive(false);
 		}
 		if (Katana.gameObject.activeSelf)
 		{
-			Katana.gameObject.SetActive(value: false);
+			Katana.gameObject.SetActive(false);
 		}
 		if (NewHatchetGO.gameObject.activeSelf)
 		{
-			NewHatchetGO.gameObject.SetActive(value: false);
+			NewHatchetGO.gameObject.SetActive(false);
 		}
 		if (GrenadeGO.gameObject.activeSelf)
 		{
-			GrenadeGO.gameObject.SetActive(value: false);
+			GrenadeGO.gameObject.SetActive(false);
 		}
 		if (Bazooka.gameObject.activeSelf)
 		{
-			Bazooka.gameObject.SetActive(value: false);
+			Bazooka.gameObject.SetActive(false);
 		}
 		if (EmptyHandGO.gameObject.activeSelf)
 		{
-			EmptyHandGO.gameObject.SetActive(value: false);
+			EmptyHandGO.gameObject.SetActive(false);
 		}
 		if (ZombieHandsGO.gameObject.activeSelf)
 		{
-			ZombieHandsGO.gameObject.SetActive(value: false);
+			ZombieHandsGO.gameObject.SetActive(false);
 		}
 		if (ZombieGob.gameObject.activeSelf)
 		{
-			ZombieGob.gameObject.SetActive(value: false);
+			ZombieGob.gameObject.SetActive(false);
 		}
 		if (AKSUGO.gameObject.activeSelf)
 		{
-			AKSUGO.gameObject.SetActive(value: false);
+			AKSUGO.gameObject.SetActive(false);
 		}
 		if (SWDGO.gameObject.activeSelf)
 		{
-			SWDGO.gameObject.SetActive(value: false);
+			SWDGO.gameObject.SetActive(false);
 		}
 		if (KarambitGO.gameObject.activeSelf)
 		{
-			KarambitGO.gameObject.SetActive(value: false);
+			KarambitGO.gameObject.SetActive(false);
 		}
 		// The Builder block previews are turned off along with the weapons, because
 		// ShowPrimaryWeapoon turns one of them on.
 		if (BlockBlue.activeSelf)
 		{
-			BlockBlue.SetActive(value: false);
+			BlockBlue.SetActive(false);
 		}
 		if (BlockRed.activeSelf)
 		{
-			BlockRed.SetActive(value: false);
+			BlockRed.SetActive(false);
 		}
 	}
 
@@ -479,86 +475,86 @@ public class PlayerAnimation : MonoBehaviour
 	{
 		if (GameInfo.GameMode == "Builder")
 		{
-			EmptyHandGO.SetActive(value: true);
+			EmptyHandGO.SetActive(true);
 			// A player with ID "Terror" gets the red block and item 33; every other player gets
 			// the blue block and item 28. The opposite block is always turned off.
 			if (GameInfo.PlayerID == "Terror")
 			{
-				BlockRed.SetActive(value: true);
+				BlockRed.SetActive(true);
 				NewInventory.Instance.SelectedItem = 33;
-				BlockBlue.SetActive(value: false);
+				BlockBlue.SetActive(false);
 			}
 			else
 			{
-				BlockBlue.SetActive(value: true);
+				BlockBlue.SetActive(true);
 				NewInventory.Instance.SelectedItem = 28;
-				BlockRed.SetActive(value: false);
+				BlockRed.SetActive(false);
 			}
 			// Builder mode uses a fixed reach of 25 instead of a shop range, the same as the
 			// HatchetGO branch uses in Builder mode.
 			PlayerControl.Instance.Range = 25f;
-			Brush.Instance.ShowBrushPanel(show: true);
+			Brush.Instance.ShowBrushPanel(true);
 			Animation = "EmptyHand";
 		}
 		else if (GameInfo.Zombie)
 		{
-			ZombieHandsGO.SetActive(value: true);
+			ZombieHandsGO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.AK47ModShop.Selected)
+		else if (LobbyInventory.AK47ModShop.Selected)
 		{
-			RifleModGO.SetActive(value: true);
+			RifleModGO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.M14ModShop.Selected)
+		else if (LobbyInventory.M14ModShop.Selected)
 		{
-			M14ModGO.SetActive(value: true);
+			M14ModGO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.UZIModShop.Selected)
+		else if (LobbyInventory.UZIModShop.Selected)
 		{
-			UZIModGO.SetActive(value: true);
+			UZIModGO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.MP5ModShop.Selected)
+		else if (LobbyInventory.MP5ModShop.Selected)
 		{
-			MP5ModGO.SetActive(value: true);
+			MP5ModGO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.AK47Shop.Selected)
+		else if (LobbyInventory.AK47Shop.Selected)
 		{
-			RifleGO.SetActive(value: true);
+			RifleGO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.SniperShop.Selected)
+		else if (LobbyInventory.SniperShop.Selected)
 		{
-			SniperGO.SetActive(value: true);
+			SniperGO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.ShotgunShop.Selected)
+		else if (LobbyInventory.ShotgunShop.Selected)
 		{
-			ShotgunGO.SetActive(value: true);
+			ShotgunGO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.MP5Shop.Selected)
+		else if (LobbyInventory.MP5Shop.Selected)
 		{
-			MP5GO.SetActive(value: true);
+			MP5GO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.UZIShop.Selected)
+		else if (LobbyInventory.UZIShop.Selected)
 		{
-			UZIGO.SetActive(value: true);
+			UZIGO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.M14Shop.Selected)
+		else if (LobbyInventory.M14Shop.Selected)
 		{
-			M14GO.SetActive(value: true);
+			M14GO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.AKSUShop.Selected)
+		else if (LobbyInventory.AKSUShop.Selected)
 		{
-			AKSUGO.SetActive(value: true);
+			AKSUGO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.SWDShop.Selected)
+		else if (LobbyInventory.SWDShop.Selected)
 		{
-			SWDGO.SetActive(value: true);
+			SWDGO.SetActive(true);
 		}
-		else if ((bool)LobbyInventory.ShotgunBlokyShop.Selected)
+		else if (LobbyInventory.ShotgunBlokyShop.Selected)
 		{
-			ShotgunBlokyGO.SetActive(value: true);
+			ShotgunBlokyGO.SetActive(true);
 		}
 		else
 		{
-			MP5GO.SetActive(value: true);
+			MP5GO.SetActive(true);
 		}
 		// Stats are applied before the clip UI is refreshed, because the refresh depends on which
 		// weapon is now active.
@@ -576,15 +572,15 @@ public class PlayerAnimation : MonoBehaviour
 	{
 		if (NewInventory.Instance.GetQantityItems(121) > 0)
 		{
-			PistolGO.SetActive(value: true);
+			PistolGO.SetActive(true);
 		}
 		else if (NewInventory.Instance.GetQantityItems(115) > 0)
 		{
-			PistolDEGO.SetActive(value: true);
+			PistolDEGO.SetActive(true);
 		}
 		else
 		{
-			PistolGlokGO.SetActive(value: true);
+			PistolGlokGO.SetActive(true);
 		}
 		ApplyParametersForSelectedWeapoon();
 		ReloadButton.Instance.ShowNeedAmmoInClip();
@@ -600,19 +596,19 @@ public class PlayerAnimation : MonoBehaviour
 	{
 		if (NewInventory.Instance.GetQantityItems(116) > 0)
 		{
-			NewHatchetGO.SetActive(value: true);
+			NewHatchetGO.SetActive(true);
 		}
 		else if (NewInventory.Instance.GetQantityItems(113) > 0)
 		{
-			Katana.SetActive(value: true);
+			Katana.SetActive(true);
 		}
 		else if (NewInventory.Instance.GetQantityItems(140) > 0)
 		{
-			KarambitGO.SetActive(value: true);
+			KarambitGO.SetActive(true);
 		}
 		else
 		{
-			HatchetGO.SetActive(value: true);
+			HatchetGO.SetActive(true);
 		}
 		ApplyParametersForSelectedWeapoon();
 		ReloadButton.Instance.ShowNeedAmmoInClip();
@@ -628,11 +624,11 @@ public class PlayerAnimation : MonoBehaviour
 	{
 		if (NewInventory.Instance.GetQantityItems(131) > 0)
 		{
-			Bazooka.SetActive(value: true);
+			Bazooka.SetActive(true);
 		}
 		else
 		{
-			GrenadeGO.SetActive(value: true);
+			GrenadeGO.SetActive(true);
 		}
 		ApplyParametersForSelectedWeapoon();
 		ReloadButton.Instance.ShowNeedAmmoInClip();
@@ -887,8 +883,7 @@ public class PlayerAnimation : MonoBehaviour
 	/// </summary>
 	public void ChangeSkinToContra()
 	{
-		SkinnedMeshRenderer[] allWillyObjects = AllWillyObjects;
-		foreach (SkinnedMeshRenderer skinnedMeshRenderer in allWillyObjects)
+		foreach (SkinnedMeshRenderer skinnedMeshRenderer in AllWillyObjects)
 		{
 			skinnedMeshRenderer.material = Counter;
 		}
@@ -902,15 +897,15 @@ public class PlayerAnimation : MonoBehaviour
 	{
 		if (HatchetGO.activeSelf)
 		{
-			HatchetGO.GetComponent<Animator>().SetBool("isFire", value: true);
+			HatchetGO.GetComponent<Animator>().SetBool("isFire", true);
 		}
 		else if (NewHatchetGO.activeSelf)
 		{
-			NewHatchetGO.GetComponent<Animator>().SetBool("isFire", value: true);
+			NewHatchetGO.GetComponent<Animator>().SetBool("isFire", true);
 		}
 		else if (EmptyHandGO.activeSelf)
 		{
-			EmptyHandGO.GetComponent<Animator>().SetBool("isFire", value: true);
+			EmptyHandGO.GetComponent<Animator>().SetBool("isFire", true);
 		}
 	}
 
@@ -918,15 +913,15 @@ public class PlayerAnimation : MonoBehaviour
 	{
 		if (HatchetGO.activeSelf)
 		{
-			HatchetGO.GetComponent<Animator>().SetBool("isFire", value: false);
+			HatchetGO.GetComponent<Animator>().SetBool("isFire", false);
 		}
 		else if (NewHatchetGO.activeSelf)
 		{
-			NewHatchetGO.GetComponent<Animator>().SetBool("isFire", value: false);
+			NewHatchetGO.GetComponent<Animator>().SetBool("isFire", false);
 		}
 		else if (EmptyHandGO.activeSelf)
 		{
-			EmptyHandGO.GetComponent<Animator>().SetBool("isFire", value: false);
+			EmptyHandGO.GetComponent<Animator>().SetBool("isFire", false);
 		}
 	}
 
@@ -941,129 +936,129 @@ public class PlayerAnimation : MonoBehaviour
 			UZIGO.GetComponent<Animator>().SetTrigger("Fire");
 			// A missing muzzle point skips the bullet and flash, but the Fire animation still
 			// plays.
-			if ((bool)EndUZIGO)
+			if (EndUZIGO)
 			{
-				GameObject original = UnityEngine.Object.Instantiate(Bullet, EndUZIGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndUZIGO.transform.position));
-				UnityEngine.Object.Destroy(original, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndUZIGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndUZIGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
 					// Random.Range with int arguments excludes the upper bound, so Range(1, 2)
 					// always picks Flashes[1], while Range(1, 3) picks Flashes[1] or Flashes[2].
 					// Flashes[0] is only tested for existence and is never spawned.
-					GameObject gameObject = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndUZIGO.transform.position, Camera.main.transform.rotation);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndUZIGO.transform.position, Camera.main.transform.rotation);
 					// Putting the flash on the "Weapon" layer and parenting it to the muzzle keeps
 					// it attached while the view model moves. It is destroyed after 0.1 s.
-					gameObject.layer = LayerMask.NameToLayer("Weapon");
-					gameObject.transform.SetParent(EndUZIGO.transform);
-					UnityEngine.Object.Destroy(gameObject, 0.1f);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndUZIGO.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
 		else if (UZIModGO.activeSelf)
 		{
 			UZIModGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndUZIModGO)
+			if (EndUZIModGO)
 			{
-				GameObject original2 = UnityEngine.Object.Instantiate(Bullet, EndUZIModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndUZIModGO.transform.position));
-				UnityEngine.Object.Destroy(original2, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndUZIModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndUZIModGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
-					GameObject gameObject2 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndUZIModGO.transform.position, Camera.main.transform.rotation);
-					gameObject2.layer = LayerMask.NameToLayer("Weapon");
-					gameObject2.transform.SetParent(EndUZIModGO.transform);
-					UnityEngine.Object.Destroy(gameObject2, 0.1f);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndUZIModGO.transform.position, Camera.main.transform.rotation);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndUZIModGO.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
 		else if (MP5GO.activeSelf)
 		{
 			MP5GO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndMP5GO)
+			if (EndMP5GO)
 			{
-				GameObject original3 = UnityEngine.Object.Instantiate(Bullet, EndMP5GO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndMP5GO.transform.position));
-				UnityEngine.Object.Destroy(original3, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndMP5GO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndMP5GO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
-					GameObject gameObject3 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndMP5GO.transform.position, Camera.main.transform.rotation);
-					gameObject3.layer = LayerMask.NameToLayer("Weapon");
-					gameObject3.transform.SetParent(EndMP5GO.transform);
-					UnityEngine.Object.Destroy(gameObject3, 0.1f);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndMP5GO.transform.position, Camera.main.transform.rotation);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndMP5GO.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
 		else if (MP5ModGO.activeSelf)
 		{
 			MP5ModGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndMP5ModGO)
+			if (EndMP5ModGO)
 			{
-				GameObject original4 = UnityEngine.Object.Instantiate(Bullet, EndMP5ModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndMP5ModGO.transform.position));
-				UnityEngine.Object.Destroy(original4, 0.2f);
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndMP5ModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndMP5ModGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
 			}
 		}
 		else if (M14GO.activeSelf)
 		{
 			M14GO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndM14GO)
+			if (EndM14GO)
 			{
-				GameObject original5 = UnityEngine.Object.Instantiate(Bullet, EndM14GO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndM14GO.transform.position));
-				UnityEngine.Object.Destroy(original5, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndM14GO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndM14GO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
-					GameObject gameObject4 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndM14GO.transform.position, Camera.main.transform.rotation);
-					gameObject4.layer = LayerMask.NameToLayer("Weapon");
-					gameObject4.transform.SetParent(EndM14GO.transform);
-					UnityEngine.Object.Destroy(gameObject4, 0.1f);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndM14GO.transform.position, Camera.main.transform.rotation);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndM14GO.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
 		else if (M14ModGO.activeSelf)
 		{
 			M14ModGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndM14ModGO)
+			if (EndM14ModGO)
 			{
-				GameObject original6 = UnityEngine.Object.Instantiate(Bullet, EndM14ModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndM14ModGO.transform.position));
-				UnityEngine.Object.Destroy(original6, 0.2f);
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndM14ModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndM14ModGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
 			}
 		}
 		else if (RifleGO.activeSelf)
 		{
 			RifleGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndRifleGO)
+			if (EndRifleGO)
 			{
-				GameObject original7 = UnityEngine.Object.Instantiate(Bullet, EndRifleGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndRifleGO.transform.position));
-				UnityEngine.Object.Destroy(original7, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndRifleGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndRifleGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
-					GameObject gameObject5 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndRifleGO.transform.position, Camera.main.transform.rotation);
-					gameObject5.layer = LayerMask.NameToLayer("Weapon");
-					gameObject5.transform.SetParent(EndRifleGO.transform);
-					UnityEngine.Object.Destroy(gameObject5, 0.1f);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndRifleGO.transform.position, Camera.main.transform.rotation);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndRifleGO.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
 		else if (AKSUGO.activeSelf)
 		{
 			AKSUGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndAKSUGO)
+			if (EndAKSUGO)
 			{
-				GameObject original8 = UnityEngine.Object.Instantiate(Bullet, EndAKSUGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndAKSUGO.transform.position));
-				UnityEngine.Object.Destroy(original8, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndAKSUGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndAKSUGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
-					GameObject gameObject6 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndAKSUGO.transform.position, Camera.main.transform.rotation);
-					gameObject6.layer = LayerMask.NameToLayer("Weapon");
-					gameObject6.transform.SetParent(EndAKSUGO.transform);
-					UnityEngine.Object.Destroy(gameObject6, 0.1f);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndAKSUGO.transform.position, Camera.main.transform.rotation);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndAKSUGO.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
 		else if (RifleModGO.activeSelf)
 		{
 			RifleModGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndRifleModGO)
+			if (EndRifleModGO)
 			{
-				GameObject original9 = UnityEngine.Object.Instantiate(Bullet, EndRifleModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndRifleModGO.transform.position));
-				UnityEngine.Object.Destroy(original9, 0.2f);
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndRifleModGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndRifleModGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
 			}
 		}
 		else if (HatchetGO.activeSelf)
@@ -1085,112 +1080,112 @@ public class PlayerAnimation : MonoBehaviour
 		else if (PistolGO.activeSelf)
 		{
 			PistolGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndPistolGO)
+			if (EndPistolGO)
 			{
-				GameObject original10 = UnityEngine.Object.Instantiate(Bullet, EndPistolGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndPistolGO.transform.position));
-				UnityEngine.Object.Destroy(original10, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndPistolGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndPistolGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
-					GameObject gameObject7 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndPistolGO.transform.position, Camera.main.transform.rotation);
-					gameObject7.layer = LayerMask.NameToLayer("Weapon");
-					gameObject7.transform.SetParent(EndPistolGO.transform);
-					UnityEngine.Object.Destroy(gameObject7, 0.1f);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndPistolGO.transform.position, Camera.main.transform.rotation);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndPistolGO.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
 		else if (PistolGlokGO.activeSelf)
 		{
 			PistolGlokGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndPistolGlokGO)
+			if (EndPistolGlokGO)
 			{
-				GameObject original11 = UnityEngine.Object.Instantiate(Bullet, EndPistolGlokGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndPistolGlokGO.transform.position));
-				UnityEngine.Object.Destroy(original11, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndPistolGlokGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndPistolGlokGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
-					GameObject gameObject8 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndPistolGlokGO.transform.position, Camera.main.transform.rotation);
-					gameObject8.layer = LayerMask.NameToLayer("Weapon");
-					gameObject8.transform.SetParent(EndPistolGlokGO.transform);
-					UnityEngine.Object.Destroy(gameObject8, 0.1f);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndPistolGlokGO.transform.position, Camera.main.transform.rotation);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndPistolGlokGO.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
 		else if (PistolDEGO.activeSelf)
 		{
 			PistolDEGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndPistolDEGO)
+			if (EndPistolDEGO)
 			{
-				GameObject original12 = UnityEngine.Object.Instantiate(Bullet, EndPistolDEGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndPistolDEGO.transform.position));
-				UnityEngine.Object.Destroy(original12, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndPistolDEGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndPistolDEGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
-					GameObject gameObject9 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndPistolDEGO.transform.position, Camera.main.transform.rotation);
-					gameObject9.layer = LayerMask.NameToLayer("Weapon");
-					gameObject9.transform.SetParent(EndPistolDEGO.transform);
-					UnityEngine.Object.Destroy(gameObject9, 0.1f);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 2)], EndPistolDEGO.transform.position, Camera.main.transform.rotation);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndPistolDEGO.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
 		else if (SniperGO.activeSelf)
 		{
 			SniperGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndSniperGO)
+			if (EndSniperGO)
 			{
-				GameObject original13 = UnityEngine.Object.Instantiate(Bullet, EndSniperGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndSniperGO.transform.position));
-				UnityEngine.Object.Destroy(original13, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndSniperGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndSniperGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
-					GameObject gameObject10 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndSniperGO.transform.position, Camera.main.transform.rotation);
-					gameObject10.layer = LayerMask.NameToLayer("Weapon");
-					gameObject10.transform.SetParent(EndSniperGO.transform);
-					UnityEngine.Object.Destroy(gameObject10, 0.1f);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndSniperGO.transform.position, Camera.main.transform.rotation);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndSniperGO.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
 		else if (SWDGO.activeSelf)
 		{
 			SWDGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndSWD)
+			if (EndSWD)
 			{
-				GameObject original14 = UnityEngine.Object.Instantiate(Bullet, EndSWD.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndSWD.transform.position));
-				UnityEngine.Object.Destroy(original14, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndSWD.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndSWD.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
-					GameObject gameObject11 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndSWD.transform.position, Camera.main.transform.rotation);
-					gameObject11.layer = LayerMask.NameToLayer("Weapon");
-					gameObject11.transform.SetParent(EndSWD.transform);
-					UnityEngine.Object.Destroy(gameObject11, 0.1f);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndSWD.transform.position, Camera.main.transform.rotation);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndSWD.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
 		else if (ShotgunGO.activeSelf)
 		{
 			ShotgunGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndShotgunGO)
+			if (EndShotgunGO)
 			{
-				GameObject original15 = UnityEngine.Object.Instantiate(Bullet, EndShotgunGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndShotgunGO.transform.position));
-				UnityEngine.Object.Destroy(original15, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndShotgunGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndShotgunGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
-					GameObject gameObject12 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndShotgunGO.transform.position, Camera.main.transform.rotation);
-					gameObject12.layer = LayerMask.NameToLayer("Weapon");
-					gameObject12.transform.SetParent(EndShotgunGO.transform);
-					UnityEngine.Object.Destroy(gameObject12, 0.1f);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndShotgunGO.transform.position, Camera.main.transform.rotation);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndShotgunGO.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
 		else if (ShotgunBlokyGO.activeSelf)
 		{
 			ShotgunBlokyGO.GetComponent<Animator>().SetTrigger("Fire");
-			if ((bool)EndShotgunBlokyGO)
+			if (EndShotgunBlokyGO)
 			{
-				GameObject original16 = UnityEngine.Object.Instantiate(Bullet, EndShotgunBlokyGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndShotgunBlokyGO.transform.position));
-				UnityEngine.Object.Destroy(original16, 0.2f);
-				if ((bool)Flashes[0])
+				GameObject bullet = UnityEngine.Object.Instantiate(Bullet, EndShotgunBlokyGO.transform.position, Quaternion.LookRotation(ray.GetPoint(2000f) - EndShotgunBlokyGO.transform.position));
+				UnityEngine.Object.Destroy(bullet, 0.2f);
+				if (Flashes[0])
 				{
-					GameObject gameObject13 = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndShotgunBlokyGO.transform.position, Camera.main.transform.rotation);
-					gameObject13.layer = LayerMask.NameToLayer("Weapon");
-					gameObject13.transform.SetParent(EndShotgunBlokyGO.transform);
-					UnityEngine.Object.Destroy(gameObject13, 0.1f);
+					GameObject flash = UnityEngine.Object.Instantiate(Flashes[UnityEngine.Random.Range(1, 3)], EndShotgunBlokyGO.transform.position, Camera.main.transform.rotation);
+					flash.layer = LayerMask.NameToLayer("Weapon");
+					flash.transform.SetParent(EndShotgunBlokyGO.transform);
+					UnityEngine.Object.Destroy(flash, 0.1f);
 				}
 			}
 		}
@@ -1311,19 +1306,19 @@ public class PlayerAnimation : MonoBehaviour
 	{
 		if (M14ModGO.activeSelf && !M14ModGO.GetComponent<Animator>().GetBool("Zoom"))
 		{
-			M14ModGO.GetComponent<Animator>().SetBool("Zoom", value: true);
+			M14ModGO.GetComponent<Animator>().SetBool("Zoom", true);
 		}
 		else if (RifleModGO.activeSelf && !RifleModGO.GetComponent<Animator>().GetBool("Zoom"))
 		{
-			RifleModGO.GetComponent<Animator>().SetBool("Zoom", value: true);
+			RifleModGO.GetComponent<Animator>().SetBool("Zoom", true);
 		}
 		else if (AKSUGO.activeSelf && !AKSUGO.GetComponent<Animator>().GetBool("Zoom"))
 		{
-			AKSUGO.GetComponent<Animator>().SetBool("Zoom", value: true);
+			AKSUGO.GetComponent<Animator>().SetBool("Zoom", true);
 		}
 		else if (MP5ModGO.activeSelf && !MP5ModGO.GetComponent<Animator>().GetBool("Zoom"))
 		{
-			MP5ModGO.GetComponent<Animator>().SetBool("Zoom", value: true);
+			MP5ModGO.GetComponent<Animator>().SetBool("Zoom", true);
 		}
 	}
 
@@ -1331,19 +1326,19 @@ public class PlayerAnimation : MonoBehaviour
 	{
 		if (M14ModGO.activeSelf && M14ModGO.GetComponent<Animator>().GetBool("Zoom"))
 		{
-			M14ModGO.GetComponent<Animator>().SetBool("Zoom", value: false);
+			M14ModGO.GetComponent<Animator>().SetBool("Zoom", false);
 		}
 		else if (RifleModGO.activeSelf && RifleModGO.GetComponent<Animator>().GetBool("Zoom"))
 		{
-			RifleModGO.GetComponent<Animator>().SetBool("Zoom", value: false);
+			RifleModGO.GetComponent<Animator>().SetBool("Zoom", false);
 		}
 		else if (AKSUGO.activeSelf && AKSUGO.GetComponent<Animator>().GetBool("Zoom"))
 		{
-			AKSUGO.GetComponent<Animator>().SetBool("Zoom", value: false);
+			AKSUGO.GetComponent<Animator>().SetBool("Zoom", false);
 		}
 		else if (MP5ModGO.activeSelf && MP5ModGO.GetComponent<Animator>().GetBool("Zoom"))
 		{
-			MP5ModGO.GetComponent<Animator>().SetBool("Zoom", value: false);
+			MP5ModGO.GetComponent<Animator>().SetBool("Zoom", false);
 		}
 	}
 
@@ -1466,18 +1461,18 @@ public class PlayerAnimation : MonoBehaviour
 	{
 		// The grenade spawns at EndGrenadeGO, but its force and the networked coordinates come
 		// from EndBazookaGO. That object must exist even when the Bazooka isn't selected.
-		GameObject gameObject = UnityEngine.Object.Instantiate(GrenadeForLaunch, EndGrenadeGO.transform.position, Quaternion.Euler(new Vector3(0f, 0f, 0f))) as GameObject;
+		GameObject grenade = UnityEngine.Object.Instantiate(GrenadeForLaunch, EndGrenadeGO.transform.position, Quaternion.identity);
 		// An impulse of 30 along the forward axis; the same vector is sent to the other players so
 		// they can replay the throw.
-		gameObject.GetComponent<Rigidbody>().AddForce(EndBazookaGO.transform.forward * 30f, ForceMode.Impulse);
-		gameObject.GetComponent<Grenade>().ID = GameInfo.PlayerID;
+		grenade.GetComponent<Rigidbody>().AddForce(EndBazookaGO.transform.forward * 30f, ForceMode.Impulse);
+		grenade.GetComponent<Grenade>().ID = GameInfo.PlayerID;
 		PhotonServer.Instance.SendCoordinatesThrowGrenade(EndBazookaGO.transform.position, Camera.main.transform.rotation, EndBazookaGO.transform.forward * 30f);
 		// Toggling the model off and back on restarts its Animator for the next throw. It stays
 		// off when no item 124 is left.
-		GrenadeGO.SetActive(value: false);
+		GrenadeGO.SetActive(false);
 		if (NewInventory.Instance.GetQantityItems(124) > 0)
 		{
-			GrenadeGO.SetActive(value: true);
+			GrenadeGO.SetActive(true);
 		}
 	}
 
@@ -1493,27 +1488,27 @@ public class PlayerAnimation : MonoBehaviour
 	{
 		// Launched from the camera with an impulse of 60. The network message uses the
 		// EndBazookaGO position instead, so remote players may see a different start point.
-		GameObject gameObject = UnityEngine.Object.Instantiate(GobForLaunch, Camera.main.transform.position, Camera.main.transform.rotation) as GameObject;
-		gameObject.GetComponent<Rigidbody>().AddForce(EndBazookaGO.transform.forward * 60f, ForceMode.Impulse);
-		gameObject.GetComponent<Gob>().ID = GameInfo.PlayerID;
+		GameObject gob = UnityEngine.Object.Instantiate(GobForLaunch, Camera.main.transform.position, Camera.main.transform.rotation);
+		gob.GetComponent<Rigidbody>().AddForce(EndBazookaGO.transform.forward * 60f, ForceMode.Impulse);
+		gob.GetComponent<Gob>().ID = GameInfo.PlayerID;
 		PhotonServer.Instance.SendCoordinatesGob(EndBazookaGO.transform.position, Camera.main.transform.rotation, EndBazookaGO.transform.forward * 60f);
 		// The Gob model is hidden only once item 137 reaches zero.
 		if (NewInventory.Instance.GetQantityItems(137) <= 0)
 		{
-			ZombieGob.SetActive(value: false);
+			ZombieGob.SetActive(false);
 		}
 	}
 
 	public void LaunchRocket()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(RocketForLaunch, EndBazookaGO.transform.position, Camera.main.transform.rotation) as GameObject;
+		GameObject rocket = UnityEngine.Object.Instantiate(RocketForLaunch, EndBazookaGO.transform.position, Camera.main.transform.rotation);
 		// ChunkExplos marks rockets, unlike thrown grenades, which share the same Grenade
 		// component.
-		gameObject.GetComponent<Grenade>().ChunkExplos = true;
+		rocket.GetComponent<Grenade>().ChunkExplos = true;
 		// The rocket follows the camera's forward direction with an impulse of 60; the same
 		// position, rotation and force are sent to the other players.
-		gameObject.GetComponent<Rigidbody>().AddForce(Camera.main.transform.forward * 60f, ForceMode.Impulse);
-		gameObject.GetComponent<Grenade>().ID = GameInfo.PlayerID;
+		rocket.GetComponent<Rigidbody>().AddForce(Camera.main.transform.forward * 60f, ForceMode.Impulse);
+		rocket.GetComponent<Grenade>().ID = GameInfo.PlayerID;
 		PhotonServer.Instance.SendCoordinatesLaunchRocket(EndBazookaGO.transform.position, Camera.main.transform.rotation, Camera.main.transform.forward * 60f);
 	}
 }
