@@ -22,9 +22,9 @@ public partial class LobbyShop : MonoBehaviour
             // lines would let the clear undo the new selection.
             UnselectAllPrimaryWeapoons();
             LobbyInventory.MP5Shop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.AK47)
         {
@@ -32,9 +32,9 @@ public partial class LobbyShop : MonoBehaviour
             LobbyInventory.AK47Shop.Level = 1;
             UnselectAllPrimaryWeapoons();
             LobbyInventory.AK47Shop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.M14)
         {
@@ -42,9 +42,9 @@ public partial class LobbyShop : MonoBehaviour
             LobbyInventory.M14Shop.Level = 1;
             UnselectAllPrimaryWeapoons();
             LobbyInventory.M14Shop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.UZI)
         {
@@ -52,9 +52,9 @@ public partial class LobbyShop : MonoBehaviour
             LobbyInventory.UZIShop.Level = 1;
             UnselectAllPrimaryWeapoons();
             LobbyInventory.UZIShop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.Sniper)
         {
@@ -62,9 +62,9 @@ public partial class LobbyShop : MonoBehaviour
             LobbyInventory.SniperShop.Level = 1;
             UnselectAllPrimaryWeapoons();
             LobbyInventory.SniperShop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.Shotgun)
         {
@@ -72,9 +72,9 @@ public partial class LobbyShop : MonoBehaviour
             LobbyInventory.ShotgunShop.Level = 1;
             UnselectAllPrimaryWeapoons();
             LobbyInventory.ShotgunShop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.ShotgunBloky)
         {
@@ -82,9 +82,9 @@ public partial class LobbyShop : MonoBehaviour
             LobbyInventory.ShotgunBlokyShop.Level = 1;
             UnselectAllPrimaryWeapoons();
             LobbyInventory.ShotgunBlokyShop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.Glok)
         {
@@ -93,9 +93,9 @@ public partial class LobbyShop : MonoBehaviour
             // Pistols clear only the secondary slot, so the equipped primary weapon is kept.
             UnselectAllSecondaryWeapoons();
             LobbyInventory.GlokShop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.DesertEagle)
         {
@@ -103,9 +103,9 @@ public partial class LobbyShop : MonoBehaviour
             LobbyInventory.DesertEagleShop.Level = 1;
             UnselectAllSecondaryWeapoons();
             LobbyInventory.DesertEagleShop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.Beretta)
         {
@@ -113,9 +113,9 @@ public partial class LobbyShop : MonoBehaviour
             LobbyInventory.BerettaShop.Level = 1;
             UnselectAllSecondaryWeapoons();
             LobbyInventory.BerettaShop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.Knife)
         {
@@ -124,9 +124,9 @@ public partial class LobbyShop : MonoBehaviour
             // Melee items clear only the melee slot.
             UnselectAllMeele();
             LobbyInventory.KnifeShop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.Karambit)
         {
@@ -135,10 +135,10 @@ public partial class LobbyShop : MonoBehaviour
             UnselectAllMeele();
             LobbyInventory.KarambitShop.Selected = true;
             // Only the Karambit branch hides the rent button; no other branch touches it.
-            RentHardButton.SetActive(value: false);
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            RentHardButton.SetActive(false);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.Hatchet)
         {
@@ -146,9 +146,9 @@ public partial class LobbyShop : MonoBehaviour
             LobbyInventory.HatchetShop.Level = 1;
             UnselectAllMeele();
             LobbyInventory.HatchetShop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.Katana)
         {
@@ -156,9 +156,9 @@ public partial class LobbyShop : MonoBehaviour
             LobbyInventory.KatanaShop.Level = 1;
             UnselectAllMeele();
             LobbyInventory.KatanaShop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         if (Item == ShopItem.Bazooka)
         {
@@ -167,9 +167,9 @@ public partial class LobbyShop : MonoBehaviour
             // The Bazooka clears the explosives slot.
             UnselectAllExplos();
             LobbyInventory.BazookaShop.Selected = true;
-            ByButton.SetActive(value: false);
-            SelectButton.SetActive(value: false);
-            UnSelectButton.SetActive(value: true);
+            ByButton.SetActive(false);
+            SelectButton.SetActive(false);
+            UnSelectButton.SetActive(true);
         }
         // Both saves start only after the ownership, level and selection flags are set, so they
         // send the new state. They run as coroutines, so the method returns before they finish.
@@ -188,399 +188,399 @@ public partial class LobbyShop : MonoBehaviour
     /// </summary>
     public void UpdateUpgradeInfo()
     {
-        // 99999 is a sentinel for no price (num and num2) and no level (num3). It stays in place
-        // for items without a branch and for levels outside 1 to 6.
-        int num = 99999;
-        int num2 = 99999;
-        int num3 = 99999;
+        // 99999 is a sentinel for no price and no level. It stays in place for items without a
+        // branch and for levels outside 1 to 6.
+        int silverPrice = 99999;
+        int goldPrice = 99999;
+        int level = 99999;
         // The stat bases default to zero, so an item without a branch shows no gains.
-        int num4 = 0;
-        int num5 = 0;
-        int num6 = 0;
+        int damage = 0;
+        int fireRate = 0;
+        int accuracy = 0;
         if (LobbyShop.ShopInterface.SelectedItem == ShopItem.MP5)
         {
-            num4 = (int)LobbyInventory.MP5Shop.Damage;
+            damage = (int)LobbyInventory.MP5Shop.Damage;
             // Fire rate is scaled by 100 and truncated to an int. For example, 0.1 becomes 10.
-            num5 = (int)(LobbyInventory.MP5Shop.FireRate * 100f);
-            num6 = (int)LobbyInventory.MP5Shop.Accuracy;
-            // Silver price (num) is Weight times a multiplier that grows with the level. Gold
-            // price (num2) is Weight divided by a divisor that shrinks with the level. Both are
+            fireRate = (int)(LobbyInventory.MP5Shop.FireRate * 100f);
+            accuracy = (int)LobbyInventory.MP5Shop.Accuracy;
+            // The silver price is Weight times a multiplier that grows with the level. The gold
+            // price is Weight divided by a divisor that shrinks with the level. Both are
             // rounded to the nearest int. For Weight 1000 at level 1: silver 500 and gold 1000 /
             // 23.08 = 43.3, which rounds to 43.
             if (LobbyInventory.MP5Shop.Level == 1)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 1;
-                num = Mathf.RoundToInt((float)LobbyInventory.MP5Shop.Weight * 0.5f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.MP5Shop.Weight / 23.08f);
+                level = 1;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.MP5Shop.Weight * 0.5f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.MP5Shop.Weight / 23.08f);
             }
             else if (LobbyInventory.MP5Shop.Level == 2)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 2;
-                num = Mathf.RoundToInt((float)LobbyInventory.MP5Shop.Weight * 0.7f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.MP5Shop.Weight / 18.75f);
+                level = 2;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.MP5Shop.Weight * 0.7f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.MP5Shop.Weight / 18.75f);
             }
             else if (LobbyInventory.MP5Shop.Level == 3)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 3;
-                num = Mathf.RoundToInt((float)LobbyInventory.MP5Shop.Weight * 1f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.MP5Shop.Weight / 15f);
+                level = 3;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.MP5Shop.Weight * 1f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.MP5Shop.Weight / 15f);
             }
             else if (LobbyInventory.MP5Shop.Level == 4)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 4;
-                num = Mathf.RoundToInt((float)LobbyInventory.MP5Shop.Weight * 1.4f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.MP5Shop.Weight / 12.5f);
+                level = 4;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.MP5Shop.Weight * 1.4f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.MP5Shop.Weight / 12.5f);
             }
             else if (LobbyInventory.MP5Shop.Level == 5)
             {
                 // For Weight 1000 at level 5: silver 2000 and gold 1000 / 11.1 = 90.09, which
                 // rounds to 90.
                 AddMagazineText.text = "+2/+6";
-                num3 = 5;
-                num = Mathf.RoundToInt((float)LobbyInventory.MP5Shop.Weight * 2f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.MP5Shop.Weight / 11.1f);
+                level = 5;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.MP5Shop.Weight * 2f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.MP5Shop.Weight / 11.1f);
             }
             else if (LobbyInventory.MP5Shop.Level == 6)
             {
-                num3 = 6;
+                level = 6;
             }
         }
         else if (LobbyShop.ShopInterface.SelectedItem == ShopItem.AK47)
         {
-            num4 = (int)LobbyInventory.AK47Shop.Damage;
-            num5 = (int)(LobbyInventory.AK47Shop.FireRate * 100f);
-            num6 = (int)LobbyInventory.AK47Shop.Accuracy;
+            damage = (int)LobbyInventory.AK47Shop.Damage;
+            fireRate = (int)(LobbyInventory.AK47Shop.FireRate * 100f);
+            accuracy = (int)LobbyInventory.AK47Shop.Accuracy;
             if (LobbyInventory.AK47Shop.Level == 1)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 1;
-                num = Mathf.RoundToInt((float)LobbyInventory.AK47Shop.Weight * 0.5f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.AK47Shop.Weight / 23.08f);
+                level = 1;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.AK47Shop.Weight * 0.5f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.AK47Shop.Weight / 23.08f);
             }
             else if (LobbyInventory.AK47Shop.Level == 2)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 2;
-                num = Mathf.RoundToInt((float)LobbyInventory.AK47Shop.Weight * 0.7f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.AK47Shop.Weight / 18.75f);
+                level = 2;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.AK47Shop.Weight * 0.7f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.AK47Shop.Weight / 18.75f);
             }
             else if (LobbyInventory.AK47Shop.Level == 3)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 3;
-                num = Mathf.RoundToInt((float)LobbyInventory.AK47Shop.Weight * 1f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.AK47Shop.Weight / 15f);
+                level = 3;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.AK47Shop.Weight * 1f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.AK47Shop.Weight / 15f);
             }
             else if (LobbyInventory.AK47Shop.Level == 4)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 4;
-                num = Mathf.RoundToInt((float)LobbyInventory.AK47Shop.Weight * 1.4f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.AK47Shop.Weight / 12.5f);
+                level = 4;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.AK47Shop.Weight * 1.4f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.AK47Shop.Weight / 12.5f);
             }
             else if (LobbyInventory.AK47Shop.Level == 5)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 5;
-                num = Mathf.RoundToInt((float)LobbyInventory.AK47Shop.Weight * 2f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.AK47Shop.Weight / 11.1f);
+                level = 5;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.AK47Shop.Weight * 2f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.AK47Shop.Weight / 11.1f);
             }
             else if (LobbyInventory.AK47Shop.Level == 6)
             {
-                num3 = 6;
+                level = 6;
             }
         }
         else if (LobbyShop.ShopInterface.SelectedItem == ShopItem.M14)
         {
-            num4 = (int)LobbyInventory.M14Shop.Damage;
-            num5 = (int)(LobbyInventory.M14Shop.FireRate * 100f);
-            num6 = (int)LobbyInventory.M14Shop.Accuracy;
+            damage = (int)LobbyInventory.M14Shop.Damage;
+            fireRate = (int)(LobbyInventory.M14Shop.FireRate * 100f);
+            accuracy = (int)LobbyInventory.M14Shop.Accuracy;
             if (LobbyInventory.M14Shop.Level == 1)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 1;
-                num = Mathf.RoundToInt((float)LobbyInventory.M14Shop.Weight * 0.5f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.M14Shop.Weight / 23.08f);
+                level = 1;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.M14Shop.Weight * 0.5f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.M14Shop.Weight / 23.08f);
             }
             else if (LobbyInventory.M14Shop.Level == 2)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 2;
-                num = Mathf.RoundToInt((float)LobbyInventory.M14Shop.Weight * 0.7f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.M14Shop.Weight / 18.75f);
+                level = 2;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.M14Shop.Weight * 0.7f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.M14Shop.Weight / 18.75f);
             }
             else if (LobbyInventory.M14Shop.Level == 3)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 3;
-                num = Mathf.RoundToInt((float)LobbyInventory.M14Shop.Weight * 1f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.M14Shop.Weight / 15f);
+                level = 3;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.M14Shop.Weight * 1f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.M14Shop.Weight / 15f);
             }
             else if (LobbyInventory.M14Shop.Level == 4)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 4;
-                num = Mathf.RoundToInt((float)LobbyInventory.M14Shop.Weight * 1.4f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.M14Shop.Weight / 12.5f);
+                level = 4;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.M14Shop.Weight * 1.4f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.M14Shop.Weight / 12.5f);
             }
             else if (LobbyInventory.M14Shop.Level == 5)
             {
                 AddMagazineText.text = "+2/+6";
-                num3 = 5;
-                num = Mathf.RoundToInt((float)LobbyInventory.M14Shop.Weight * 2f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.M14Shop.Weight / 11.1f);
+                level = 5;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.M14Shop.Weight * 2f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.M14Shop.Weight / 11.1f);
             }
             else if (LobbyInventory.M14Shop.Level == 6)
             {
-                num3 = 6;
+                level = 6;
             }
         }
         else if (LobbyShop.ShopInterface.SelectedItem == ShopItem.UZI)
         {
-            num4 = (int)LobbyInventory.UZIShop.Damage;
-            num5 = (int)(LobbyInventory.UZIShop.FireRate * 100f);
-            num6 = (int)LobbyInventory.UZIShop.Accuracy;
+            damage = (int)LobbyInventory.UZIShop.Damage;
+            fireRate = (int)(LobbyInventory.UZIShop.FireRate * 100f);
+            accuracy = (int)LobbyInventory.UZIShop.Accuracy;
             if (LobbyInventory.UZIShop.Level == 1)
             {
                 // The magazine text is fixed per weapon and level rather than computed. Changing a
                 // gain means editing each string.
                 AddMagazineText.text = "+2/+8";
-                num3 = 1;
-                num = Mathf.RoundToInt((float)LobbyInventory.UZIShop.Weight * 0.5f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.UZIShop.Weight / 23.08f);
+                level = 1;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.UZIShop.Weight * 0.5f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.UZIShop.Weight / 23.08f);
             }
             else if (LobbyInventory.UZIShop.Level == 2)
             {
                 AddMagazineText.text = "+2/+8";
-                num3 = 2;
-                num = Mathf.RoundToInt((float)LobbyInventory.UZIShop.Weight * 0.7f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.UZIShop.Weight / 18.75f);
+                level = 2;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.UZIShop.Weight * 0.7f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.UZIShop.Weight / 18.75f);
             }
             else if (LobbyInventory.UZIShop.Level == 3)
             {
                 AddMagazineText.text = "+2/+8";
-                num3 = 3;
-                num = Mathf.RoundToInt((float)LobbyInventory.UZIShop.Weight * 1f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.UZIShop.Weight / 15f);
+                level = 3;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.UZIShop.Weight * 1f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.UZIShop.Weight / 15f);
             }
             else if (LobbyInventory.UZIShop.Level == 4)
             {
                 AddMagazineText.text = "+2/+8";
-                num3 = 4;
-                num = Mathf.RoundToInt((float)LobbyInventory.UZIShop.Weight * 1.4f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.UZIShop.Weight / 12.5f);
+                level = 4;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.UZIShop.Weight * 1.4f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.UZIShop.Weight / 12.5f);
             }
             else if (LobbyInventory.UZIShop.Level == 5)
             {
                 AddMagazineText.text = "+2/+8";
-                num3 = 5;
-                num = Mathf.RoundToInt((float)LobbyInventory.UZIShop.Weight * 2f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.UZIShop.Weight / 11.1f);
+                level = 5;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.UZIShop.Weight * 2f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.UZIShop.Weight / 11.1f);
             }
             else if (LobbyInventory.UZIShop.Level == 6)
             {
-                num3 = 6;
+                level = 6;
             }
         }
         else if (LobbyShop.ShopInterface.SelectedItem == ShopItem.Sniper)
         {
             // Sniper damage is halved before the gain is computed. The gain step later also uses
             // half the usual factor for this item.
-            num4 = (int)((float)LobbyInventory.SniperShop.Damage / 2f);
-            num5 = (int)(LobbyInventory.SniperShop.FireRate * 100f);
-            num6 = (int)LobbyInventory.SniperShop.Accuracy;
+            damage = (int)(LobbyInventory.SniperShop.Damage / 2f);
+            fireRate = (int)(LobbyInventory.SniperShop.FireRate * 100f);
+            accuracy = (int)LobbyInventory.SniperShop.Accuracy;
             if (LobbyInventory.SniperShop.Level == 1)
             {
                 AddMagazineText.text = "+1/+6";
-                num3 = 1;
-                num = Mathf.RoundToInt((float)LobbyInventory.SniperShop.Weight * 0.5f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.SniperShop.Weight / 23.08f);
+                level = 1;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.SniperShop.Weight * 0.5f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.SniperShop.Weight / 23.08f);
             }
             else if (LobbyInventory.SniperShop.Level == 2)
             {
                 AddMagazineText.text = "+1/+8";
-                num3 = 2;
-                num = Mathf.RoundToInt((float)LobbyInventory.SniperShop.Weight * 0.7f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.SniperShop.Weight / 18.75f);
+                level = 2;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.SniperShop.Weight * 0.7f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.SniperShop.Weight / 18.75f);
             }
             else if (LobbyInventory.SniperShop.Level == 3)
             {
                 AddMagazineText.text = "+1/+2";
-                num3 = 3;
-                num = Mathf.RoundToInt((float)LobbyInventory.SniperShop.Weight * 1f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.SniperShop.Weight / 15f);
+                level = 3;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.SniperShop.Weight * 1f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.SniperShop.Weight / 15f);
             }
             else if (LobbyInventory.SniperShop.Level == 4)
             {
                 AddMagazineText.text = "+1/+2";
-                num3 = 4;
-                num = Mathf.RoundToInt((float)LobbyInventory.SniperShop.Weight * 1.4f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.SniperShop.Weight / 12.5f);
+                level = 4;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.SniperShop.Weight * 1.4f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.SniperShop.Weight / 12.5f);
             }
             else if (LobbyInventory.SniperShop.Level == 5)
             {
                 AddMagazineText.text = "+1/+2";
-                num3 = 5;
-                num = Mathf.RoundToInt((float)LobbyInventory.SniperShop.Weight * 2f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.SniperShop.Weight / 11.1f);
+                level = 5;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.SniperShop.Weight * 2f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.SniperShop.Weight / 11.1f);
             }
             else if (LobbyInventory.SniperShop.Level == 6)
             {
-                num3 = 6;
+                level = 6;
             }
         }
         else if (LobbyShop.ShopInterface.SelectedItem == ShopItem.Shotgun)
         {
-            num4 = (int)LobbyInventory.ShotgunShop.Damage;
-            num5 = (int)(LobbyInventory.ShotgunShop.FireRate * 100f);
-            num6 = (int)LobbyInventory.ShotgunShop.Accuracy;
+            damage = (int)LobbyInventory.ShotgunShop.Damage;
+            fireRate = (int)(LobbyInventory.ShotgunShop.FireRate * 100f);
+            accuracy = (int)LobbyInventory.ShotgunShop.Accuracy;
             if (LobbyInventory.ShotgunShop.Level == 1)
             {
                 AddMagazineText.text = "+1/+4";
-                num3 = 1;
-                num = Mathf.RoundToInt((float)LobbyInventory.ShotgunShop.Weight * 0.5f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.ShotgunShop.Weight / 23.08f);
+                level = 1;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.ShotgunShop.Weight * 0.5f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.ShotgunShop.Weight / 23.08f);
             }
             else if (LobbyInventory.ShotgunShop.Level == 2)
             {
                 // Some levels show +0/+0, so the magazine line can show no gain even though an
                 // upgrade is still offered.
                 AddMagazineText.text = "+0/+0";
-                num3 = 2;
-                num = Mathf.RoundToInt((float)LobbyInventory.ShotgunShop.Weight * 0.7f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.ShotgunShop.Weight / 18.75f);
+                level = 2;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.ShotgunShop.Weight * 0.7f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.ShotgunShop.Weight / 18.75f);
             }
             else if (LobbyInventory.ShotgunShop.Level == 3)
             {
                 AddMagazineText.text = "+1/+0";
-                num3 = 3;
-                num = Mathf.RoundToInt((float)LobbyInventory.ShotgunShop.Weight * 1f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.ShotgunShop.Weight / 15f);
+                level = 3;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.ShotgunShop.Weight * 1f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.ShotgunShop.Weight / 15f);
             }
             else if (LobbyInventory.ShotgunShop.Level == 4)
             {
                 AddMagazineText.text = "+0/+2";
-                num3 = 4;
-                num = Mathf.RoundToInt((float)LobbyInventory.ShotgunShop.Weight * 1.4f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.ShotgunShop.Weight / 12.5f);
+                level = 4;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.ShotgunShop.Weight * 1.4f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.ShotgunShop.Weight / 12.5f);
             }
             else if (LobbyInventory.ShotgunShop.Level == 5)
             {
                 AddMagazineText.text = "+0/+6";
-                num3 = 5;
-                num = Mathf.RoundToInt((float)LobbyInventory.ShotgunShop.Weight * 2f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.ShotgunShop.Weight / 11.1f);
+                level = 5;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.ShotgunShop.Weight * 2f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.ShotgunShop.Weight / 11.1f);
             }
             else if (LobbyInventory.ShotgunShop.Level == 6)
             {
-                num3 = 6;
+                level = 6;
             }
         }
         else if (LobbyShop.ShopInterface.SelectedItem == ShopItem.ShotgunBloky)
         {
-            num4 = (int)LobbyInventory.ShotgunBlokyShop.Damage;
-            num5 = (int)(LobbyInventory.ShotgunBlokyShop.FireRate * 100f);
-            num6 = (int)LobbyInventory.ShotgunBlokyShop.Accuracy;
+            damage = (int)LobbyInventory.ShotgunBlokyShop.Damage;
+            fireRate = (int)(LobbyInventory.ShotgunBlokyShop.FireRate * 100f);
+            accuracy = (int)LobbyInventory.ShotgunBlokyShop.Accuracy;
             if (LobbyInventory.ShotgunBlokyShop.Level == 1)
             {
                 AddMagazineText.text = "+1/+4";
-                num3 = 1;
-                num = Mathf.RoundToInt((float)LobbyInventory.ShotgunBlokyShop.Weight * 0.5f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.ShotgunBlokyShop.Weight / 23.08f);
+                level = 1;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.ShotgunBlokyShop.Weight * 0.5f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.ShotgunBlokyShop.Weight / 23.08f);
             }
             else if (LobbyInventory.ShotgunBlokyShop.Level == 2)
             {
                 AddMagazineText.text = "+1/+4";
-                num3 = 2;
-                num = Mathf.RoundToInt((float)LobbyInventory.ShotgunBlokyShop.Weight * 0.7f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.ShotgunBlokyShop.Weight / 18.75f);
+                level = 2;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.ShotgunBlokyShop.Weight * 0.7f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.ShotgunBlokyShop.Weight / 18.75f);
             }
             else if (LobbyInventory.ShotgunBlokyShop.Level == 3)
             {
                 AddMagazineText.text = "+1/+4";
-                num3 = 3;
-                num = Mathf.RoundToInt((float)LobbyInventory.ShotgunBlokyShop.Weight * 1f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.ShotgunBlokyShop.Weight / 15f);
+                level = 3;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.ShotgunBlokyShop.Weight * 1f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.ShotgunBlokyShop.Weight / 15f);
             }
             else if (LobbyInventory.ShotgunBlokyShop.Level == 4)
             {
                 AddMagazineText.text = "+1/+4";
-                num3 = 4;
-                num = Mathf.RoundToInt((float)LobbyInventory.ShotgunBlokyShop.Weight * 1.4f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.ShotgunBlokyShop.Weight / 12.5f);
+                level = 4;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.ShotgunBlokyShop.Weight * 1.4f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.ShotgunBlokyShop.Weight / 12.5f);
             }
             else if (LobbyInventory.ShotgunBlokyShop.Level == 5)
             {
                 AddMagazineText.text = "+0/+8";
-                num3 = 5;
-                num = Mathf.RoundToInt((float)LobbyInventory.ShotgunBlokyShop.Weight * 2f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.ShotgunBlokyShop.Weight / 11.1f);
+                level = 5;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.ShotgunBlokyShop.Weight * 2f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.ShotgunBlokyShop.Weight / 11.1f);
             }
             else if (LobbyInventory.ShotgunBlokyShop.Level == 6)
             {
-                num3 = 6;
+                level = 6;
             }
         }
         else if (LobbyShop.ShopInterface.SelectedItem == ShopItem.DesertEagle)
         {
             // DesertEagle damage is halved in the same way as the Sniper.
-            num4 = (int)((float)LobbyInventory.DesertEagleShop.Damage / 2f);
-            num5 = (int)(LobbyInventory.DesertEagleShop.FireRate * 100f);
-            num6 = (int)LobbyInventory.DesertEagleShop.Accuracy;
+            damage = (int)(LobbyInventory.DesertEagleShop.Damage / 2f);
+            fireRate = (int)(LobbyInventory.DesertEagleShop.FireRate * 100f);
+            accuracy = (int)LobbyInventory.DesertEagleShop.Accuracy;
             if (LobbyInventory.DesertEagleShop.Level == 1)
             {
                 AddMagazineText.text = "+0/+5";
-                num3 = 1;
-                num = Mathf.RoundToInt((float)LobbyInventory.DesertEagleShop.Weight * 0.5f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.DesertEagleShop.Weight / 23.08f);
+                level = 1;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.DesertEagleShop.Weight * 0.5f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.DesertEagleShop.Weight / 23.08f);
             }
             else if (LobbyInventory.DesertEagleShop.Level == 2)
             {
                 AddMagazineText.text = "+1/+7";
-                num3 = 2;
-                num = Mathf.RoundToInt((float)LobbyInventory.DesertEagleShop.Weight * 0.7f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.DesertEagleShop.Weight / 18.75f);
+                level = 2;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.DesertEagleShop.Weight * 0.7f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.DesertEagleShop.Weight / 18.75f);
             }
             else if (LobbyInventory.DesertEagleShop.Level == 3)
             {
                 AddMagazineText.text = "+1/+2";
-                num3 = 3;
-                num = Mathf.RoundToInt((float)LobbyInventory.DesertEagleShop.Weight * 1f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.DesertEagleShop.Weight / 15f);
+                level = 3;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.DesertEagleShop.Weight * 1f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.DesertEagleShop.Weight / 15f);
             }
             else if (LobbyInventory.DesertEagleShop.Level == 4)
             {
                 AddMagazineText.text = "+0/+14";
-                num3 = 4;
-                num = Mathf.RoundToInt((float)LobbyInventory.DesertEagleShop.Weight * 1.4f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.DesertEagleShop.Weight / 12.5f);
+                level = 4;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.DesertEagleShop.Weight * 1.4f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.DesertEagleShop.Weight / 12.5f);
             }
             else if (LobbyInventory.DesertEagleShop.Level == 5)
             {
                 AddMagazineText.text = "+0/+7";
-                num3 = 5;
-                num = Mathf.RoundToInt((float)LobbyInventory.DesertEagleShop.Weight * 2f);
-                num2 = Mathf.RoundToInt((float)LobbyInventory.DesertEagleShop.Weight / 11.1f);
+                level = 5;
+                silverPrice = Mathf.RoundToInt(LobbyInventory.DesertEagleShop.Weight * 2f);
+                goldPrice = Mathf.RoundToInt(LobbyInventory.DesertEagleShop.Weight / 11.1f);
             }
             else if (LobbyInventory.DesertEagleShop.Level == 6)
             {
-                num3 = 6;
+                level = 6;
             }
         }
-        Debug.Log("Upgrade num " + num3 + " Damage " + num4 + " Speed " + num5 + " Accuracy " + num6);
+        Debug.Log("Upgrade silverPrice " + level + " Damage " + damage + " Speed " + fireRate + " Accuracy " + accuracy);
         // Prices exist only for levels 1 to 5 of the listed items. In every other case both
         // upgrade buttons are hidden.
-        if (num != 99999)
+        if (silverPrice != 99999)
         {
-            UpgradeHardButton.SetActive(value: true);
-            UpgradeHardButton.GetComponentInChildren<Text>().text = num2.ToString();
+            UpgradeHardButton.SetActive(true);
+            UpgradeHardButton.GetComponentInChildren<Text>().text = goldPrice.ToString();
             // The comparison is less than or equal, so a balance exactly equal to the price can
             // afford the upgrade.
-            if (num2 <= LobbyInventory.GoldCoins)
+            if (goldPrice <= LobbyInventory.GoldCoins)
             {
                 UpgradeHardButton.GetComponent<Button>().interactable = true;
             }
@@ -588,11 +588,11 @@ public partial class LobbyShop : MonoBehaviour
             {
                 UpgradeHardButton.GetComponent<Button>().interactable = false;
             }
-            UpgradeSoftButton.SetActive(value: true);
+            UpgradeSoftButton.SetActive(true);
             // Each currency is checked on its own, so one button can be enabled while the other is
             // disabled.
-            UpgradeSoftButton.GetComponentInChildren<Text>().text = num.ToString();
-            if (num <= LobbyInventory.SilverCoins)
+            UpgradeSoftButton.GetComponentInChildren<Text>().text = silverPrice.ToString();
+            if (silverPrice <= LobbyInventory.SilverCoins)
             {
                 UpgradeSoftButton.GetComponent<Button>().interactable = true;
             }
@@ -603,15 +603,15 @@ public partial class LobbyShop : MonoBehaviour
         }
         else
         {
-            UpgradeHardButton.SetActive(value: false);
-            UpgradeSoftButton.SetActive(value: false);
+            UpgradeHardButton.SetActive(false);
+            UpgradeSoftButton.SetActive(false);
         }
-        // num3 holds the current level, and the text shows it as "Upgrade to level". Level 0 or
+        // The text shows the current level as "Upgrade to level". Level 0 or
         // any value above 6 keeps the sentinel, so everything is cleared.
-        if (num3 != 99999)
+        if (level != 99999)
         {
             // Levels 1 to 5 show gains. Level 6 shows the maximum-upgrade text.
-            if (num3 <= 5)
+            if (level <= 5)
             {
                 // For Sniper and DesertEagle the damage was already halved, and here it is
                 // multiplied by 0.0125 instead of 0.025. So damage 80 gives 40 * 0.0125 = 0.5,
@@ -621,31 +621,31 @@ public partial class LobbyShop : MonoBehaviour
                 {
                     // Ceil rounds any positive fraction up, so every non-zero base damage shows a
                     // gain of at least +1.
-                    AddDamageText.text = "+" + Mathf.Ceil((float)num4 * 0.0125f).ToString();
+                    AddDamageText.text = "+" + Mathf.Ceil(damage * 0.0125f).ToString();
                 }
                 else
                 {
-                    AddDamageText.text = "+" + Mathf.Ceil((float)num4 * 0.025f).ToString();
+                    AddDamageText.text = "+" + Mathf.Ceil(damage * 0.025f).ToString();
                 }
                 // The accuracy gain is the accuracy times 0.01 plus 0.01 for each level reached,
                 // rounded up, as ApplyUpgradeSelectedWeapoon adds it.
-                AddAccuracyText.text = "+" + Mathf.Ceil((float)num6 * (0.01f + num3 / 100f)).ToString();
-                // num5 * 0.02 * 100 is num5 * 2. A fire rate of 0.1 gives num5 10 and a shown gain
-                // of +20.
-                AddSpeedText.text = "+" + Mathf.Ceil((float)num5 * 0.02f * 100f).ToString();
+                AddAccuracyText.text = "+" + Mathf.Ceil(accuracy * (0.01f + level / 100f)).ToString();
+                // fireRate * 0.02 * 100 is fireRate * 2. A fire rate of 0.1 gives fireRate 10 and a
+                // shown gain of +20.
+                AddSpeedText.text = "+" + Mathf.Ceil(fireRate * 0.02f * 100f).ToString();
                 // Any language code other than RU or UA falls back to English.
                 if (GameInfo.Lang == "RU")
                 {
                     // The format "00" pads the level to two digits, so level 3 shows as 03.
-                    UpgradeText.text = MenuLang.UpgradeToLevelRU + num3.ToString("00");
+                    UpgradeText.text = MenuLang.UpgradeToLevelRU + level.ToString("00");
                 }
                 else if (GameInfo.Lang == "UA")
                 {
-                    UpgradeText.text = MenuLang.UpgradeToLevelUA + num3.ToString("00");
+                    UpgradeText.text = MenuLang.UpgradeToLevelUA + level.ToString("00");
                 }
                 else
                 {
-                    UpgradeText.text = "Upgrade to level: " + num3.ToString("00");
+                    UpgradeText.text = "Upgrade to level: " + level.ToString("00");
                 }
             }
             else
