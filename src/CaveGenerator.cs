@@ -11,9 +11,9 @@ public class CaveGenerator : MonoBehaviour
         // both axes.
         for (int i = y - 8; i <= y; i++)
         {
-            for (int z = -Mathf.Abs((int)(i / 4)); z <= Mathf.Abs(i); z++)
+            for (int z = -Mathf.Abs(i / 4); z <= Mathf.Abs(i); z++)
             {
-                for (int x = -Mathf.Abs((int)(i / 4)); x <= Mathf.Abs(i); x++)
+                for (int x = -Mathf.Abs(i / 4); x <= Mathf.Abs(i); x++)
                 {
                     // The lowest layer gets voxel 5 at a jittered spot: x and z shift by -1 to +1
                     // and the height by 0 or 1, since the int overload of Random.Range excludes
@@ -22,7 +22,7 @@ public class CaveGenerator : MonoBehaviour
                     {
                         chunk.SetVoxel(UnityEngine.Random.Range(z - 1, z + 2), UnityEngine.Random.Range(i, i + 2), UnityEngine.Random.Range(x - 1, x + 2), 5);
                     }
-                    else if (z == -Mathf.Abs((int)(i / 4)) || z == Mathf.Abs(i) || x == Mathf.Abs(i) || x == -Mathf.Abs((int)(i / 4)))
+                    else if (z == -Mathf.Abs(i / 4) || z == Mathf.Abs(i) || x == Mathf.Abs(i) || x == -Mathf.Abs(i / 4))
                     {                        
                         // Edge cells of each layer get voxel 5 with only x and z jittered, which
                         // leaves the wall ragged. The jitter can reach one cell outside the loop

@@ -18,8 +18,7 @@ public class DefaultVoxelEvents : VoxelEvents
         //If the user pressed the right mouse button, place a block on the block that was pressed.
         else if (mouseButton == 1)
         {
-            GameObject player = Inventory.Instance.gameObject;
-            Inventory inventory = player.GetComponent<Inventory>();
+            Inventory inventory = Inventory.Instance.gameObject.GetComponent<Inventory>();
             // Only held items 28 or 33 can be placed. The id is copied before the reduction
             // because the selection may change once the stack is used up.
             if (inventory.SelectedItem == 28 || inventory.SelectedItem == 33)

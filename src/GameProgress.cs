@@ -54,10 +54,10 @@ public class GameProgress : MonoBehaviour {
 			//Обновили ли мы свое звание
 			string Rang = string.Empty;
 			Sprite RankSprite;
-			int CurrRang, RankId;
+			int XPStage, RankId;
 			// The rank is derived from total experience after the match. RankId is compared with
 			// the stored PlayerLevel to detect a promotion.
-			GameInfo.Instance.GetRankAndGrade(GameInfo.Experience, out Rang, out RankSprite, out RankId, out CurrRang);
+			GameInfo.Instance.GetRankAndGrade(GameInfo.Experience, out Rang, out RankSprite, out RankId, out XPStage);
 
 			//Если повысили звание
 			if (GameInfo.PlayerLevel != RankId) { 
@@ -92,32 +92,32 @@ public class GameProgress : MonoBehaviour {
 
 			//Заменяем значения игровой ситуации
 			if (GameInfo.Lang == "RU") 
-				CoinsText.text = MenuLang.CoinsTextRU+((int)(LobbyInventory.SilverCoins-LobbyInventory.OldSilverCoins)).ToString()+MenuLang.CoinsNameRU;
+				CoinsText.text = MenuLang.CoinsTextRU+(LobbyInventory.SilverCoins-LobbyInventory.OldSilverCoins).ToString()+MenuLang.CoinsNameRU;
 			else if (GameInfo.Lang == "UA") 
-				CoinsText.text = MenuLang.CoinsTextUA+((int)(LobbyInventory.SilverCoins-LobbyInventory.OldSilverCoins)).ToString()+MenuLang.CoinsNameUA;
+				CoinsText.text = MenuLang.CoinsTextUA+(LobbyInventory.SilverCoins-LobbyInventory.OldSilverCoins).ToString()+MenuLang.CoinsNameUA;
 			else 
-				CoinsText.text = "YOU'VE EARNED: "+((int)(LobbyInventory.SilverCoins-LobbyInventory.OldSilverCoins)).ToString()+" COINS";
+				CoinsText.text = "YOU'VE EARNED: "+(LobbyInventory.SilverCoins-LobbyInventory.OldSilverCoins).ToString()+" COINS";
 			
 			if (GameInfo.Lang == "RU") 
-				XPText.text = MenuLang.XPTextRU+((int)(GameInfo.Experience-GameInfo.OldExperience)).ToString()+MenuLang.XPNameRU;
+				XPText.text = MenuLang.XPTextRU+(GameInfo.Experience-GameInfo.OldExperience).ToString()+MenuLang.XPNameRU;
 			else if (GameInfo.Lang == "UA") 
-				XPText.text = MenuLang.XPTextUA+((int)(GameInfo.Experience-GameInfo.OldExperience)).ToString()+MenuLang.XPNameUA;
+				XPText.text = MenuLang.XPTextUA+(GameInfo.Experience-GameInfo.OldExperience).ToString()+MenuLang.XPNameUA;
 			else 
-				XPText.text = "YOU HAVE GOT: "+((int)(GameInfo.Experience-GameInfo.OldExperience)).ToString()+" EXPERIENCE";
+				XPText.text = "YOU HAVE GOT: "+(GameInfo.Experience-GameInfo.OldExperience).ToString()+" EXPERIENCE";
 
 			if (GameInfo.Lang == "RU") 
-				KilledText.text = MenuLang.KilledTextRU+((int)(GameInfo.KillsTotal-GameInfo.OldKillsTotal)).ToString()+MenuLang.KillNameRU;
+				KilledText.text = MenuLang.KilledTextRU+(GameInfo.KillsTotal-GameInfo.OldKillsTotal).ToString()+MenuLang.KillNameRU;
 			else if (GameInfo.Lang == "UA") 
-				KilledText.text = MenuLang.KilledTextUA+((int)(GameInfo.KillsTotal-GameInfo.OldKillsTotal)).ToString()+MenuLang.KillNameUA;
+				KilledText.text = MenuLang.KilledTextUA+(GameInfo.KillsTotal-GameInfo.OldKillsTotal).ToString()+MenuLang.KillNameUA;
 			else 
-				KilledText.text = "YOU KILLED: "+((int)(GameInfo.KillsTotal-GameInfo.OldKillsTotal)).ToString()+string.Empty;
+				KilledText.text = "YOU KILLED: "+(GameInfo.KillsTotal-GameInfo.OldKillsTotal).ToString()+string.Empty;
 			
 			if (GameInfo.Lang == "RU") 
-				DeathText.text = MenuLang.DeathTextRU+((int)(GameInfo.DeathTotal-GameInfo.OldDeathTotal)).ToString()+MenuLang.KilledNameRU;
+				DeathText.text = MenuLang.DeathTextRU+(GameInfo.DeathTotal-GameInfo.OldDeathTotal).ToString()+MenuLang.KilledNameRU;
 			else if (GameInfo.Lang == "UA") 
-				DeathText.text = MenuLang.DeathTextUA+((int)(GameInfo.DeathTotal-GameInfo.OldDeathTotal)).ToString()+MenuLang.KilledNameUA;
+				DeathText.text = MenuLang.DeathTextUA+(GameInfo.DeathTotal-GameInfo.OldDeathTotal).ToString()+MenuLang.KilledNameUA;
 			else 
-				DeathText.text = "YOU WERE KILLED: "+((int)(GameInfo.DeathTotal-GameInfo.OldDeathTotal)).ToString()+" TIMES";
+				DeathText.text = "YOU WERE KILLED: "+(GameInfo.DeathTotal-GameInfo.OldDeathTotal).ToString()+" TIMES";
 		} else
 			HideGameProgress ();
 		

@@ -1000,9 +1000,6 @@ public class GlobalVoxelEvents : MonoBehaviour {
 			Vector3 SP = Engine.VoxelInfoToPosition( SPosition);
 			Vector3 EP = Engine.VoxelInfoToPosition( EPosition);
 			
-			RaycastHit hit = new RaycastHit();
-			ushort i = 1;
-			
 			// The four branches cover each sign of the drag along x and z, so the loops always run
 			// from the start cell to the end cell with both ends included. The whole rectangle is
 			// filled at the start height SP.y.
@@ -1013,11 +1010,11 @@ public class GlobalVoxelEvents : MonoBehaviour {
 					for( int z = (int)SP.z; z <= (int)EP.z; z++) //z++
 					{
 						
-						Vector3 SE = new Vector3 ((float)x, SP.y, (float)z);
+						Vector3 CellPosition = new Vector3 (x, SP.y, z);
 
 	     					// Area placement goes through Voxel.PlaceBlock only, with no inventory
 	     					// check or deduction at this point.
-	     					Voxel.PlaceBlock( Engine.PositionToVoxelInfo( SE), NewInventory.Instance.SelectedItem);
+	     					Voxel.PlaceBlock( Engine.PositionToVoxelInfo( CellPosition), NewInventory.Instance.SelectedItem);
 					}
 				}
 			}
@@ -1029,9 +1026,9 @@ public class GlobalVoxelEvents : MonoBehaviour {
 					for( int z = (int)SP.z; z >= (int)EP.z; z--) //z--
 					{
 						
-						Vector3 SE = new Vector3 ((float)x, SP.y, (float)z);
+						Vector3 CellPosition = new Vector3 (x, SP.y, z);
 						
-						Voxel.PlaceBlock( Engine.PositionToVoxelInfo( SE), NewInventory.Instance.SelectedItem);
+						Voxel.PlaceBlock( Engine.PositionToVoxelInfo( CellPosition), NewInventory.Instance.SelectedItem);
 					}
 				}
 			}
@@ -1043,9 +1040,9 @@ public class GlobalVoxelEvents : MonoBehaviour {
 					for( int z = (int)SP.z; z >= (int)EP.z; z--) //z--
 					{
 						
-						Vector3 SE = new Vector3 ((float)x, SP.y, (float)z);
+						Vector3 CellPosition = new Vector3 (x, SP.y, z);
 						
-						Voxel.PlaceBlock( Engine.PositionToVoxelInfo( SE), NewInventory.Instance.SelectedItem);
+						Voxel.PlaceBlock( Engine.PositionToVoxelInfo( CellPosition), NewInventory.Instance.SelectedItem);
 					}
 				}
 			}
@@ -1057,9 +1054,9 @@ public class GlobalVoxelEvents : MonoBehaviour {
 					for( int z = (int)SP.z; z <= (int)EP.z; z++) //z++
 					{
 						
-						Vector3 SE = new Vector3 ((float)x, SP.y, (float)z);
+						Vector3 CellPosition = new Vector3 (x, SP.y, z);
 						
-						Voxel.PlaceBlock( Engine.PositionToVoxelInfo( SE), NewInventory.Instance.SelectedItem);
+						Voxel.PlaceBlock( Engine.PositionToVoxelInfo( CellPosition), NewInventory.Instance.SelectedItem);
 					}
 				}
 			}
@@ -1067,14 +1064,9 @@ public class GlobalVoxelEvents : MonoBehaviour {
 		
 		else if( MouseButton == 2)
 	{
-		VoxelInfo SPosition = StartPosition;
-		VoxelInfo EPosition = EndPosition;
+		Vector3 SP = Engine.VoxelInfoToPosition( StartPosition);
+		Vector3 EP = Engine.VoxelInfoToPosition( EndPosition);
 		
-		Vector3 SP = Engine.VoxelInfoToPosition( SPosition);
-		Vector3 EP = Engine.VoxelInfoToPosition( EPosition);
-		
-		RaycastHit hit = new RaycastHit();
-		ushort i = 1;
 		if ( SP.x <= EP.x && SP.z <= EP.z)
 		{
 			for( int x = (int)SP.x; x <= (int)EP.x; x++) //x++
@@ -1082,10 +1074,10 @@ public class GlobalVoxelEvents : MonoBehaviour {
 				for( int z = (int)SP.z; z <= (int)EP.z; z++) //z++
 				{
 					
-					Vector3 SE = new Vector3 ((float)x, SP.y, (float)z);
+					Vector3 CellPosition = new Vector3 (x, SP.y, z);
 						// Area removal works on a single layer at the start height, over the same
 						// inclusive rectangle as placement.
-						Voxel.DestroyBlock( Engine.PositionToVoxelInfo( SE));
+						Voxel.DestroyBlock( Engine.PositionToVoxelInfo( CellPosition));
 				}
 			}
 		}
@@ -1097,8 +1089,8 @@ public class GlobalVoxelEvents : MonoBehaviour {
 				for( int z = (int)SP.z; z >= (int)EP.z; z--) //z--
 				{
 					
-					Vector3 SE = new Vector3 ((float)x, SP.y, (float)z);
-						Voxel.DestroyBlock( Engine.PositionToVoxelInfo( SE));
+					Vector3 CellPosition = new Vector3 (x, SP.y, z);
+						Voxel.DestroyBlock( Engine.PositionToVoxelInfo( CellPosition));
 				}
 			}
 		}
@@ -1110,8 +1102,8 @@ public class GlobalVoxelEvents : MonoBehaviour {
 				for( int z = (int)SP.z; z >= (int)EP.z; z--) //z--
 				{
 					
-					Vector3 SE = new Vector3 ((float)x, SP.y, (float)z);
-						Voxel.DestroyBlock( Engine.PositionToVoxelInfo( SE));
+					Vector3 CellPosition = new Vector3 (x, SP.y, z);
+						Voxel.DestroyBlock( Engine.PositionToVoxelInfo( CellPosition));
 				}
 			}
 		}
@@ -1123,8 +1115,8 @@ public class GlobalVoxelEvents : MonoBehaviour {
 				for( int z = (int)SP.z; z <= (int)EP.z; z++) //z++
 				{
 					
-					Vector3 SE = new Vector3 ((float)x, SP.y, (float)z);
-						Voxel.DestroyBlock( Engine.PositionToVoxelInfo( SE));
+					Vector3 CellPosition = new Vector3 (x, SP.y, z);
+						Voxel.DestroyBlock( Engine.PositionToVoxelInfo( CellPosition));
 				}
 			}
 		}
@@ -1149,7 +1141,7 @@ public class GlobalVoxelEvents : MonoBehaviour {
 			
 			// A block is not placed within 1.8 units of the camera, so the player cannot build
 			// into their own head.
-			if( Vector3.Distance ( Place, Camera.main.transform.position) <= (float)1.8) //Just a bit bigger than the voxel's normal distance is
+			if( Vector3.Distance ( Place, Camera.main.transform.position) <= 1.8f) //Just a bit bigger than the voxel's normal distance is
 			{
 				return;
 			}
@@ -1165,8 +1157,8 @@ public class GlobalVoxelEvents : MonoBehaviour {
 				{
 					if( hit.collider.gameObject.tag == "Player")
 					{
-						CharacterController charec = hit.collider.GetComponent<CharacterController>();
-						if( charec != null)
+						CharacterController controller = hit.collider.GetComponent<CharacterController>();
+						if( controller != null)
 						{
 							// A player caught in the cell is lifted one unit so the new block does
 							// not trap them.
@@ -1201,7 +1193,7 @@ public class GlobalVoxelEvents : MonoBehaviour {
 					// A quantity at or below the cost means this placement uses the last unit, so
 					// the held block and its preview are cleared. The "Terror" player draws on
 					// item 33 and everyone else on item 28.
-					if( NewInventory.Instance.GetQantityItems( 33) <= (ushort) Cost)
+					if( NewInventory.Instance.GetQantityItems( 33) <= Cost)
 					{
 						PlayerAnimation.Instance.EmptyHandGO.SetActive( false);
 						Brush.Instance.HideBrushPanel();
@@ -1210,13 +1202,13 @@ public class GlobalVoxelEvents : MonoBehaviour {
 					// Builder mode places blocks without spending inventory.
 					if( GameInfo.GameMode != "Builder")
 					{
-						NewInventory.Instance.ReduceInventoryItem( 33, (ushort)Cost);
+						NewInventory.Instance.ReduceInventoryItem( 33, Cost);
 					}
 				}
 				else
 				{
 					
-					if( NewInventory.Instance.GetQantityItems( 28) <= (ushort) Cost)
+					if( NewInventory.Instance.GetQantityItems( 28) <= Cost)
 					{
 						PlayerAnimation.Instance.EmptyHandGO.SetActive( false);
 						Brush.Instance.HideBrushPanel();
@@ -1224,7 +1216,7 @@ public class GlobalVoxelEvents : MonoBehaviour {
 					}
 					if( GameInfo.GameMode != "Builder")
 					{
-						NewInventory.Instance.ReduceInventoryItem( 28, (ushort)Cost);
+						NewInventory.Instance.ReduceInventoryItem( 28, Cost);
 					}
 				}
 				// Brush availability is recalculated after any stock change so the panel matches

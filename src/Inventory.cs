@@ -852,11 +852,11 @@ public class Inventory : MonoBehaviour {
 			}
 		}
 	}
-	public static byte[] GetBytes(List<ushort> str) 
+	public static byte[] GetBytes(List<ushort> list) 
 	{ 
 		BinaryFormatter bf=new BinaryFormatter(); 
 		MemoryStream ms=new MemoryStream(); 
-		bf.Serialize(ms,str); 
+		bf.Serialize(ms,list); 
 		return ms.ToArray(); 
 	}
 	public static List<ushort> GetList(byte[] bytes) 
@@ -864,8 +864,7 @@ public class Inventory : MonoBehaviour {
 		BinaryFormatter bf=new BinaryFormatter();
 		bf.Binder = new UShortListBinder();
 		MemoryStream ms=new MemoryStream(bytes); 
-		List<ushort> b=(List<ushort>)bf.Deserialize(ms); 
-		return b;
+		return (List<ushort>)bf.Deserialize(ms); 
 	}
 
 	/// <summary>

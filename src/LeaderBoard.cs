@@ -74,11 +74,11 @@ public class LeaderBoard : MonoBehaviour {
 		
 		//Убираем кнопку отмотки вперед если мы в конце листа
 		if ((MyPosition <= 100 && showLBFrom+20 >= 100) || (MyPosition > 100 && showLBFrom+20 > MyPosition)) {
-			iGO.GetComponent<SwitchLeaderBoard>().NumRooms.text = ((int)(showLBFrom+1)).ToString()+" - "+((int)(showLBFrom+20)).ToString();
+			iGO.GetComponent<SwitchLeaderBoard>().NumRooms.text = (showLBFrom+1).ToString()+" - "+(showLBFrom+20).ToString();
 			iGO.GetComponent<SwitchLeaderBoard>().IncreaseButton.GetComponent<Button>().interactable = false;
 		}
 		else
-			iGO.GetComponent<SwitchLeaderBoard>().NumRooms.text = ((int)(showLBFrom+1)).ToString()+" - "+((int)(showLBFrom+20)).ToString();
+			iGO.GetComponent<SwitchLeaderBoard>().NumRooms.text = (showLBFrom+1).ToString()+" - "+(showLBFrom+20).ToString();
 		
 	}
 

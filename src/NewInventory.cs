@@ -427,12 +427,12 @@ public class NewInventory : MonoBehaviour
     /// Selects by searching every object tagged "Items" for the number. It returns false when no
     /// hotbar object carries it, and the first match wins.
     /// </summary>
-    public bool SwitchInventoryItem(ushort Item)
+    public bool SwitchInventoryItem(ushort ItemNumber)
     {
-        GameObject[] AllItems = GameObject.FindGameObjectsWithTag("Items");
-        foreach (GameObject item in AllItems)
+        GameObject[] HotbarItems = GameObject.FindGameObjectsWithTag("Items");
+        foreach (GameObject item in HotbarItems)
         {
-            if (item.GetComponent<Item>().NumberItem == Item)
+            if (item.GetComponent<Item>().NumberItem == ItemNumber)
             {
                 item.GetComponent<DragHandler>().ClearAllSelectedColors();
                 item.GetComponent<DragHandler>().SelectThisItem();
@@ -1140,16 +1140,16 @@ public class NewInventory : MonoBehaviour
 											if (SelectedItem >= 100)
 											{
 												PlayerAnimation.Instance.BlockRed.GetComponent<SkinnedMeshRenderer>().material.SetTextureOffset("_MainTex", new Vector2(Engine.Instance.lBlocks[
-													(int)SelectedItem].GetComponent
+													SelectedItem].GetComponent
 													<Voxel>().VTexture[2].x  * Engine.TextureUnit,
-													(Engine.Instance.lBlocks[(int)SelectedItem].GetComponent<Voxel>().VTexture[2].y + 1) * Engine.TextureUnit));
+													(Engine.Instance.lBlocks[SelectedItem].GetComponent<Voxel>().VTexture[2].y + 1) * Engine.TextureUnit));
 											}
 											else
 											{
 												PlayerAnimation.Instance.BlockRed.GetComponent<SkinnedMeshRenderer>().material.SetTextureOffset("_MainTex", new Vector2(Engine.Instance.lBlocks[
-													(int)SelectedItem].GetComponent
+													SelectedItem].GetComponent
 													<Voxel>().VTexture[0].x  * Engine.TextureUnit,
-													(Engine.Instance.lBlocks[(int)SelectedItem].GetComponent<Voxel>().VTexture[0].y + 1) * Engine.TextureUnit));
+													(Engine.Instance.lBlocks[SelectedItem].GetComponent<Voxel>().VTexture[0].y + 1) * Engine.TextureUnit));
 											}
         }
         else
@@ -1160,16 +1160,16 @@ public class NewInventory : MonoBehaviour
 												if (SelectedItem >= 100)
 												{
 													PlayerAnimation.Instance.BlockBlue.GetComponent<SkinnedMeshRenderer>().material.SetTextureOffset("_MainTex", new Vector2(Engine.Instance.lBlocks[
-														(int)SelectedItem].GetComponent
+														SelectedItem].GetComponent
 														<Voxel>().VTexture[2].x  * Engine.TextureUnit,
-														(Engine.Instance.lBlocks[(int)SelectedItem].GetComponent<Voxel>().VTexture[2].y + 2) * Engine.TextureUnit));
+														(Engine.Instance.lBlocks[SelectedItem].GetComponent<Voxel>().VTexture[2].y + 2) * Engine.TextureUnit));
 												}
 												else
 												{
 													PlayerAnimation.Instance.BlockBlue.GetComponent<SkinnedMeshRenderer>().material.SetTextureOffset("_MainTex", new Vector2(Engine.Instance.lBlocks[
-														(int)SelectedItem].GetComponent
+														SelectedItem].GetComponent
 														<Voxel>().VTexture[0].x  * Engine.TextureUnit,
-														(Engine.Instance.lBlocks[(int)SelectedItem].GetComponent<Voxel>().VTexture[0].y + 2) * Engine.TextureUnit));
+														(Engine.Instance.lBlocks[SelectedItem].GetComponent<Voxel>().VTexture[0].y + 2) * Engine.TextureUnit));
 												}
         }
     }

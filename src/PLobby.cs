@@ -460,11 +460,10 @@ public class PLobby : MonoBehaviour {
     /// </summary>
     public String GetRandomUserName()
     {
-        String Lts =  "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ";
-        String RandomUserName = "Pl" + UnityEngine.Random.Range(100, 10000) + Lts[UnityEngine.Random.Range(0, Lts.Length)] + 
-                                UnityEngine.Random.Range(100, 1000) + Lts[UnityEngine.Random.Range(0, Lts.Length)] +
-                                Lts[UnityEngine.Random.Range(0, Lts.Length)] + Lts[UnityEngine.Random.Range(0, Lts.Length)];
-        return RandomUserName;
+        String Letters =  "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ";
+        return "Pl" + UnityEngine.Random.Range(100, 10000) + Letters[UnityEngine.Random.Range(0, Letters.Length)] + 
+                                UnityEngine.Random.Range(100, 1000) + Letters[UnityEngine.Random.Range(0, Letters.Length)] +
+                                Letters[UnityEngine.Random.Range(0, Letters.Length)] + Letters[UnityEngine.Random.Range(0, Letters.Length)];
     }
     /// <summary>
     /// The first call pays 5 coins and sends statistics with the url; later calls only open the

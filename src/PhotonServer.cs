@@ -62,17 +62,17 @@ public class PhotonServer : MonoBehaviour {
 	//Для лобби данные о позиции, этот метод обновляет данные персонажа.
 	public void UpdatePlayerPosition(Index index, Vector3 WorldPos, string Animation)
 	{   
-		GameObject AddLobby = null;
+		GameObject LobbyGO = null;
 
 		if (Lobby.Instance) 
 		{
-			AddLobby = Lobby.Instance.gameObject;                   
+			LobbyGO = Lobby.Instance.gameObject;                   
 		}
 
 
-		if (AddLobby != null) {
+		if (LobbyGO != null) {
 			GetComponent<PhotonView>().RPC("UpdatePlayerPosition", PhotonTargets.All, index.x, index.y, index.z, WorldPos, 
-				AddLobby.GetComponent<Lobby>().LogIn, AddLobby.GetComponent<Lobby>().ID, Animation); 
+				LobbyGO.GetComponent<Lobby>().LogIn, LobbyGO.GetComponent<Lobby>().ID, Animation); 
 		}       
 	}
 
@@ -146,9 +146,9 @@ public class PhotonServer : MonoBehaviour {
 
 	[PunRPC]
 	//Уменьшает количество воскрешений данной команды на 1
-	public void DecrementTeamCountToServer(PhotonPlayer player, string Count)
+	public void DecrementTeamCountToServer(PhotonPlayer player, string TeamID)
 	{
-		if (Count == "Terror") 
+		if (TeamID == "Terror") 
 		{
 			TeamRespawn.Instance.RespawnTerror--;
 			TeamRespawn.Instance.RenewData();
@@ -575,13 +575,13 @@ public class PhotonServer : MonoBehaviour {
 		{
 			GetComponent<PhotonView>().RPC("NewPlayerConnect", PhotonTargets.All, player);
 
-			foreach(KeyValuePair<string, string> player1 in ChooseComand.Instance.PlayerRed)
+			foreach(KeyValuePair<string, string> RedPlayer in ChooseComand.Instance.PlayerRed)
 			{
-				GetComponent<PhotonView>().RPC("LobbyNameCommand", player, player1.Key, player1.Value, "Terror", false);
+				GetComponent<PhotonView>().RPC("LobbyNameCommand", player, RedPlayer.Key, RedPlayer.Value, "Terror", false);
 			}
-			foreach(KeyValuePair<string, string> player2 in ChooseComand.Instance.PlayerBlue)
+			foreach(KeyValuePair<string, string> BluePlayer in ChooseComand.Instance.PlayerBlue)
 			{
-				GetComponent<PhotonView>().RPC("LobbyNameCommand", player, player2.Key, player2.Value, "Contra", false);
+				GetComponent<PhotonView>().RPC("LobbyNameCommand", player, BluePlayer.Key, BluePlayer.Value, "Contra", false);
 			}
 		}
 
@@ -990,8 +990,7 @@ public class PhotonServer : MonoBehaviour {
 		BinaryFormatter bf = new BinaryFormatter();
 		MemoryStream fs = new MemoryStream(bytes);
 
-		List<LeedPlayers> Players = (List<LeedPlayers>)bf.Deserialize (fs);
-		return Players;
+		return (List<LeedPlayers>)bf.Deserialize (fs);
 	}	
 
 	public void CreateAllPlayersLeedBoardForDM()
