@@ -158,11 +158,11 @@ public class AI_wolf : AI
 
 	public void Run()
 	{
-		Vector3 targetPos = target.transform.position - tr.position;
+		Vector3 toTarget = target.transform.position - tr.position;
 		if((target.transform.position - tr.position).magnitude < attackDistance)
 		{
 			// Only bites when within 20 degrees horizontally; otherwise keeps running.
-			if(Vector3.Angle(transform.forward, new Vector3(targetPos.x, tr.forward.y, targetPos.z)) < 20)
+			if(Vector3.Angle(transform.forward, new Vector3(toTarget.x, tr.forward.y, toTarget.z)) < 20)
 			{
 				Attack();
 				unit.anim.fps.directionVector = Vector3.zero;

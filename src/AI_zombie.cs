@@ -57,10 +57,10 @@ public class AI_zombie : AI
 				return;
 			}
 			Rotate(target.transform.position);
-			Vector3 targetPos = target.transform.position - tr.position;
+			Vector3 toTarget = target.transform.position - tr.position;
 			if((target.transform.position - tr.position).magnitude < attackDistance)
 			{
-				if(Vector3.Angle(transform.forward, new Vector3(targetPos.x, tr.forward.y, targetPos.z)) < 20)
+				if(Vector3.Angle(transform.forward, new Vector3(toTarget.x, tr.forward.y, toTarget.z)) < 20)
 				{
 					Attack();
 					unit.anim.fps.directionVector = Vector3.zero;

@@ -225,17 +225,17 @@ public class AvatarAnim : MonoBehaviour
     /// </summary>
     public void ThrowGrenade(Vector3 PositionOfGrenade, Quaternion RotationOfGrenade, Vector3 Impulse)
     {
-        var BulletGO = Instantiate(Grenade, PositionOfGrenade, RotationOfGrenade) as GameObject;
-        BulletGO.GetComponent<Rigidbody>().AddForce(Impulse, ForceMode.Impulse);
+        var ThrownGrenade = Instantiate(Grenade, PositionOfGrenade, RotationOfGrenade) as GameObject;
+        ThrownGrenade.GetComponent<Rigidbody>().AddForce(Impulse, ForceMode.Impulse);
     }
-    public void LaunchRocket(Vector3 PositionOfGrenade, Quaternion RotationOfGrenade, Vector3 Impulse)
+    public void LaunchRocket(Vector3 PositionOfRocket, Quaternion RotationOfRocket, Vector3 Impulse)
     {
-        var R = Instantiate(Rocket, PositionOfGrenade, RotationOfGrenade) as GameObject;
-        R.GetComponent<Rigidbody>().AddForce(Impulse, ForceMode.Impulse);
+        var LaunchedRocket = Instantiate(Rocket, PositionOfRocket, RotationOfRocket) as GameObject;
+        LaunchedRocket.GetComponent<Rigidbody>().AddForce(Impulse, ForceMode.Impulse);
     }
-    public void Gob(Vector3 PositionOfGrenade, Quaternion RotationOfGrenade, Vector3 Impulse)
+    public void Gob(Vector3 PositionOfGob, Quaternion RotationOfGob, Vector3 Impulse)
     {
-        var GobG = Instantiate(GobGO, PositionOfGrenade, RotationOfGrenade) as GameObject;
+        var GobG = Instantiate(GobGO, PositionOfGob, RotationOfGob) as GameObject;
         GobG.GetComponent<Rigidbody>().AddForce(Impulse, ForceMode.Impulse);
     }
 
@@ -317,9 +317,9 @@ public class AvatarAnim : MonoBehaviour
     public void ActivateDeactivateRagdoll()
     {
         Rigidbody[] AllRagdollParts = GetComponentsInChildren<Rigidbody>();
-        foreach (Rigidbody R in AllRagdollParts)
+        foreach (Rigidbody Part in AllRagdollParts)
         {
-            R.isKinematic = true;
+            Part.isKinematic = true;
         }
 
         // Turns the animator back on if it was off, undoing ActivateRagdoll. This call throws if
@@ -340,10 +340,10 @@ public class AvatarAnim : MonoBehaviour
             GetComponentInChildren<Animator>().enabled = false;
             NamePlayerText.enabled = false;
             Rigidbody[] AllRagdollParts = GetComponentsInChildren<Rigidbody>();
-            foreach (Rigidbody R in AllRagdollParts)
+            foreach (Rigidbody Part in AllRagdollParts)
             {
-                R.isKinematic = false;
-                R.gameObject.GetComponent<Collider>().enabled = true;
+                Part.isKinematic = false;
+                Part.gameObject.GetComponent<Collider>().enabled = true;
             }
         }
     }

@@ -15,7 +15,7 @@ public class CameraEventsSenderOld : MonoBehaviour
     public int ButtonPress = -1;
     public bool FireButtonPress;
     public int TempStrength;
-    GameObject Chest;
+    GameObject CameraGO;
     public Inventory PlayerInventory;
 	public Material[] Cracks;
     UnityEngine.Object[] AllCracks;
@@ -34,7 +34,7 @@ public class CameraEventsSenderOld : MonoBehaviour
         }
         MyPlayerAnim = GetComponent<PlayerAnim>();
         PlayerInventory = GameObject.FindGameObjectWithTag("Engine").GetComponent<Inventory>();
-        Chest = Camera.main.gameObject;
+        CameraGO = Camera.main.gameObject;
         // The lobby is optional. Every later use of MyLobby checks it first, so the game runs
         // without a lobby.
         if (GameObject.FindGameObjectWithTag("Lobby"))

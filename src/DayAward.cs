@@ -170,14 +170,14 @@ public class DayAward : MonoBehaviour {
 
     /// <summary>
     /// Days 1 to 7 use the first row and days 8 to 14 the second. Earlier days are marked as
-    /// collected and today's cell is highlighted green. For example, num 10 marks all of row one
+    /// collected and today's cell is highlighted green. For example, day 10 marks all of row one
     /// plus second-row cells 0 and 1, then clones cell 2.
     /// </summary>
-    public void FillAward(int num) {
+    public void FillAward(int day) {
         Show();
         GameObject NewAward;
-        // The second row is indexed from 0 for day 8, so num minus 8 is today's cell.
-        if (num > 7)
+        // The second row is indexed from 0 for day 8, so day minus 8 is today's cell.
+        if (day > 7)
         {
             foreach (DayAwardItem item in Awards7Days)
             {
@@ -191,9 +191,9 @@ public class DayAward : MonoBehaviour {
             }
             // This relies on both rows holding exactly 7 items in child order, or the indexes go
             // out of range.
-            if ((num - 8) > 0)
+            if ((day - 8) > 0)
             {
-                for (int i = 0; i <= (num - 9); i++)
+                for (int i = 0; i <= (day - 9); i++)
                 {
                     if (Awards14Days[i].Model)
                     {
@@ -205,12 +205,12 @@ public class DayAward : MonoBehaviour {
                 }
             }
             // The template cell is cloned, not moved, so the calendar keeps its original cell.
-            NewAward = Instantiate(Awards14Days[num - 8].gameObject) as GameObject;
-            Awards14Days[num - 8].gameObject.transform.parent.gameObject.GetComponent<Image>().color = Color.green;
+            NewAward = Instantiate(Awards14Days[day - 8].gameObject) as GameObject;
+            Awards14Days[day - 8].gameObject.transform.parent.gameObject.GetComponent<Image>().color = Color.green;
         }else{
-            if ((num - 1) > 0)
+            if ((day - 1) > 0)
             {
-                for (int i = 0; i <= num - 2; i++)
+                for (int i = 0; i <= day - 2; i++)
                 {
                     if (Awards7Days[i].Model)
                     {
@@ -221,8 +221,8 @@ public class DayAward : MonoBehaviour {
                     Awards7Days[i].gameObject.GetComponentInChildren<Text>().text = string.Empty;
                 }
             }
-            NewAward = Instantiate(Awards7Days[num - 1].gameObject) as GameObject;
-            Awards7Days[num-1].transform.parent.gameObject.gameObject.GetComponent<Image>().color = Color.green;
+            NewAward = Instantiate(Awards7Days[day - 1].gameObject) as GameObject;
+            Awards7Days[day-1].transform.parent.gameObject.gameObject.GetComponent<Image>().color = Color.green;
         }
         NewAward.transform.SetParent(TodayAwardItemContainer.transform, false);
         if (TodayAwardItemContainer.GetComponentInChildren<DayAwardItem>().Model)
@@ -232,15 +232,15 @@ public class DayAward : MonoBehaviour {
         }
         if (GameInfo.Lang == "RU")
         {
-            DayAwardText.text = num.ToString() + MenuLang.NumDailyBonusRU;
+            DayAwardText.text = day.ToString() + MenuLang.NumDailyBonusRU;
         }
         else if (GameInfo.Lang == "UA")
         {
-            DayAwardText.text = num.ToString() + MenuLang.NumDailyBonusUA;
+            DayAwardText.text = day.ToString() + MenuLang.NumDailyBonusUA;
         }
         else
         {
-            DayAwardText.text = num.ToString() + " DAY REWARD";
+            DayAwardText.text = day.ToString() + " DAY REWARD";
         }
         // Each localized caption is used only if it is filled in. Otherwise this falls back to
         // English, and then to the count plus the name.

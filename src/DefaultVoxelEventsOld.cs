@@ -424,19 +424,19 @@ public class DefaultVoxelEventsOld : VoxelEvents {
             if (goSelBlock != null)
             {
                 Ray ray;
-                float VoxelRaycastDist = 0;
+                float PhysicsRaycastDist = 0;
 
                 // Aims through the screen centre, so the preview follows the crosshair and not the
                 // mouse position.
                 ray = Camera.main.ScreenPointToRay(new Vector3(Screen.width / 2, Screen.height / 2));
-                VoxelRaycastDist = 5;
+                PhysicsRaycastDist = 5;
 
                 // The voxel ray reaches 2000 units but the physics ray only 5; the preview snaps
                 // to the face only when the physics ray hits within 5, using the voxel hit index
                 // and the physics normal.
                 VoxelInfo info = Engine.VoxelRaycast(ray, 2000f, false);
                 RaycastHit hit;
-                if (Physics.Raycast(ray, out hit, VoxelRaycastDist))
+                if (Physics.Raycast(ray, out hit, PhysicsRaycastDist))
                 {
                     //set position
                     goSelBlock.transform.position = voxelInfo.chunk.VoxelIndexToPosition(info.index) + hit.normal;

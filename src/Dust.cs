@@ -41,9 +41,9 @@ public class Dust : MonoBehaviour {
 
 			// The int Random.Range leaves out its upper bound, so any element of Dust1 can be
 			// picked.
-			GameObject obj = (GameObject)GameObject.Instantiate(Dust1 [Random.Range(0, Dust1.Length)], transform.position + new Vector3 (Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f)), GameObject.FindGameObjectWithTag ("Player").transform.rotation);
+			GameObject puff = (GameObject)GameObject.Instantiate(Dust1 [Random.Range(0, Dust1.Length)], transform.position + new Vector3 (Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f)), GameObject.FindGameObjectWithTag ("Player").transform.rotation);
 
-			Destroy(obj, 0.1f);
+			Destroy(puff, 0.1f);
 
 		}
 
@@ -68,17 +68,17 @@ public class Dust : MonoBehaviour {
 
 	void ShowNextDeathDust() {
 	
-				GameObject obj = (GameObject)GameObject.Instantiate(DeathDust [Random.Range(0, DeathDust.Length)], MyParticle1, GameObject.FindGameObjectWithTag ("Player").transform.rotation);
+				GameObject puff1 = (GameObject)GameObject.Instantiate(DeathDust [Random.Range(0, DeathDust.Length)], MyParticle1, GameObject.FindGameObjectWithTag ("Player").transform.rotation);
 	
-				Destroy(obj, 0.2f);
+				Destroy(puff1, 0.2f);
 
-				GameObject obj2 = (GameObject)GameObject.Instantiate(DeathDust [Random.Range(0, DeathDust.Length)], MyParticle2, GameObject.FindGameObjectWithTag ("Player").transform.rotation);
+				GameObject puff2 = (GameObject)GameObject.Instantiate(DeathDust [Random.Range(0, DeathDust.Length)], MyParticle2, GameObject.FindGameObjectWithTag ("Player").transform.rotation);
 
-				Destroy(obj2, 0.2f);
+				Destroy(puff2, 0.2f);
 
-				GameObject obj3 = (GameObject)GameObject.Instantiate(DeathDust [Random.Range(0, DeathDust.Length)], MyParticle3, GameObject.FindGameObjectWithTag ("Player").transform.rotation);
+				GameObject puff3 = (GameObject)GameObject.Instantiate(DeathDust [Random.Range(0, DeathDust.Length)], MyParticle3, GameObject.FindGameObjectWithTag ("Player").transform.rotation);
 
-				Destroy(obj3, 0.2f);
+				Destroy(puff3, 0.2f);
 
 	}
 

@@ -125,10 +125,10 @@ public class FiberLobby : MonoBehaviour {
             ofwAd = null;
         }
     }
-    public void GetGold(int num) {
-        PShop.Instance.AddGoldCoins(num);
+    public void GetGold(int amount) {
+        PShop.Instance.AddGoldCoins(amount);
         LobbyShop.Instance.GoldRevenueGO.SetActive(true);
         LobbyShop.Instance.RemoveGoldRevenue();
-        LobbyShop.Instance.GoldRevenueGO.GetComponentInChildren<Text>().text = "+"+num;
+        LobbyShop.Instance.GoldRevenueGO.GetComponentInChildren<Text>().text = "+"+amount;
     }
 }

@@ -114,15 +114,15 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler 
             // and 137. No Ammo is spent and no reload gate applies here.
             if (PlayerAnimation.Instance.GrenadeGO.activeSelf && Time.time >= (TimeForShoot + PlayerControl.Instance.FireRate) && NewInventory.Instance.GetQantityItems (124) > 0)
             {
-                Ray ray3 = new Ray(Camera.main.transform.position, Camera.main.transform.forward);
-                PlayerAnimation.Instance.Fire(ray3);
+                Ray ray = new Ray(Camera.main.transform.position, Camera.main.transform.forward);
+                PlayerAnimation.Instance.Fire(ray);
                 PhotonServer.Instance.SendAnimationToAllEnemies("Fire");
                 TimeForShoot = Time.time;
             }
             else if (PlayerAnimation.Instance.ZombieGob.activeSelf && Time.time >= (TimeForShoot + PlayerControl.Instance.FireRate) && NewInventory.Instance.GetQantityItems (137) > 0)
             {
-                Ray ray3 = new Ray(Camera.main.transform.position, Camera.main.transform.forward);
-                PlayerAnimation.Instance.Fire(ray3);
+                Ray ray = new Ray(Camera.main.transform.position, Camera.main.transform.forward);
+                PlayerAnimation.Instance.Fire(ray);
                 PhotonServer.Instance.SendAnimationToAllEnemies("Fire");
                 TimeForShoot = Time.time;
             }
@@ -130,8 +130,8 @@ public class FireButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler 
             {
                 if (PlayerControl.Instance.Ammo > 0)
                 {
-                    Ray ray3 = new Ray(Camera.main.transform.position, Camera.main.transform.forward);
-                    PlayerAnimation.Instance.Fire(ray3);
+                    Ray ray = new Ray(Camera.main.transform.position, Camera.main.transform.forward);
+                    PlayerAnimation.Instance.Fire(ray);
                     PhotonServer.Instance.SendAnimationToAllEnemies("Fire");
                     PlayerAudio.Instance.Fire();
                     PlayerControl.Instance.Ammo--;

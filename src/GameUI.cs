@@ -242,12 +242,12 @@ public class GameUI : MonoBehaviour {
                 // does not restart the 1.5 second display.
                 if (hit.collider.gameObject.GetComponentInParent<AvatarAnim>().NamePlayerText.text != GameUI.Instance.NameEnemyText.text)
                 {
-                    string Rank_temp = string.Empty;
+                    string RankName = string.Empty;
                     Sprite RankSprite;
-                    int Grade_temp;
-                    int star_temp;
+                    int RankId;
+                    int XPStage;
 
-                    GameInfo.Instance.GetRankAndGrade(hit.collider.gameObject.GetComponentInParent<AvatarAnim>().XP, out Rank_temp, out RankSprite, out Grade_temp, out star_temp);
+                    GameInfo.Instance.GetRankAndGrade(hit.collider.gameObject.GetComponentInParent<AvatarAnim>().XP, out RankName, out RankSprite, out RankId, out XPStage);
                     Instance.RankEnemyPlayer.sprite = RankSprite;
 
                     GameUI.Instance.NameEnemyText.text = hit.collider.gameObject.GetComponentInParent<AvatarAnim>().NamePlayerText.text;
@@ -320,20 +320,20 @@ public class GameUI : MonoBehaviour {
 
     public int GetLivePlayers()
     {
-        int GetPlayer = 0;
+        int LivePlayers = 0;
         // With one or zero units the count stays 0, which keeps SwitchLookToPlayer from cycling.
         if (SpawnDirector.Instance.EnemyGO.Count > 1)
         {
-            foreach (GameObject EnemyTemp in SpawnDirector.Instance.EnemyGO)
+            foreach (GameObject Enemy in SpawnDirector.Instance.EnemyGO)
             {
-                if (EnemyTemp.GetComponent<Unit>().Life > 0)
+                if (Enemy.GetComponent<Unit>().Life > 0)
                 {
-                    GetPlayer++;
+                    LivePlayers++;
                 }
 
             }
         }
-        return GetPlayer;
+        return LivePlayers;
     }
 
     public void ShowRankNameEnemy()
@@ -368,10 +368,10 @@ public class GameUI : MonoBehaviour {
         NameEnemyText.text = string.Empty;
     }
 
-    public void ShowErrorPanel(string Text = "Invalid filename")
+    public void ShowErrorPanel(string Message = "Invalid filename")
     {
         ErrorPanelGO.SetActive(true);
-        ErrorPanelText.text = Text;
+        ErrorPanelText.text = Message;
     }
 
     public void CloseErrorPanel()

@@ -46,13 +46,13 @@ public class Grenade : MonoBehaviour {
         VoxelInfo raycast = Engine.PositionToVoxelInfo(transform.position);
 
         // Sends the Grenade voxel event to each of the 27 cells around the centre that exist.
-        for (int i = -1; i <= 1; i++)
+        for (int x = -1; x <= 1; x++)
         {
-            for(int i2 = -1; i2 <= 1; i2++)
+            for(int y = -1; y <= 1; y++)
             {
-                for(int i3 = -1; i3 <= 1; i3++)
+                for(int z = -1; z <= 1; z++)
                 {
-                    raycast = Engine.PositionToVoxelInfo(transform.position + new Vector3(i, i2, i3));
+                    raycast = Engine.PositionToVoxelInfo(transform.position + new Vector3(x, y, z));
 
                     if (raycast != null)
                         GlobalVoxelEvents.Grenade(raycast);

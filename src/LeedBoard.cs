@@ -443,57 +443,57 @@ public class LeedBoard : MonoBehaviour {
             LIdTerror = PhotonServer.Instance.LidPlayersTerror;
             LIdContra = PhotonServer.Instance.LidPlayersContra;
 
-            int TerroRpl = 0;
-            int ContrRpl = 0;
+            int MapWinnerCoins = 0;
+            int MapLoserCoins = 0;
 
             // Base coins per map: the first value is used for the winning team, the second for the
             // losers and for draws. Maps not listed give 0 for both.
             if (GameInfo.GameMap == "Dusty")
             {
-                TerroRpl = 25;
-                ContrRpl = 15;
+                MapWinnerCoins = 25;
+                MapLoserCoins = 15;
             }
             else
              if (GameInfo.GameMap == "SubZero")
             {
-                TerroRpl = 23;
-                ContrRpl = 12;
+                MapWinnerCoins = 23;
+                MapLoserCoins = 12;
             }
             else
              if (GameInfo.GameMap == "Zero")
             {
-                TerroRpl = 20;
-                ContrRpl = 10;
+                MapWinnerCoins = 20;
+                MapLoserCoins = 10;
             }
 		else
             if (GameInfo.GameMap == "2Towers")
             {
-                TerroRpl = 20;
-                ContrRpl = 10;
+                MapWinnerCoins = 20;
+                MapLoserCoins = 10;
             }
 		else
             if (GameInfo.GameMap == "Oman")
             {
-                TerroRpl = 20;
-                ContrRpl = 10;
+                MapWinnerCoins = 20;
+                MapLoserCoins = 10;
             }	
 		else
             if (GameInfo.GameMap == "Assault")
             {
-                TerroRpl = 20;
-                ContrRpl = 10;
+                MapWinnerCoins = 20;
+                MapLoserCoins = 10;
             }
 		else
             if (GameInfo.GameMap == "TheBridge")
             {
-                TerroRpl = 20;
-                ContrRpl = 10;
+                MapWinnerCoins = 20;
+                MapLoserCoins = 10;
             }
 		else
             if (GameInfo.GameMap == "Garden")			
             {
-                TerroRpl = 40;
-                ContrRpl = 20;
+                MapWinnerCoins = 40;
+                MapLoserCoins = 20;
             }
 
 
@@ -519,7 +519,7 @@ public class LeedBoard : MonoBehaviour {
 
                     foreach (LeedPlayers Player in LIdTerror)
                     {
-                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Terror", ContrRpl);
+                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Terror", MapLoserCoins);
                     }
 
 
@@ -535,7 +535,7 @@ public class LeedBoard : MonoBehaviour {
 
                     foreach (LeedPlayers Player in LIdContra)
                     {
-                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Contra", ContrRpl);
+                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Contra", MapLoserCoins);
                     }
 
                 }
@@ -554,7 +554,7 @@ public class LeedBoard : MonoBehaviour {
 
                     for (int i = 0; i <= LIdTerror.Count - 1; i++)
                     {
-                        AddNewEntry(LIdTerror[i].NamePlayer, LIdTerror[i].ScoreNum, LIdTerror[i].NumDeath, "Terror", TerroRpl);
+                        AddNewEntry(LIdTerror[i].NamePlayer, LIdTerror[i].ScoreNum, LIdTerror[i].NumDeath, "Terror", MapWinnerCoins);
                     }
 
                     if (GameInfo.GameMode == "Infection" || GameInfo.GameMode == "Zombie" || GameInfo.GameMode == "Invasion")
@@ -568,7 +568,7 @@ public class LeedBoard : MonoBehaviour {
 
                     foreach (LeedPlayers Player in LIdContra)
                     {
-                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Contra", ContrRpl);
+                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Contra", MapLoserCoins);
                     }
 
                 }
@@ -587,7 +587,7 @@ public class LeedBoard : MonoBehaviour {
 
                     for (int i = 0; i <= LIdContra.Count - 1; i++)
                     {
-                        AddNewEntry(LIdContra[i].NamePlayer, LIdContra[i].ScoreNum, LIdContra[i].NumDeath, "Contra", TerroRpl);
+                        AddNewEntry(LIdContra[i].NamePlayer, LIdContra[i].ScoreNum, LIdContra[i].NumDeath, "Contra", MapWinnerCoins);
                     }
 
                     if (GameInfo.GameMode == "Infection" || GameInfo.GameMode == "Zombie" || GameInfo.GameMode == "Invasion")
@@ -601,7 +601,7 @@ public class LeedBoard : MonoBehaviour {
 
                     foreach (LeedPlayers Player in LIdTerror)
                     {
-                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Terror", ContrRpl);
+                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Terror", MapLoserCoins);
                     }
                 }
             }
@@ -610,18 +610,18 @@ public class LeedBoard : MonoBehaviour {
 
                 // In infection-type modes the winners get 25 and the losers 10; in Classic the
                 // winners get 10 and the losers 0.
-                int RplTerror = 0;
-                int RplContra = 0;
+                int WinnerCoins = 0;
+                int LoserCoins = 0;
 
                 if (GameInfo.GameMode == "Infection" || GameInfo.GameMode == "Zombie" || GameInfo.GameMode == "Invasion")
                 {
-                    RplTerror = 25;
-                    RplContra = 10;
+                    WinnerCoins = 25;
+                    LoserCoins = 10;
                 }
                 else
                 {
-                    RplTerror = 10;
-                    RplContra = 0;
+                    WinnerCoins = 10;
+                    LoserCoins = 0;
                 }
 
 
@@ -641,7 +641,7 @@ public class LeedBoard : MonoBehaviour {
 
                     foreach (LeedPlayers Player in LIdTerror)
                     {
-                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Terror", RplContra);
+                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Terror", LoserCoins);
                     }
 
 
@@ -656,7 +656,7 @@ public class LeedBoard : MonoBehaviour {
 
                     foreach (LeedPlayers Player in LIdContra)
                     {
-                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Contra", RplContra);
+                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Contra", LoserCoins);
                     }
                 }
                 else
@@ -674,7 +674,7 @@ public class LeedBoard : MonoBehaviour {
 
                     for (int i = 0; i <= LIdTerror.Count - 1; i++)
                     {
-                        AddNewEntry(LIdTerror[i].NamePlayer, LIdTerror[i].ScoreNum, LIdTerror[i].NumDeath, "Terror", RplTerror);
+                        AddNewEntry(LIdTerror[i].NamePlayer, LIdTerror[i].ScoreNum, LIdTerror[i].NumDeath, "Terror", WinnerCoins);
                     }
 
                     if (GameInfo.GameMode == "Infection" || GameInfo.GameMode == "Zombie" || GameInfo.GameMode == "Invasion")
@@ -688,7 +688,7 @@ public class LeedBoard : MonoBehaviour {
 
                     foreach (LeedPlayers Player in LIdContra)
                     {
-                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Contra", RplContra);
+                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Contra", LoserCoins);
                     }
 
                 }
@@ -707,7 +707,7 @@ public class LeedBoard : MonoBehaviour {
 
                     for (int i = 0; i <= LIdContra.Count - 1; i++)
                     {
-                        AddNewEntry(LIdContra[i].NamePlayer, LIdContra[i].ScoreNum, LIdContra[i].NumDeath, "Contra", RplTerror);
+                        AddNewEntry(LIdContra[i].NamePlayer, LIdContra[i].ScoreNum, LIdContra[i].NumDeath, "Contra", WinnerCoins);
                     }
 
                     if (GameInfo.GameMode == "Infection" || GameInfo.GameMode == "Zombie" || GameInfo.GameMode == "Invasion")
@@ -721,7 +721,7 @@ public class LeedBoard : MonoBehaviour {
 
                     foreach (LeedPlayers Player in LIdTerror)
                     {
-                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Terror", RplContra);
+                        AddNewEntry(Player.NamePlayer, Player.ScoreNum, Player.NumDeath, "Terror", LoserCoins);
                     }
                 }
             }

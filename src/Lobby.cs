@@ -676,7 +676,7 @@ public class Lobby : MonoBehaviour
         {
             RoomInstance[] list = Lobby.Instance.Lobby2Panel.GetComponentsInChildren<RoomInstance>();
 
-            foreach (RoomInstance lobby in list)
+            foreach (RoomInstance room in list)
             {
             }
 

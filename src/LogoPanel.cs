@@ -22,7 +22,7 @@ public class LogoPanel : MonoBehaviour {
         // at once.
         if (GameInfo.Instance)
         {
-            DisableAlertPanel();
+            DisableLogoPanel();
         }
         Hide = false;
         LogoWindow.color = new Color(0, 0, 0, 0);
@@ -51,7 +51,7 @@ public class LogoPanel : MonoBehaviour {
             {
                 // Stops at 0.01 rather than 0, since repeated float subtraction need not land
                 // exactly on zero.
-                DisableAlertPanel();
+                DisableLogoPanel();
             }
         }
         if (Show)
@@ -69,7 +69,7 @@ public class LogoPanel : MonoBehaviour {
         }
     }
 
-    void DisableAlertPanel()
+    void DisableLogoPanel()
     {
         Destroy(gameObject);
     }

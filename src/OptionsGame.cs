@@ -232,7 +232,7 @@ public class OptionsGame : MonoBehaviour {
 			{
 				
 
-					LeedItemsTerrors[i].transform.SetSiblingIndex (PhotonServer.Instance.LidPlayersTerror.FindIndex (name => name.NamePlayer == NamePlayer) + 1);
+					LeedItemsTerrors[i].transform.SetSiblingIndex (PhotonServer.Instance.LidPlayersTerror.FindIndex (entry => entry.NamePlayer == NamePlayer) + 1);
 
 				PushEntryTerrorInfo (LeedItemsTerrors [i],NamePlayer,ScoreNum,NumDeath,IDCommand,admin);
 
@@ -248,7 +248,7 @@ public class OptionsGame : MonoBehaviour {
 					// Contra rows follow their header: list index + 1, plus the Terror rows, plus
 					// the Terror header. Example: with 4 Terror players, Contra index 0 lands at 0
 					// + 1 + 4 + 1 = 6.
-					LeedItemsContras [i].transform.SetSiblingIndex (PhotonServer.Instance.LidPlayersContra.FindIndex (name => name.NamePlayer == NamePlayer) + 1 + PhotonServer.Instance.LidPlayersTerror.Count + 1);
+					LeedItemsContras [i].transform.SetSiblingIndex (PhotonServer.Instance.LidPlayersContra.FindIndex (entry => entry.NamePlayer == NamePlayer) + 1 + PhotonServer.Instance.LidPlayersTerror.Count + 1);
 
 				PushEntryItemInfo (LeedItemsContras [i], NamePlayer, ScoreNum, NumDeath, IDCommand, admin);
 				return;
@@ -264,7 +264,7 @@ public class OptionsGame : MonoBehaviour {
 			LeedItemsTerrors [LeedItemsTerrors.Count - 1].transform.SetParent (ItemContainer.transform, false);
 			// FindIndex returns -1 when the name is not in LidPlayersTerror, so the row is placed
 			// at sibling 0, the header slot.
-			LeedItemsTerrors [LeedItemsTerrors.Count - 1].transform.SetSiblingIndex (PhotonServer.Instance.LidPlayersTerror.FindIndex (name => name.NamePlayer == NamePlayer)+ 1);
+			LeedItemsTerrors [LeedItemsTerrors.Count - 1].transform.SetSiblingIndex (PhotonServer.Instance.LidPlayersTerror.FindIndex (entry => entry.NamePlayer == NamePlayer)+ 1);
 			PushEntryItemInfo (LeedItemsTerrors[LeedItemsTerrors.Count  -1], NamePlayer, ScoreNum, NumDeath, IDCommand, admin);
 		} 
 		else 
@@ -272,7 +272,7 @@ public class OptionsGame : MonoBehaviour {
 			LeedItemsContras.Add (Instantiate (LinePrefab));
 			LeedItemsContras[LeedItemsContras.Count -1].name = NamePlayer;
 			LeedItemsContras [LeedItemsContras.Count - 1].transform.SetParent (ItemContainer.transform, false);
-				LeedItemsContras [LeedItemsContras.Count - 1].transform.SetSiblingIndex (PhotonServer.Instance.LidPlayersContra.FindIndex (name => name.NamePlayer == NamePlayer) + 1 + PhotonServer.Instance.LidPlayersTerror.Count + 1);
+				LeedItemsContras [LeedItemsContras.Count - 1].transform.SetSiblingIndex (PhotonServer.Instance.LidPlayersContra.FindIndex (entry => entry.NamePlayer == NamePlayer) + 1 + PhotonServer.Instance.LidPlayersTerror.Count + 1);
 
 			PushEntryItemInfo (LeedItemsContras[LeedItemsContras.Count  -1], NamePlayer, ScoreNum, NumDeath, IDCommand, admin);
 		}

@@ -357,13 +357,13 @@ public class PRent : MonoBehaviour
     /// </summary>
     public void GetServerTime()
     {
-        ExecuteCloudScriptRequest helper = new ExecuteCloudScriptRequest()
+        ExecuteCloudScriptRequest request = new ExecuteCloudScriptRequest()
         {
             FunctionName = "helloWorld",
             FunctionParameter = "YOUR NAME",
             GeneratePlayStreamEvent = true
         };
-        PlayFabClientAPI.ExecuteCloudScript(helper, OnCloudHelloWorld, (PlayFabError error) =>
+        PlayFabClientAPI.ExecuteCloudScript(request, OnCloudHelloWorld, (PlayFabError error) =>
         {
             Debug.Log("Error Get Hello World: ");
             Debug.Log(error.ErrorDetails);
@@ -376,8 +376,8 @@ public class PRent : MonoBehaviour
     private void OnCloudHelloWorld(ExecuteCloudScriptResult result)
     {
         PlayFab.Json.JsonObject jsonResult = (PlayFab.Json.JsonObject)result.FunctionResult;
-        object messageValue;
-        jsonResult.TryGetValue("messageTime", out messageValue);
+        object messageTime;
+        jsonResult.TryGetValue("messageTime", out messageTime);
         object messageVer;
         jsonResult.TryGetValue("messageVer", out messageVer);
         object messageURL;
@@ -391,11 +391,11 @@ public class PRent : MonoBehaviour
             Debug.Log("Version out date");
         }
         // messageTime is read as seconds since epoch, e.g. 90061 s gives day 1, hour 1, minute 1.
-        double helloResponse = (double)messageValue;
+        double serverSeconds = (double)messageTime;
 
-        ServerMinutes = (int)((helloResponse / 60) % 60);
-        ServerHours = (int)((helloResponse / (60 * 60)) % 24);
-        ServerDays = (int)(helloResponse / (60 * 60 * 24));
+        ServerMinutes = (int)((serverSeconds / 60) % 60);
+        ServerHours = (int)((serverSeconds / (60 * 60)) % 24);
+        ServerDays = (int)(serverSeconds / (60 * 60 * 24));
         CheckEndRentItem();
         if (DayAward.Instance)
             DayAward.Instance.CheckDayAward(ServerDays);

@@ -40,11 +40,11 @@ public class PShop : MonoBehaviour
 		MyStore.Instance.Buy2000 ();
 	}
 	
-	public void CheckGooglePlayTransaction(string MyRequest, string signature, int NumCoins)
+	public void CheckGooglePlayTransaction(string receiptJson, string signature, int NumCoins)
 	{
 		ValidateGooglePlayPurchaseRequest request = new ValidateGooglePlayPurchaseRequest
 		{
-			ReceiptJson = MyRequest,
+			ReceiptJson = receiptJson,
 			Signature = signature,
 		};
 		PlayFabClientAPI.ValidateGooglePlayPurchase(request, (result) => 
@@ -57,10 +57,10 @@ public class PShop : MonoBehaviour
 				GoldAnalytics.Instance.LogByGold(NumCoins);
 			}
 	                      },
-		                          (error2) => 
+		                          (error) => 
 		                          {
 									  Debug.LogError("Got error get tranzaction result");
- Debug.LogError(error2.ErrorDetails);
+ Debug.LogError(error.ErrorDetails);
 		                      PLobby.Instance.ShowErrorWindow("Error tranzaction. Please contact US. REMEMBER TIME OF TRANZACTION!");
 		                          });
 	}
@@ -744,11 +744,11 @@ public class PShop : MonoBehaviour
 	}
 	
 	
-	public void SubstractAllSilver(int Gold )
+	public void SubstractAllSilver(int Silver )
 	{
 		var request = new SubtractUserVirtualCurrencyRequest
 		{VirtualCurrency = "SL",
-			Amount = Gold
+			Amount = Silver
 		};
 		PlayFabClientAPI.SubtractUserVirtualCurrency(request, (result) => 
 		                                             {
@@ -899,17 +899,17 @@ public class PShop : MonoBehaviour
 		});
 	}
 	
-	public void WriteSpecificData(string value, int Data)
+	public void WriteSpecificData(string Statistic, int Data)
 	{
 		var request = new UpdateUserStatisticsRequest {
 			
 			UserStatistics = new System.Collections.Generic.Dictionary <string, int>{
-				{ value, Data }
+				{ Statistic, Data }
 			}
 		};
 		
 		PlayFabClientAPI.UpdateUserStatistics(request, (result) =>{
-			Debug.Log("Successfully updated user data " + value + " " +  Data);
+			Debug.Log("Successfully updated user data " + Statistic + " " +  Data);
 		}, (error) => {
 			Debug.Log("ErrorUpdate user data");
 			Debug.Log(error.ErrorDetails);

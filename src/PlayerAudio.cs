@@ -319,7 +319,7 @@ public class PlayerAudio : MonoBehaviour
 	public void DeathSimply()
 	{
 		// The roll happens even in zombie mode, where it is unused.
-		int SND = Random.Range(0,3);
+		int DeathRoll = Random.Range(0,3);
 		// Zombie mode always plays ZombieDeath, whether or not the clip is assigned.
 		if (GameInfo.Zombie)
 		{
@@ -327,9 +327,9 @@ public class PlayerAudio : MonoBehaviour
 		} 
 		else if(Death1SND)	
 		{
-			if(SND == 0)
+			if(DeathRoll == 0)
 				AdditionalAS2.clip = Death1SND; 
-			else if(SND == 1)
+			else if(DeathRoll == 1)
 				AdditionalAS2.clip = Death2SND; 
 			else
 				AdditionalAS2.clip = Death3SND; 

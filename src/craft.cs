@@ -16,9 +16,9 @@ public class Craft : MonoBehaviour {
 	
 	public void CheckAllItemsToCraft()
 	{
-		CraftButton[] BU = CraftPannel.GetComponentsInChildren<CraftButton> ();
+		CraftButton[] CraftButtons = CraftPannel.GetComponentsInChildren<CraftButton> ();
 		
-		foreach (CraftButton BTN in BU) 
+		foreach (CraftButton BTN in CraftButtons) 
 		{
 			BTN.CheckQuantityAllItemsToCraft();
 		}
@@ -31,9 +31,9 @@ public class Craft : MonoBehaviour {
 		// selected again.
 		UseInvItem.GetComponent <Button> ().interactable = false; //use item button
 		
-		CraftButton[] BU = CraftPannel.GetComponentsInChildren<CraftButton> ();
+		CraftButton[] CraftButtons = CraftPannel.GetComponentsInChildren<CraftButton> ();
 		
-		foreach (CraftButton BTN in BU) 
+		foreach (CraftButton BTN in CraftButtons) 
 		{
 			BTN.UnSelectItemFunction();
 			BTN.SelectedButton = false;
@@ -46,8 +46,8 @@ public class Craft : MonoBehaviour {
 	/// </summary>
 	public void CraftSelectedItem()
 	{
-		CraftButton[] BU = CraftPannel.GetComponentsInChildren<CraftButton> ();
-		foreach (CraftButton BTN in BU) 
+		CraftButton[] CraftButtons = CraftPannel.GetComponentsInChildren<CraftButton> ();
+		foreach (CraftButton BTN in CraftButtons) 
 		{
 			if ( BTN.SelectedButton)
 			{
