@@ -571,7 +571,7 @@ public partial class LobbyShop : MonoBehaviour
                 level = 6;
             }
         }
-        Debug.Log("Upgrade silverPrice " + level + " Damage " + damage + " Speed " + fireRate + " Accuracy " + accuracy);
+        Debug.Log("Upgrade num " + level + " Damage " + damage + " Speed " + fireRate + " Accuracy " + accuracy);
         // Prices exist only for levels 1 to 5 of the listed items. In every other case both
         // upgrade buttons are hidden.
         if (silverPrice != 99999)
